@@ -1,0 +1,227 @@
+using System;
+using System.Collections;
+
+namespace rivals
+{
+	/// <summary>
+	/// Orders agents left to right along the sequence. Spans that do not wrap (Begin &lt;= End)
+	/// sort before wrapping ones.
+	/// </summary>
+	public class LeftToRightClass: IComparer
+	{
+		int IComparer.Compare(object x, object y)
+		{
+			Agent first = (Agent)x;
+			Agent second = (Agent)y;
+			if (first.Begin <= first.End && second.Begin > second.End)
+			{
+				return -1;
+			}
+			if (first.Begin > first.End && second.Begin <= second.End)
+			{
+				return 1;
+			}
+			if (first.Begin <= first.End && second.Begin <= second.End)
+			{
+				// Disjoint spans compare by position alone.
+				if (first.End < second.Begin)
+				{
+					return -1;
+				}
+				if (first.Begin > second.End)
+				{
+					return 1;
+				}
+				// Identical spans fall back to name order so the sort is repeatable; addAgent
+				// keeps names unique.
+				if (first.Begin == second.Begin && first.End == second.End)
+				{
+					return String.Compare(first.Name, second.Name);
+				}
+				// Between two agents that are neither Gene, Repr nor Term, overlap is settled by
+				// Tcenter. Types without a Tcenter use -1 and sort first; equal centres give 1,
+				// never 0.
+				if (first.Type != AgentTypes.TypeGene && second.Type != AgentTypes.TypeGene && first.Type != AgentTypes.TypeRepr && second.Type != AgentTypes.TypeRepr && first.Type != AgentTypes.TypeTerm && second.Type != AgentTypes.TypeTerm)
+				{
+					int num = -1;
+					if (first.Type == AgentTypes.TypePEP)
+					{
+						num = ((PepAgent)first).Tcenter;
+					}
+					else if (first.Type == AgentTypes.TypeNEP)
+					{
+						num = ((NepAgent)first).Tcenter;
+					}
+					else if (first.Type == AgentTypes.TypeEKor)
+					{
+						num = ((EnhancedKorAgent)first).Tcenter;
+					}
+					else if (first.Type == AgentTypes.TypeERpo)
+					{
+						num = ((EnhancedRepoAgent)first).Tcenter;
+					}
+					int num2 = -1;
+					if (second.Type == AgentTypes.TypePEP)
+					{
+						num2 = ((PepAgent)second).Tcenter;
+					}
+					else if (second.Type == AgentTypes.TypeNEP)
+					{
+						num2 = ((NepAgent)second).Tcenter;
+					}
+					else if (second.Type == AgentTypes.TypeEKor)
+					{
+						num2 = ((EnhancedKorAgent)second).Tcenter;
+					}
+					else if (second.Type == AgentTypes.TypeERpo)
+					{
+						num2 = ((EnhancedRepoAgent)second).Tcenter;
+					}
+					if (num < num2)
+					{
+						return -1;
+					}
+					return 1;
+				}
+				if (first.Begin < second.Begin && first.End <= second.End)
+				{
+					return -1;
+				}
+				if (first.Begin < second.Begin && first.End > second.End)
+				{
+					// One span contains the other: the one whose centre lies further left comes
+					// first. Example: 0..10 against 2..6 compares 2 with 4 and returns 1.
+					if (second.Begin - first.Begin > first.End - second.End)
+					{
+						return -1;
+					}
+					return 1;
+				}
+				else if (first.Begin > second.Begin && first.End >= second.End)
+				{
+					return 1;
+				}
+				else if (first.Begin > second.Begin && first.End < second.End)
+				{
+					if (first.Begin - second.Begin < second.End - first.End)
+					{
+						return -1;
+					}
+					return 1;
+				}
+				else
+				{
+					if (first.Begin == second.Begin)
+					{
+						if (first.End < second.End)
+						{
+							return -1;
+						}
+						return 1;
+					}
+					
+				}
+			}
+			else
+			{
+				// Both spans wrap, or exactly one does and the first checks did not apply.
+				if (first.Begin == second.Begin && first.End == second.End)
+				{
+					return String.Compare(first.Name, second.Name);
+				}
+				if (first.Type != AgentTypes.TypeGene && first.Type != AgentTypes.TypeRepr && first.Type != AgentTypes.TypeTerm && second.Type != AgentTypes.TypeGene && second.Type != AgentTypes.TypeRepr && second.Type != AgentTypes.TypeTerm)
+				{
+					int num3 = -1;
+					if (first.Type == AgentTypes.TypePEP)
+					{
+						num3 = ((PepAgent)first).Tcenter;
+					}
+					else if (first.Type == AgentTypes.TypeNEP)
+					{
+						num3 = ((NepAgent)first).Tcenter;
+					}
+					else if (first.Type == AgentTypes.TypeEKor)
+					{
+						num3 = ((EnhancedKorAgent)first).Tcenter;
+					}
+					else if (first.Type == AgentTypes.TypeERpo)
+					{
+						num3 = ((EnhancedRepoAgent)first).Tcenter;
+					}
+					int num4 = -1;
+					if (second.Type == AgentTypes.TypePEP)
+					{
+						num4 = ((PepAgent)second).Tcenter;
+					}
+					else if (second.Type == AgentTypes.TypeNEP)
+					{
+						num4 = ((NepAgent)second).Tcenter;
+					}
+					else if (second.Type == AgentTypes.TypeEKor)
+					{
+						num4 = ((EnhancedKorAgent)second).Tcenter;
+					}
+					else if (second.Type == AgentTypes.TypeERpo)
+					{
+						num4 = ((EnhancedRepoAgent)second).Tcenter;
+					}
+					// If both centres lie on the same side of their Begin, order by centre;
+					// otherwise the order is reversed.
+					if (num3 > first.Begin && num4 > second.Begin || num3 < first.Begin && num4 < second.Begin)
+					{
+						if (num3 < num4)
+						{
+							return -1;
+						}
+						return 1;
+					}
+					else
+					{
+						if (num3 < num4)
+						{
+							return 1;
+						}
+						return -1;
+					}
+				}
+				if (first.Begin < second.Begin && first.End <= second.End)
+				{
+					return -1;
+				}
+				if (first.Begin < second.Begin && first.End > second.End)
+				{
+					if (second.Begin - first.Begin > first.End - second.End)
+					{
+						return -1;
+					}
+					return 1;
+				}
+				else if (first.Begin > second.Begin && first.End >= second.End)
+				{
+					return 1;
+				}
+				else if (first.Begin > second.Begin && first.End < second.End)
+				{
+					if (first.Begin - second.Begin < second.End - first.End)
+					{
+						return -1;
+					}
+					return 1;
+				}
+				else
+				{
+					if (first.Begin == second.Begin)
+					{
+						if (first.End < second.End)
+						{
+							return -1;
+						}
+						return 1;
+					}
+				}
+			}
+			// Reached only for ties the rules above leave undecided.
+			return 0;
+		}
+	}
+}
