@@ -9,7 +9,7 @@ namespace rivals {
 	/// This holds the shared run state, file names, open writers and scan tables, and saves or
 	/// loads the settings, task and result files.
 	/// </summary>
-	public class Global {
+	public partial class Global {
 		// Shared model objects
 		public static Configuration config;
 		public static Task task;

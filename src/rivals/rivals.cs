@@ -625,11 +625,11 @@ namespace rivals {
 					Bound = (int)value;
 					break;
 				
-				case Param.Qm:
+				case Param.Qmain:
 					Qm = value;
 					break;
 				
-				case Param.Qc:
+				case Param.Qcomp:
 					Qc = value;
 					break;
 				
@@ -653,10 +653,10 @@ namespace rivals {
 				case Param.Bound:
 					return _Bound;
 				
-				case Param.Qm:
+				case Param.Qmain:
 					return _Qm;
 				
-				case Param.Qc:
+				case Param.Qcomp:
 					return _Qc;
 				
 				case Param.Mterminated:
