@@ -22,7 +22,7 @@ namespace rivals
 
                 Global global = new Global();
 
-                Gene gene = Global.task.getAgent(index);
+                Gene gene = Global.task.getAgent(index) as Gene;
 
                 if (gene != null && gene.Type == AgentTypes.TypeGene)
                 {

@@ -60,9 +60,9 @@ namespace rivals
 					parts = Global.config.RpoCount;
 					for (i = 0; i < parts; i++)
 					{
-						if (Global.config.NEPRpo[i])
+						if (Global.config.get_NEPRpo(i))
 						{
-							comboBoxRpo.Items.Add(Global.config.Rpo[i]);
+							comboBoxRpo.Items.Add(Global.config.get_Rpo(i));
 						}
 					}
 
@@ -99,7 +99,7 @@ namespace rivals
 					numRate.Value = (decimal)pprom.Rate;
 					numLeft.Enabled = true;
 					numRight.Enabled = true;
-					comboBoxRpo.SelectedItem = Global.config.Rpo[pprom.Polym];
+					comboBoxRpo.SelectedItem = Global.config.get_Rpo(pprom.Polym);
 
 					size = Global.task.Circular;
 					start = pprom.Begin;
@@ -222,9 +222,9 @@ namespace rivals
 				size = Global.config.RpoCount;
 				for (i = 0; i < size; i++)
 				{
-					if (Global.config.NEPRpo[i])
+					if (Global.config.get_NEPRpo(i))
 					{
-						comboBoxRpo.Items.Add(Global.config.Rpo[i]);
+						comboBoxRpo.Items.Add(Global.config.get_Rpo(i));
 					}
 				}
 				if (comboBoxRpo.Items.Count == 0)
@@ -739,6 +739,45 @@ namespace rivals
 		}
 		#endregion
 
+		private void buttonOK_Click(object sender, EventArgs e)
+		{
+			Int32 tcenter, begin, end;
+			Global global = new Global();
+			Global.subrecover = false;
+			NepAgent agent = new NepAgent();
+			if (!EditSite.Fill(agent, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay))
+			{
+				return;
+			}
+			if (comboBoxRpo.SelectedIndex < 0)
+			{
+				EditSite.Fault("You must choose the Rpo type.");
+				return;
+			}
+			if (!EditSite.Span(textTrPoint, numLeft, numRight, agent.Strand, out tcenter, out begin, out end))
+			{
+				return;
+			}
+			agent.Tcenter = tcenter;
+			agent.Begin = begin;
+			agent.End = end;
+			agent.Lambda = (Double)numLambda.Value;
+			agent.Rate = (Double)numRate.Value;
+			// The index of the chosen name among the Rpo types
+			agent.Polym = 0;
+			while (agent.Polym < Global.config.RpoCount &&
+				String.Compare(comboBoxRpo.SelectedItem.ToString(), Global.config.get_Rpo(agent.Polym), true) != 0)
+			{
+				agent.Polym++;
+			}
+			EditSite.Commit(this, agent, creation, index);
+		}
+
+		private void textTrPoint_Validating(object sender, CancelEventArgs e)
+		{
+			EditSite.TypedStart(textTrPoint, e, pos => Position2Offset(pos, radioMainStrand.Checked));
+		}
+
 		private void buttonCancel_Click(object sender, EventArgs e)
 		{
 			Global global = new Global();
@@ -936,7 +975,7 @@ namespace rivals
 			size = Global.config.RpoCount;
 			for (i = 0; i < size; i++)
 			{
-				if (String.Compare(s, Global.config.Rpo[i], true) == 0)
+				if (String.Compare(s, Global.config.get_Rpo(i), true) == 0)
 				{
 					break;
 				}
@@ -946,8 +985,8 @@ namespace rivals
 				MessageBox.Show("Invalid Rpo type selected", "Rivals: Rpo type selection for the NEP");
 				return;
 			}
-			oldleft = Global.config.LeftRpo[i];
-			oldright = Global.config.RightRpo[i];
+			oldleft = Global.config.get_LeftRpo(i);
+			oldright = Global.config.get_RightRpo(i);
 			numRpoLength.Value = (Decimal)(oldright - oldleft);
 			// The length counts both ends; when left and right have the same sign one base is
 			// added back, because zero is skipped only when the range crosses it. Example: -35 to
@@ -958,7 +997,7 @@ namespace rivals
 			}
 			numLambda.Enabled = true;
 
-			numLambda.Value = (Decimal)Global.config.BindRpo[i];
+			numLambda.Value = (Decimal)Global.config.get_BindRpo(i);
 			numLeft.Enabled = true;
 			numLeft.Value = (Decimal)oldleft;
 			numRight.Enabled = true;

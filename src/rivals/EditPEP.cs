@@ -680,6 +680,33 @@ namespace rivals {
 			this.PerformLayout();
 		}
 #endregion
+		private void buttonOK_Click(object sender, System.EventArgs e)
+		{
+			Global global = new Global();
+			Global.subrecover = false;
+			int tcenter, begin, end;
+			PepAgent agent = new PepAgent();
+			if (!EditSite.Fill(agent, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)) return;
+			if (comboBoxSigma.SelectedIndex < 0) {
+				EditSite.Fault("You must choose the sigma type.");
+				return; }
+			if (!EditSite.Span(textTrPoint, numLeft, numRight, agent.Strand, out tcenter, out begin, out end)) return;
+			agent.Tcenter = tcenter;
+			agent.Begin = begin;
+			agent.End = end;
+			agent.Lambda = (double)numLambda.Value;
+			agent.Rate = (double)numRate.Value;
+			// "SigN" is sigma N-1
+			agent.Sigma = int.Parse(comboBoxSigma.SelectedItem.ToString().Substring(3)) - 1;
+			agent.SigLength = Decimal.ToInt32(numSigLength.Value);
+			agent.Aborting = (double)numAborting.Value;
+			agent.AbortRange = Decimal.ToInt32(numRange.Value);
+			EditSite.Commit(this, agent, creation, index); }
+
+		private void textTrPoint_Validating(object sender, CancelEventArgs e)
+		{
+			EditSite.TypedStart(textTrPoint, e, pos => Position2Offset(pos, radioMainStrand.Checked)); }
+
 		private void buttonCancel_Click(object sender, System.EventArgs e)
 		{
 			Global global = new Global();

@@ -610,6 +610,25 @@ namespace rivals
 
 		}
 
+		private void buttonOK_Click(object sender, System.EventArgs e)
+		{
+			int begin, end;
+			Global glob = new Global();
+			Global.subrecover = false;
+			Repr r = new Repr();
+			if(!EditSite.Fill(r, this.creation, this.textName, null, this.textComment, this.buttonColor, this.checkEnabled, this.checkDisplay)
+				|| !EditSite.Range(this.numBegin, this.numEnd, out begin, out end))
+			{
+				return;
+			}
+			r.Begin = begin;
+			r.End = end;
+			r.Lambda = (double)this.numLambda.Value;
+			r.Qm = (double)this.numQM.Value;
+			r.Qc = (double)this.numQC.Value;
+			EditSite.Commit(this, r, this.creation, this.index);
+		}
+
 		private void buttonCancel_Click(object sender, System.EventArgs e)
 		{
 			Global glob = null;

@@ -552,6 +552,23 @@ public partial class EditTerm : System.Windows.Forms.Form  {
 
     }		 
 
+private void buttonOK_Click(object sender, System.EventArgs e)  {
+    int begin, end;
+    Global global = new Global();
+    Global.subrecover = false;
+    Term rptr = new Term();
+    if( ! EditSite.Fill(rptr, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)
+        || ! EditSite.Range(numBegin, numEnd, out begin, out end)) {
+      return;
+    }
+    rptr.Begin = begin;
+    rptr.End = end;
+    rptr.Lambda = (double) numLambda.Value;
+    rptr.SenseKor = checkSenseKor.Checked;
+    rptr.SenseRpo = checkSenseRpo.Checked;
+    EditSite.Commit(this, rptr, creation, index);
+}
+
 private void buttonCancel_Click(object sender, System.EventArgs e)  {
     Global global = new Global();
            
