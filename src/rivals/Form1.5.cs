@@ -353,6 +353,9 @@ namespace rivals
 		RedrawTask();
 		Global.locations = false;
 	}
+	void refreshToolStripMenuItem_Click(Object sender, EventArgs e) {
+		RedrawTask();
+	}
 	protected override void Dispose(bool disposing) {
 	if (disposing) {
 		// base.Dispose runs even if DisposeResources throws.

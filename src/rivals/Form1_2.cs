@@ -63,14 +63,15 @@ namespace rivals {
 				 System.Drawing.Size s;
 				 int taskwidth,taskheight;
 
-				 // The task panel fills the client area below the toolbar. Example: client 800x600
-				 // with a 25-pixel toolbar gives a panel at top 25 sized 800x575.
+				 // The task panel fills the client area below the toolbar, which sits under the
+				 // menu. Example: client 800x600 with the toolbar ending at 49 gives a panel at
+				 // top 49 sized 800x551.
 				 s = ClientSize;
 				 taskwidth = s.Width;
-				 taskheight = s.Height - toolStrip.Height;
+				 taskheight = s.Height - toolStrip.Bottom;
 
 				 panelTask.Left = 0;
-				 panelTask.Top  = toolStrip.Height;
+				 panelTask.Top  = toolStrip.Bottom;
 				 s = new System.Drawing.Size(taskwidth,taskheight);
 
 				 panelTask.Size = s;
