@@ -47,9 +47,11 @@ namespace rivals {
 				JobStart0 = DateTime.Now;
 			} else {
 				if (markjob && position >= 0) {
+					long next = JobFileStream.Position;
 					JobFileStream.Seek(position, SeekOrigin.Begin);
 					JobFileWriter.Write((byte) '*');
 					JobFileWriter.Flush();
+					JobFileStream.Seek(next, SeekOrigin.Begin);
 				}
 				// Undo what the last run's dynamic parameters changed
 				for (int i = 0; task != null && i < task.NumAgents; i++)

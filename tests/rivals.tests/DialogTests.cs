@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Reflection;
 using System.Windows.Forms;
 using rivals;
 using Xunit;
@@ -14,16 +13,6 @@ namespace rivals.tests
 	/// </summary>
 	public class DialogTests
 	{
-		static T Control<T>(Form form, string name)
-		{
-			return (T) form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-		}
-
-		static void Handler(Form form, string name, EventArgs e)
-		{
-			form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, e });
-		}
-
 		/// <summary>
 		/// Types the name and the start of transcription as a user does.
 		/// </summary>
@@ -40,23 +29,6 @@ namespace rivals.tests
 		{
 			Handler(form, "buttonOK_Click", EventArgs.Empty);
 			Assert.False(Global.subrecover);
-		}
-
-		/// <summary>
-		/// Runs the action and closes each message box it opens; returns how many it closed.
-		/// </summary>
-		static int ClosingMessages(Action action)
-		{
-			int closed = 0;
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += (s, e) => {
-				foreach (Form form in Application.OpenForms)
-					if (form.GetType().Name.Contains("MessageBox")) { form.Close(); closed++; break; }
-			};
-			timer.Start();
-			action();
-			timer.Stop();
-			return closed;
 		}
 
 		static void LoadGenes()

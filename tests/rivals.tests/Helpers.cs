@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using rivals;
 using Xunit;
 
@@ -93,6 +95,56 @@ namespace rivals.tests
 		public static T Agent<T>(string name) where T : Agent
 		{
 			return (T) Global.task.findAgent(name);
+		}
+	
+		public static T Control<T>(object form, string name)
+		{
+			return (T) form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		/// <summary>
+		/// Calls a handler as its control calls it.
+		/// </summary>
+		public static void Handler(object form, string name, EventArgs e)
+		{
+			form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, e });
+		}
+
+		/// <summary>
+		/// Runs the action; each modal window of the given type name that it opens is handed to
+		/// answer, which closes it. Returns how many were answered.
+		/// </summary>
+		public static int Answering(string type, Action<Form> answer, Action action)
+		{
+			int answered = 0;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+			timer.Tick += (s, e) => {
+				foreach (Form form in Application.OpenForms)
+					if (form.GetType().Name.Contains(type) && form.Visible) { answer(form); answered++; break; }
+			};
+			timer.Start();
+			action();
+			timer.Stop();
+			return answered;
+		}
+
+		public static int ClosingMessages(Action action)
+		{
+			return Answering("MessageBox", form => form.Close(), action);
+		}
+
+		/// <summary>
+		/// Handles the window's events until the condition holds.
+		/// </summary>
+		public static void Until(Func<bool> condition)
+		{
+			DateTime limit = DateTime.Now.AddSeconds(60);
+			while (!condition() && DateTime.Now < limit)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(5);
+			}
+			Assert.True(condition());
 		}
 	}
 }

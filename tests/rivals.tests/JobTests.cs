@@ -1,5 +1,7 @@
 using System;
+using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using rivals;
 using Xunit;
 using static rivals.tests.Helpers;
@@ -74,6 +76,44 @@ namespace rivals.tests
 				Assert.True(Global.LoadRunJob(job) < 0);
 			}
 			Assert.True(offered[0] < offered[1] && offered[0] > 0, string.Join(" ", offered));
+		}
+	
+		/// <summary>
+		/// The job file given as -R gives it: Form1 runs every job and the program closes.
+		/// </summary>
+		static string[] RunJobFile(string job)
+		{
+			Global.runfilename = job;
+			Global.config.PhysicalTime = 300;
+			Form1 form = new Form1();
+			BackgroundWorker worker = Control<BackgroundWorker>(form, "backgroundModel");
+			Until(() => Global.JobFileStream == null && !worker.IsBusy);
+			Global.runfilename = null;
+			form.Dispose();
+			return File.ReadAllLines(job);
+		}
+
+		[Fact]
+		public void JobFileRunsEachJobWritesItsValuesAndMarksIt()
+		{
+			Fresh();
+			string[] lines = RunJobFile(WriteJob("; scan\nTask=TASK\nRuns=2\nSeed=3\nVary=p1.L,p1.R\n+0.1 42\n+0.2,42\n\n+ 0.3 21\n"));
+			Assert.Equal(new[] { "*0.1 42", "*0.2,42", "* 0.3 21" }, lines.Where(line => line.StartsWith("*")));
+			string[] csv = File.ReadAllLines(Path.Combine(Dir, "task.csv")).Where(line => line.Length != 0).ToArray();
+			Assert.Equal("\"p1.L\",\"p1.R\",\"#\",\"p1\",\"g1\",", csv[0]);
+			Assert.Equal(new[] { "0.1,42,1", "0.1,42,2", "0.2,42,1", "0.2,42,2", "0.3,21,1", "0.3,21,2" },
+				csv.Skip(1).Select(row => string.Join(",", row.Split(',').Take(3))));
+		}
+
+		[Fact]
+		public void DegenerateJobsAreSetApart()
+		{
+			Fresh();
+			string[] lines = RunJobFile(WriteJob("Task=TASK\nRuns=2\nDecide=1\nMinratio=2\nVary=p1.L\n+0.1\n+0.2\n"));
+			Assert.Equal(2, lines.Count(line => line.StartsWith("*")));
+			string[] rejected = File.ReadAllLines(Path.Combine(Dir, "task_rejected.csv")).Where(line => line.Length != 0).ToArray();
+			Assert.Equal(new[] { "0.1", "0.2" }, rejected.Skip(1).Select(row => row.Split(',')[0]));
+			Assert.Single(File.ReadAllLines(Path.Combine(Dir, "task.csv")));
 		}
 	}
 }
