@@ -168,7 +168,7 @@ namespace rivals {
 			fldcount = 0;
 			foreach (string item in fldnames) {
 				fldagent[fldcount] = item == "#" ? null : JobParameter(item, out fldparam[fldcount], out param);
-				if (item != "#" && fldagent[fldcount] == null)
+				if (item != "#" && (fldagent[fldcount] == null || fldparam[fldcount] == '?'))
 					return false;
 				fldcount++;
 			}

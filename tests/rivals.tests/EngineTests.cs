@@ -75,6 +75,23 @@ namespace rivals.tests
 		}
 
 		[Fact]
+		public void LogHoldsTheEventsOfItsMode()
+		{
+			Fresh();
+			Assert.Equal(0, Global.LoadTask(WriteTask("task.tsk", 400, false, Pep("p1", true, 51, 91, 81, 0.1), Gene("g1", true, 121, 300))));
+			Global.Logstart = 1;
+			Global.Logmode = LogIter.PEPBound | LogIter.GeneTranscribed;
+			Run(600);
+			Global.wlog.Close();
+			Global.wlog = null;
+			string log = File.ReadAllText(Path.Combine(Dir, "task.log"));
+			Assert.Contains("PEP p1: bound", log);
+			Assert.Contains("g1 transcribed #1", log);
+			Assert.DoesNotContain("offered", log);
+			Assert.DoesNotContain("entered", log);
+		}
+
+		[Fact]
 		public void ResetCancelsAndStopEndsTheRun()
 		{
 			Fresh();

@@ -43,6 +43,8 @@ namespace rivals.tests
 			Fresh();
 			Assert.True(Global.LoadRunJob(WriteJob("Vary=p1.L\n+0.1\n")) > 0);
 			Fresh();
+			Assert.True(Global.LoadRunJob(WriteJob("Task=TASK\nFields=#,g1\n+\n")) > 0);
+			Fresh();
 			Assert.True(Global.LoadRunJob(WriteJob("Task=TASK\nColour=1\n+\n")) > 0);
 			Assert.Equal(2, Global.jobline);
 		}
@@ -52,9 +54,12 @@ namespace rivals.tests
 		{
 			Fresh();
 			Global.markjob = false;
-			string job = WriteJob("Task=TASK\nVary=p1.L\n+0.1\n+0.2\n");
+			string job = WriteJob("Task=TASK\nVary=p1.L\nFields=#,g1.t\n+0.1\n+0.2\n");
 			string before = File.ReadAllText(job);
 			Assert.Equal(0, Global.LoadRunJob(job));
+			Assert.True(Global.customcsv);
+			Assert.Equal(new Agent[] { null, Global.task.findAgent("g1") }, Global.fldagent.Take(Global.fldcount));
+			Assert.Equal('T', Global.fldparam[1]);
 			Assert.Equal(0, Global.LoadRunJob(job));
 			Assert.Equal(0.2, Agent<PepAgent>("p1").Lambda);
 			Assert.True(Global.LoadRunJob(job) < 0);
