@@ -19,15 +19,23 @@ namespace rivals
 			buttonOK.DialogResult = DialogResult.OK;
 			buttonOK.Location = new Point(105, 60);
 			buttonOK.Text = "OK";
-			Controls.Add(label);
-			Controls.Add(buttonOK);
 			AcceptButton = buttonOK;
-			ClientSize = new Size(284, 95);
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			StartPosition = FormStartPosition.CenterParent;
-			Text = "About Rivals";
+			Setup(this, "About Rivals", new Size(284, 95), label, buttonOK);
+		}
+
+		/// <summary>
+		/// What the small dialogs About, Options and RenameAgent share: a fixed frame centred on
+		/// the main window, with its controls.
+		/// </summary>
+		internal static void Setup(Form dialog, string title, Size client, params Control[] controls)
+		{
+			dialog.Controls.AddRange(controls);
+			dialog.ClientSize = client;
+			dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
+			dialog.MaximizeBox = false;
+			dialog.MinimizeBox = false;
+			dialog.StartPosition = FormStartPosition.CenterParent;
+			dialog.Text = title;
 		}
 	}
 }

@@ -44,16 +44,8 @@ namespace rivals
 			buttonCancel.DialogResult = DialogResult.Cancel;
 			buttonCancel.Location = new Point(297, 420);
 			buttonCancel.Text = "Cancel";
-			Controls.Add(grid);
-			Controls.Add(buttonOK);
-			Controls.Add(buttonCancel);
 			CancelButton = buttonCancel;
-			ClientSize = new Size(384, 455);
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			StartPosition = FormStartPosition.CenterParent;
-			Text = "Rivals options";
+			About.Setup(this, "Rivals options", new Size(384, 455), grid, buttonOK, buttonCancel);
 		}
 
 		private void buttonOK_Click(object sender, EventArgs e)

@@ -26,17 +26,9 @@ namespace rivals
 			buttonCancel.DialogResult = DialogResult.Cancel;
 			buttonCancel.Location = new Point(137, 44);
 			buttonCancel.Text = "Cancel";
-			Controls.Add(textName);
-			Controls.Add(buttonOK);
-			Controls.Add(buttonCancel);
 			AcceptButton = buttonOK;
 			CancelButton = buttonCancel;
-			ClientSize = new Size(224, 79);
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			StartPosition = FormStartPosition.CenterParent;
-			Text = "Rename object";
+			About.Setup(this, "Rename object", new Size(224, 79), textName, buttonOK, buttonCancel);
 		}
 
 		private void buttonOK_Click(object sender, EventArgs e)
