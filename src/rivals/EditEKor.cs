@@ -777,16 +777,10 @@ namespace rivals {
 	private void buttonOK_Click(object sender, System.EventArgs e) {
 				 Global g = new Global();
 				 Global.subrecover = false;
-				 int t, b, n;
 				 EnhancedKorAgent k = new EnhancedKorAgent();
-				 if (!EditSite.Fill(k, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)) return;
-				 if (!EditSite.Span(textTrPoint, numLeft, numRight, k.Strand, out t, out b, out n)) return;
-				 k.Tcenter = t;
-				 k.Begin = b;
-				 k.End = n;
-				 k.Lambda = (double)numLambda.Value;
-				 k.Rate = (double)numRate.Value;
-				 EditSite.Commit(this, k, creation, index);
+				 if (EditSite.Fill(k, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)
+					 && EditSite.Site(k, textTrPoint, numLeft, numRight, numLambda, numRate))
+					 EditSite.Commit(this, k, creation, index);
 			 }
 	private void textTrPoint_Validating(object sender, CancelEventArgs e) {
 				 EditSite.TypedStart(textTrPoint, e, Position2Offset);

@@ -180,16 +180,10 @@ namespace rivals
         {
             Global global = new Global();
             Global.subrecover = false;
-            int tcenter, begin, end;
             EnhancedRepoAgent erpo = new EnhancedRepoAgent();
-            if (!EditSite.Fill(erpo, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)) return;
-            if (!EditSite.Span(textTrPoint, numLeft, numRight, erpo.Strand, out tcenter, out begin, out end)) return;
-            erpo.Tcenter = tcenter;
-            erpo.Begin = begin;
-            erpo.End = end;
-            erpo.Lambda = (double)numLambda.Value;
-            erpo.Rate = (double)numRate.Value;
-            EditSite.Commit(this, erpo, creation, index);
+            if (EditSite.Fill(erpo, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)
+                && EditSite.Site(erpo, textTrPoint, numLeft, numRight, numLambda, numRate))
+                EditSite.Commit(this, erpo, creation, index);
         }
 
         private void textTrPoint_Validating(object sender, System.ComponentModel.CancelEventArgs e)

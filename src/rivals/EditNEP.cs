@@ -741,7 +741,6 @@ namespace rivals
 
 		private void buttonOK_Click(object sender, EventArgs e)
 		{
-			Int32 tcenter, begin, end;
 			Global global = new Global();
 			Global.subrecover = false;
 			NepAgent agent = new NepAgent();
@@ -754,15 +753,10 @@ namespace rivals
 				EditSite.Fault("You must choose the Rpo type.");
 				return;
 			}
-			if (!EditSite.Span(textTrPoint, numLeft, numRight, agent.Strand, out tcenter, out begin, out end))
+			if (!EditSite.Site(agent, textTrPoint, numLeft, numRight, numLambda, numRate))
 			{
 				return;
 			}
-			agent.Tcenter = tcenter;
-			agent.Begin = begin;
-			agent.End = end;
-			agent.Lambda = (Double)numLambda.Value;
-			agent.Rate = (Double)numRate.Value;
 			// The index of the chosen name among the Rpo types
 			agent.Polym = 0;
 			while (agent.Polym < Global.config.RpoCount &&

@@ -684,18 +684,12 @@ namespace rivals {
 		{
 			Global global = new Global();
 			Global.subrecover = false;
-			int tcenter, begin, end;
 			PepAgent agent = new PepAgent();
 			if (!EditSite.Fill(agent, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)) return;
 			if (comboBoxSigma.SelectedIndex < 0) {
 				EditSite.Fault("You must choose the sigma type.");
 				return; }
-			if (!EditSite.Span(textTrPoint, numLeft, numRight, agent.Strand, out tcenter, out begin, out end)) return;
-			agent.Tcenter = tcenter;
-			agent.Begin = begin;
-			agent.End = end;
-			agent.Lambda = (double)numLambda.Value;
-			agent.Rate = (double)numRate.Value;
+			if (!EditSite.Site(agent, textTrPoint, numLeft, numRight, numLambda, numRate)) return;
 			// "SigN" is sigma N-1
 			agent.Sigma = int.Parse(comboBoxSigma.SelectedItem.ToString().Substring(3)) - 1;
 			agent.SigLength = Decimal.ToInt32(numSigLength.Value);

@@ -53,21 +53,22 @@ namespace rivals
 		}
 
 		/// <summary>
-		/// Tcenter from the start box (1-based) and Begin and End from the offsets that skip
-		/// zero, the reverse of what the edit constructors show.
+		/// Tcenter from the start box (1-based), Begin and End from the offsets that skip zero (the
+		/// reverse of what the edit constructors show), Lambda and Rate: what the sites with a
+		/// start of transcription share.
 		/// </summary>
-		internal static bool Span(TextBox start, NumericUpDown left, NumericUpDown right, bool strand, out int tcenter, out int begin, out int end)
+		internal static bool Site(Agent agent, TextBox start, NumericUpDown left, NumericUpDown right, NumericUpDown lambda, NumericUpDown rate)
 		{
 			int length = Global.task.Sequence.Length, circular = Global.task.Circular;
-			begin = end = -1;
+			int tcenter;
 			if (!int.TryParse(start.Text.Trim(), out tcenter))
 				return Fault("You must choose the start of transcription.");
 			tcenter--;
 			int l = Decimal.ToInt32(left.Value), r = Decimal.ToInt32(right.Value);
 			if (l > 0) l--;
 			if (r > 0) r--;
-			begin = strand ? tcenter + l : tcenter - r;
-			end = strand ? tcenter + r : tcenter - l;
+			int begin = agent.Strand ? tcenter + l : tcenter - r;
+			int end = agent.Strand ? tcenter + r : tcenter - l;
 			if (circular != 0)
 			{
 				begin = (begin % circular + circular) % circular;
@@ -75,6 +76,11 @@ namespace rivals
 			}
 			if (tcenter < 0 || tcenter >= length || begin < 0 || end >= length || circular == 0 && begin > end)
 				return Fault("The start or the span is outside the sequence.");
+			agent.Modify(Param.Tcenter, tcenter);
+			agent.Begin = begin;
+			agent.End = end;
+			agent.Modify(Param.Lambda, (double)lambda.Value);
+			agent.Modify(Param.Rate, (double)rate.Value);
 			return true;
 		}
 

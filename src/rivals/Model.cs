@@ -174,13 +174,9 @@ namespace rivals
 		/// </summary>
 		private bool Free(Agent site)
 		{
-			foreach (Agent agent in moving)
-				if (Inside(agent.Begin, site) || Inside(site.Begin, agent))
-					return false;
-			foreach (Repr repr in boundRepr)
-				if (Inside(repr.Begin, site) || Inside(site.Begin, repr))
-					return false;
-			return true;
+			// Two spans overlap when one holds the other's Begin
+			Predicate<Agent> covers = agent => Inside(agent.Begin, site) || Inside(site.Begin, agent);
+			return !moving.Exists(covers) && !boundRepr.Exists(covers);
 		}
 
 		/// <summary>
