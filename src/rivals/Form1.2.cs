@@ -145,7 +145,11 @@ namespace rivals
             Global glob = new Global();
             // An empty name, or noname.tsk in any letter case, goes through Save As.
             if (Global.tskfilename.Length == 0 || string.Compare(Global.tskfilename, "noname.tsk", true) == 0)
+            {
+                // Save As does its own bookkeeping; a cancel or a failed save leaves the flag.
                 saveAsTaskToolStripMenuItem_Click(sender, e);
+                return;
+            }
             else
             {
                 if (Global.SaveTask(Global.tskfilename) != 0)
@@ -576,6 +580,9 @@ namespace rivals
             if (Global.ParseDNASequence(ref seqstring) != 0)
                 return;
             glob = new Global();
+            // With no task left (discarded or never loaded), the sequence goes into a new one.
+            if (Global.task == null)
+                newTaskToolStripMenuItem_Click(sender, e);
             Global.task.Sequence = seqstring; Global.task.Source = "Clipboard"; Global.taskchanged = true;
             SwitchMenuByTask();
             TaskInTitleBar();
@@ -600,8 +607,10 @@ namespace rivals
             result = dlg.ShowDialog();
             if (result != DialogResult.OK)
                 return;
-            // Unlike the Clipboard path, nothing here writes to Global.task. On a 0 result the
-            // form only marks the task changed and refreshes.
+            // ImportDNA writes the sequence into Global.task, a new one when none is left. On a 0
+            // result the form marks the task changed and refreshes.
+            if (Global.task == null)
+                newTaskToolStripMenuItem_Click(sender, e);
             if (Global.ImportDNA(dlg.FileName) != 0)
                 return;
             glob = new Global();

@@ -440,6 +440,7 @@ namespace rivals
             // 
             this.runToolStripMenuItem.Name = "runToolStripMenuItem";
             this.runToolStripMenuItem.Text = "&Run";
+            this.runToolStripMenuItem.Enabled = false;
             this.runToolStripMenuItem.Click += new System.EventHandler(this.runToolStripMenuItem_Click);
             // 
             // pauseToolStripMenuItem
@@ -630,6 +631,7 @@ namespace rivals
             this.toolStart.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStart.Name = "toolStart";
             this.toolStart.Text = "Start";
+            this.toolStart.Enabled = false;
             this.toolStart.Click += new System.EventHandler(this.runToolStripMenuItem_Click);
             // 
             // toolPause

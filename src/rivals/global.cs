@@ -860,6 +860,8 @@ namespace rivals {
 					fcsv.Write("{0}{1}", RunsDone + 1, config.Delimiter);
 				for (i = 0; i != num; ++i) {
 					ta = task.getAgent(i);
+					// Disabled agents are skipped, as their headers were in OutputParameters.
+					if (!ta.Enabled) continue;
 					if (ta.Type == AgentTypes.TypeGene) {
 						tg = (Gene) ta;
 

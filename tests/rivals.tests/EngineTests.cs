@@ -31,6 +31,22 @@ namespace rivals.tests
 		}
 
 		[Fact]
+		public void DisabledObjectLeavesNoColumnInTheRow()
+		{
+			Fresh();
+			Assert.Equal(0, Global.LoadTask(WriteTask("task.tsk", 400, false, Pep("p1", true, 51, 91, 81, 0.1),
+				Site("Term", "t1", true, 101, 110, "Lambda=1\nSenseKor=True\nSenseRpo=True").Replace("Enabled=True", "Enabled=False"),
+				Gene("g1", true, 121, 300))));
+			string[] row = Run(600);
+			Global.CsvWriter.Close();
+			Global.CsvWriter = null;
+			string[] header = File.ReadAllLines(Path.Combine(Dir, "task.csv"))[0].Split(',');
+			Assert.Equal(header.Length, row.Length);
+			Assert.Equal(Agent<PepAgent>("p1").Bound.ToString(), row[Array.IndexOf(header, "\"p1\"")]);
+			Assert.Equal(Agent<Gene>("g1").Transcribed.ToString(), row[Array.IndexOf(header, "\"g1\"")]);
+		}
+
+		[Fact]
 		public void ActiveTerminatorStopsKor()
 		{
 			Fresh();

@@ -23,6 +23,16 @@ namespace rivals.tests
 			return new Form1();
 		}
 
+		/// <summary>
+		/// Started with no task, or with a -T file that failed to load.
+		/// </summary>
+		static Form1 OpenWithNoTask()
+		{
+			Fresh();
+			Global.task = null; Global.tskfilename = "";
+			return new Form1();
+		}
+
 		static Panel PanelOf(Form1 form, string name)
 		{
 			return (Panel) Control<Panel>(form, "panelTask").Controls.Find(name, false)[0];
@@ -48,6 +58,28 @@ namespace rivals.tests
 			Assert.False(Global.contextAgent.Enabled);
 			Assert.Equal(System.Drawing.Color.FromArgb(-8355712), PanelOf(form, "t1").Controls["label0Name"].ForeColor);
 			Assert.Contains("*", form.Text);
+			form.Dispose();
+		}
+
+		[Fact]
+		public void NoTaskOffersNoStart()
+		{
+			Form1 form = OpenWithNoTask();
+			Assert.False(Control<ToolStripButton>(form, "toolStart").Enabled);
+			Assert.False(Control<ToolStripMenuItem>(form, "runToolStripMenuItem").Enabled);
+			form.Dispose();
+		}
+
+		[Fact]
+		public void ClipboardWithNoTaskMakesANewTask()
+		{
+			Form1 form = OpenWithNoTask();
+			Clipboard.SetText("acgtacgtac");
+			Handler(form, "getFromClipboardToolStripMenuItem_Click", EventArgs.Empty);
+			Assert.Equal("noname.tsk", Global.tskfilename);
+			Assert.Equal("Clipboard", Global.task.Source);
+			Assert.Equal(10, Global.task.Sequence.Length);
+			Assert.True(Global.taskchanged);
 			form.Dispose();
 		}
 
