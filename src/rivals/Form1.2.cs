@@ -557,6 +557,8 @@ namespace rivals
         private void getFromClipboardToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Global glob = null;
+            if (resetToolStripMenuItem.Enabled == true)
+                resetToolStripMenuItem_Click(sender, e);
             if (TaskDiscardConfirmed() == false)
                 return;
             panelTask.Controls.Clear();
@@ -592,6 +594,8 @@ namespace rivals
         private void importDNASequenceToolStripMenuItem_Click(object sender, EventArgs e)
         {
             OpenFileDialog dlg = null; DialogResult result; Global glob = null;
+            if (resetToolStripMenuItem.Enabled == true)
+                resetToolStripMenuItem_Click(sender, e);
             if (TaskDiscardConfirmed() == false)
                 return;
             panelTask.Controls.Clear();

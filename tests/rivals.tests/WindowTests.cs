@@ -33,6 +33,16 @@ namespace rivals.tests
 			return new Form1();
 		}
 
+		/// <summary>
+		/// Command > Run, and the window's events handled until the run is written out.
+		/// </summary>
+		static void RunToEnd(Form1 form)
+		{
+			Handler(form, "runToolStripMenuItem_Click", EventArgs.Empty);
+			BackgroundWorker worker = Control<BackgroundWorker>(form, "backgroundModel");
+			Until(() => !worker.IsBusy && Global.CsvVariableWriter == null);
+		}
+
 		static Panel PanelOf(Form1 form, string name)
 		{
 			return (Panel) Control<Panel>(form, "panelTask").Controls.Find(name, false)[0];
@@ -84,6 +94,21 @@ namespace rivals.tests
 		}
 
 		[Fact]
+		public void ClipboardAfterARunDiscardsTheChangedTask()
+		{
+			Form1 form = Open();
+			RunToEnd(form);
+			Assert.True(Control<ToolStripMenuItem>(form, "resetToolStripMenuItem").Enabled);
+			Global.taskchanged = true;
+			Clipboard.SetText("acgtacgtac");
+			Assert.Equal(1, Answering("MessageBox", box => box.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick(),
+				() => Handler(form, "getFromClipboardToolStripMenuItem_Click", EventArgs.Empty)));
+			Assert.Equal("noname.tsk", Global.tskfilename);
+			Assert.Equal(10, Global.task.Sequence.Length);
+			form.Dispose();
+		}
+
+		[Fact]
 		public void RenameGoesThroughRenameAgent()
 		{
 			Form1 form = Open();
@@ -120,9 +145,7 @@ namespace rivals.tests
 		public void RunAndCompletionFillTheCountersAndTheCsv()
 		{
 			Form1 form = Open();
-			Handler(form, "runToolStripMenuItem_Click", EventArgs.Empty);
-			BackgroundWorker worker = Control<BackgroundWorker>(form, "backgroundModel");
-			Until(() => !worker.IsBusy && Global.CsvVariableWriter == null);
+			RunToEnd(form);
 			Gene gene = Agent<Gene>("g1");
 			Assert.True(gene.Transcribed > 0);
 			string[] csv = File.ReadAllLines(Path.Combine(Dir, "task.csv"));
