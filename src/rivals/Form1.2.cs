@@ -785,8 +785,11 @@ namespace rivals
             }
             catch (System.ComponentModel.Win32Exception W32ex)
             {
-                // A Win32Exception ends the redraw part way and is only logged. The counter is
-                // raised even when no log is open.
+                // A Win32Exception ends the redraw part way and is logged; the panel is laid out
+                // and shown with the icons built so far. The counter is raised even when no log
+                // is open.
+                panelTask.ResumeLayout(true);
+                panelTask.Visible = true;
                 Global.W32excount++;
                 if (Global.wlog != null)
                 {

@@ -306,6 +306,8 @@ namespace rivals {
 				Global.wlog.WriteLine(be.Message);
 				Global.wlog.Flush();
 			}
+			// The run has no result: the completion handler gets the error and shows it.
+			throw;
 		}
 	}
 

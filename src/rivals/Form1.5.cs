@@ -181,8 +181,6 @@ namespace rivals
 		Global glo = new Global();
 
 		// The writers are closed so that none keeps writing under the previous name.
-		Global.outfilename = toolStripOutFilename.Text;
-
 		if (Global.wlog != null) {
 			Global.wlog.Close();
 			Global.wlog.Dispose();
@@ -205,6 +203,8 @@ namespace rivals
 			Global.CsvFieldWriter.Dispose();
 			Global.CsvFieldWriter = null;
 		}
+		// The new name is taken once the previous name's _current results are discarded.
+		Global.outfilename = toolStripOutFilename.Text;
 		TaskInTitleBar();
 	}
 	void runJobToolStripMenuItem_Click(Object sender, EventArgs e) {
@@ -219,10 +219,13 @@ namespace rivals
 		odg.CheckFileExists = true;
 		odg.CheckPathExists = true;
 		DialogResult d = odg.ShowDialog();
-		if (d != DialogResult.OK)
+		if (d != DialogResult.OK) {
+			odg.Dispose();
 			return;
+		}
 
 		Global.runfilename = odg.FileName;
+		odg.Dispose();
 		useRunFile();
 	}
 	void useRunFile() {

@@ -270,6 +270,7 @@ namespace rivals {
 				if (ftmp != null) ((IDisposable) ftmp).Dispose();
 			} catch (Exception e1) {
 				MessageBox.Show(e1.Message, "Rivals: Config file error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				ftmp.Dispose();
 				return -1;
 			}
 
@@ -396,6 +397,7 @@ namespace rivals {
 				if (ftmp != null) ((IDisposable) ftmp).Dispose();
 			} catch (Exception e1) {
 				MessageBox.Show(e1.Message, "Rivals: Task file error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				ftmp.Dispose();
 				return -1;
 			}
 
@@ -513,10 +515,13 @@ namespace rivals {
 					if (ctext.Length == 0 || ctext.StartsWith(";") || ctext.StartsWith("/"))
 						continue;
 					// Each line is parsed on its own. Digits are dropped there, so GenBank
-					// position numbers vanish from the sequence.
-					if (ParseDNASequence(ref ctext) < 0)
+					// position numbers vanish from the sequence. A header or a line with no base
+					// (result 1) adds nothing.
+					int parsed = ParseDNASequence(ref ctext);
+					if (parsed < 0)
 						return -1;
-					dna += ctext;
+					if (parsed == 0)
+						dna += ctext;
 				}
 			} catch (Exception ex) {
 				MessageBox.Show(ex.Message, "Rivals: DNA file error", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -127,6 +127,17 @@ namespace rivals.tests
 		}
 
 		[Fact]
+		public void ImportedTextLeavesHeadersOutOfTheSequence()
+		{
+			Fresh();
+			string txt = Path.Combine(Dir, "seq.txt");
+			File.WriteAllText(txt, ">seq1 test\nacgt acgt\n[note]\n10 ggcc\n");
+			Assert.Equal(0, Global.ImportDNA(txt));
+			Assert.Equal("acgtacgtggcc", Global.task.Sequence);
+			Assert.Equal(txt, Global.task.Source);
+		}
+
+		[Fact]
 		public void SavedTaskAndConfigurationLoadBack()
 		{
 			Fresh();

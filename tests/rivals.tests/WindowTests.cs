@@ -109,6 +109,18 @@ namespace rivals.tests
 		}
 
 		[Fact]
+		public void CancelledSaveOfAnUnnamedTaskKeepsItChanged()
+		{
+			Form1 form = Open();
+			Global.tskfilename = "noname.tsk";
+			Global.taskchanged = true;
+			Assert.Equal(1, Answering("DialogForm", dialog => dialog.Close(),
+				() => Handler(form, "saveTaskToolStripMenuItem_Click", EventArgs.Empty)));
+			Assert.True(Global.taskchanged);
+			form.Dispose();
+		}
+
+		[Fact]
 		public void RenameGoesThroughRenameAgent()
 		{
 			Form1 form = Open();
@@ -138,6 +150,25 @@ namespace rivals.tests
 			Assert.Equal(777, Global.config.PhysicalTime);
 			Assert.True(Global.config.get_DAT(0));
 			Assert.False(Global.config.get_DAT(1));
+			form.Dispose();
+		}
+
+		[Fact]
+		public void OutputToFileDropsTheCurrentResultsOfTheNameItLeaves()
+		{
+			Form1 form = Open();
+			string first = Path.Combine(Dir, "first"), second = Path.Combine(Dir, "second");
+			File.WriteAllText(second + "_current.csv", "kept");
+			Global.outfilename = first;
+			BackgroundWorker bw = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+			Assert.True(Global.ModelLoop(600, bw, new DoWorkEventArgs(600)) > 0);
+			Global.OutputResult(false);
+			Control<ToolStripTextBox>(form, "toolStripOutFilename").Text = second;
+			Handler(form, "outputToFileToolStripMenuItem_DropDownClosed", EventArgs.Empty);
+			Assert.Null(Global.CsvVariableWriter);
+			Assert.False(File.Exists(first + "_current.csv"));
+			Assert.Equal("kept", File.ReadAllText(second + "_current.csv"));
+			Assert.Equal(second, Global.outfilename);
 			form.Dispose();
 		}
 
