@@ -375,7 +375,7 @@ namespace rivals {
 			// 
 			// buttonDelete
 			// 
-			this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.Abort;
+			this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.buttonDelete.Location = new System.Drawing.Point(229, 293);
 			this.buttonDelete.Name = "buttonDelete";
 			this.buttonDelete.Size = new System.Drawing.Size(68, 26);
@@ -804,6 +804,7 @@ namespace rivals {
 					 s = Global.task.findAgent(this.textName.Text);
 					 if (s != null) Global.task.removeAgent(s);
 					 else MessageBox.Show("Nothing to delete.", "Rivals: Deleting an external source");
+					 DialogResult = DialogResult.Abort;
 					 Close();
 					 Global.taskchanged = true;
 				 }

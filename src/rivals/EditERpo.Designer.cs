@@ -230,7 +230,7 @@ namespace rivals
             // 
             // buttonDelete
             // 
-            this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.Abort;
+            this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.None;
             this.buttonDelete.Location = new System.Drawing.Point(229, 293);
             this.buttonDelete.Name = "buttonDelete";
             this.buttonDelete.Size = new System.Drawing.Size(68, 26);

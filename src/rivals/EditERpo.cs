@@ -219,6 +219,7 @@ namespace rivals
                 agent = Global.task.findAgent(textName.Text);
                 if (agent != null) Global.task.removeAgent(agent);
                 else MessageBox.Show("Nothing to delete.", "Rivals: Deleting an external source");
+                DialogResult = DialogResult.Abort;
                 Close();
                 Global.taskchanged = true;
             }

@@ -182,7 +182,7 @@ namespace rivals
             // 
             // buttonDelete
             // 
-            this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.Abort;
+            this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.None;
             this.buttonDelete.Location = new System.Drawing.Point(218, 204);
             this.buttonDelete.Name = "buttonDelete";
             this.buttonDelete.Size = new System.Drawing.Size(68, 26);

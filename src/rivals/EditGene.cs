@@ -217,6 +217,7 @@ namespace rivals
             else
                 MessageBox.Show(@"Nothing to delete.", @"Rivals: Deleting a gene");
 
+            DialogResult = DialogResult.Abort;
             Close();
 
             Global.taskchanged = true;

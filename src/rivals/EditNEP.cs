@@ -513,7 +513,7 @@ namespace rivals
 			// 
 			// buttonDelete
 			// 
-			this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.Abort;
+			this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.buttonDelete.Location = new System.Drawing.Point(229, 296);
 			this.buttonDelete.Name = "buttonDelete";
 			this.buttonDelete.Size = new System.Drawing.Size(68, 26);
@@ -806,6 +806,7 @@ namespace rivals
 				}
 				// taskchanged is set only after the user confirms, whether or not a matching agent
 				// was found.
+				DialogResult = DialogResult.Abort;
 				Close();
 				Global.taskchanged = true;
 			}

@@ -412,7 +412,7 @@ namespace rivals {
 			// 
 			// buttonDelete
 			// 
-			this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.Abort;
+			this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.buttonDelete.Location = new System.Drawing.Point(229, 326);
 			this.buttonDelete.Name = "buttonDelete";
 			this.buttonDelete.Size = new System.Drawing.Size(68, 26);
@@ -724,6 +724,7 @@ namespace rivals {
 				if (agent != null) Global.task.removeAgent(agent);
 				else
 					MessageBox.Show("Nothing to delete.", "Rivals: Deleting a promoter");
+				DialogResult = DialogResult.Abort;
 				Close();
 				Global.taskchanged = true; } }
 

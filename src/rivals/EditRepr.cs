@@ -425,7 +425,7 @@ namespace rivals
 			// 
 			// buttonDelete
 			// 
-			this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.Abort;
+			this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.buttonDelete.Location = new System.Drawing.Point(245, 232);
 			this.buttonDelete.Name = "buttonDelete";
 			this.buttonDelete.Size = new System.Drawing.Size(68, 26);
@@ -660,6 +660,7 @@ namespace rivals
 				{
 					MessageBox.Show("Nothing to delete.", "Rivals: Deleting a repression site");
 				}
+				DialogResult = DialogResult.Abort;
 				this.Close();
 				// Marked changed even when no agent of that name was found.
 				Global.taskchanged = true;

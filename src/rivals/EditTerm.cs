@@ -360,7 +360,7 @@ public partial class EditTerm : System.Windows.Forms.Form  {
       // 
       // buttonDelete
       // 
-      this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.Abort;
+      this.buttonDelete.DialogResult = System.Windows.Forms.DialogResult.None;
       this.buttonDelete.Location = new System.Drawing.Point(245, 294);
       this.buttonDelete.Name = "buttonDelete";
       this.buttonDelete.Size = new System.Drawing.Size(68, 26);
@@ -594,6 +594,7 @@ private void buttonDelete_Click(object sender, System.EventArgs e)  {
       else {
         MessageBox.Show("Nothing to delete.", "Rivals: Deleting a terminator");
       }
+      DialogResult = DialogResult.Abort;
       Close();
       Global.taskchanged = true;
     }

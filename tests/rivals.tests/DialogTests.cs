@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using rivals;
 using Xunit;
@@ -156,6 +157,36 @@ namespace rivals.tests
 			Assert.True(Global.subrecover);
 			Global.subrecover = false;
 			Assert.Equal(2, Global.task.NumAgents);
+		}
+
+		/// <summary>
+		/// Presses Delete on the open dialog and gives the answer to its question.
+		/// </summary>
+		static void Delete(Form dialog, string answer)
+		{
+			Assert.Equal(1, Answering("MessageBox", box => box.Controls.OfType<Button>().First(b => b.Text == answer).PerformClick(),
+				() => Control<Button>(dialog, "buttonDelete").PerformClick()));
+		}
+
+		[Fact]
+		public void DeleteAnsweredNoKeepsTheDialogOpen()
+		{
+			Fresh();
+			Assert.Equal(0, Global.LoadTask(WriteTask("task.tsk", 400, false, Gene("g1", true, 121, 300),
+				Site("Term", "t1", false, 331, 340, "Lambda=1\nSenseKor=True\nSenseRpo=True"))));
+			EditTerm term = new EditTerm(Global.task.findIndex("t1"));
+			DialogResult afterNo = DialogResult.Ignore;
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) => {
+				timer.Stop();
+				Delete(term, "No");
+				afterNo = term.DialogResult;
+				Delete(term, "Yes");
+			};
+			timer.Start();
+			Assert.Equal(DialogResult.Abort, term.ShowDialog());
+			Assert.Equal(DialogResult.None, afterNo);
+			Assert.Null(Global.task.findAgent("t1"));
 		}
 	}
 }
