@@ -65,11 +65,13 @@ namespace rivals {
 				int b = k.Begin;
 				int e = k.End;
 				int t = k.Tcenter;
-				// Unwrap a circular range so that Begin <= End and Begin <= Tcenter before
-				// subtracting. Otherwise a range crossing the origin gives negative spans.
+				// Unwrap a circular range so that Begin <= End, and take Tcenter on the turn nearest
+				// Begin, before subtracting. Otherwise a range crossing the origin gives negative
+				// spans.
 				if (circ != 0) {
 					if (b >  e) e += circ;
-					if (b >  t) t += circ;
+					if (b - t > circ / 2) t += circ;
+					else if (t - b > circ / 2) t -= circ;
 				}
 				// The range is stored as 1-based offsets from Tcenter with no zero. For example,
 				// Tcenter 100, Begin 90 and End 150 on the main strand give left = -10 and right =
@@ -769,10 +771,14 @@ namespace rivals {
 			 }
 
 	private void labelOffset_MouseEnter(object sender, System.EventArgs e) {
-				 this.labelOffset.Font = new Font(this.labelOffset.Font, this.labelOffset.Font.Style | FontStyle.Underline);
+				 Font old = this.labelOffset.Font;
+				 this.labelOffset.Font = new Font(old, old.Style | FontStyle.Underline);
+				 old.Dispose();
 			 }
 	private void labelOffset_MouseLeave(object sender, System.EventArgs e) {
-				 this.labelOffset.Font = new Font(this.labelOffset.Font, this.labelOffset.Font.Style & ~FontStyle.Underline);
+				 Font old = this.labelOffset.Font;
+				 this.labelOffset.Font = new Font(old, old.Style & ~FontStyle.Underline);
+				 old.Dispose();
 			 }
 	private void buttonOK_Click(object sender, System.EventArgs e) {
 				 Global g = new Global();

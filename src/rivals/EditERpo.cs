@@ -78,9 +78,11 @@ namespace rivals
                     int end = erpo.End;
                     int tcenter = erpo.Tcenter;
                     // On a circular sequence, an end before the begin means the span crosses the
-                    // origin, so one turn is added to make the arithmetic linear.
+                    // origin, so one turn is added to make the arithmetic linear; the start is
+                    // taken on the turn nearest the begin.
                     if (circular != 0 && begin > end) end = end + circular;
-                    if (circular != 0 && begin > tcenter) tcenter = tcenter + circular;
+                    if (circular != 0 && begin - tcenter > circular / 2) tcenter = tcenter + circular;
+                    else if (circular != 0 && tcenter - begin > circular / 2) tcenter = tcenter - circular;
                     // Converts the stored absolute Begin and End into bounds relative to the
                     // transcription start, read along the strand, on the same no-zero scale as the
                     // offset. Example: main strand with Begin 95, End 104, Tcenter 100 gives left
@@ -550,8 +552,8 @@ namespace rivals
 
                         if (pos <= agent.Begin + circular + distance)
                         {
-                            num = pos - (agent.Begin + circular);
-                            if (num >= 0) num = (num + 1);
+                            num = (agent.Begin + circular) - pos;
+                            if (num <= 0) num = (num - 1);
                             if (Math.Abs(num) < Math.Abs(minright))
                             {
                                 genei = agent;

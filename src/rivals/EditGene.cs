@@ -139,7 +139,7 @@ namespace rivals
             // Positions are 0-based here. On a linear sequence (Circular == 0) begin must not
             // exceed end. On a circular one begin > end is allowed and describes a gene that wraps
             // past the end, for example begin 9, end 2 on a length-10 sequence.
-            if (begin < 0 || Global.task.Circular == 0 && begin > end || end >= Global.task.Sequence.Length)
+            if (begin < 0 || end < 0 || Global.task.Circular == 0 && begin > end || end >= Global.task.Sequence.Length)
             {
                 MessageBox.Show(@"Invalid begin/end of the gene.", @"Rivals: Data entry error");
                 Global.subrecover = true;
@@ -275,7 +275,7 @@ namespace rivals
             }
             catch (Exception ex)
             {
-                String msg = ex.Message;
+                MessageBox.Show(ex.Message, "Rivals: Gene data entry error");
                 e.Cancel = true;
                 return;
             }
@@ -364,6 +364,7 @@ namespace rivals
             // Custom colours are copied back into the shared array so they persist across dialogs.
             // The copy assumes Global.CustomColors is at least as long as the dialog's array.
             Array.Copy(colorDialog.CustomColors, Global.CustomColors, colorDialog.CustomColors.Length);
+            colorDialog.Dispose();
         }
 
         private void textName_TextChanged(object sender, EventArgs e)

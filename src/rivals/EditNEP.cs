@@ -73,6 +73,8 @@ namespace rivals
 						back = true;
 						return;
 					}
+					numTrPoint.Maximum = (decimal)Global.config.NEPover;
+					numTrPoint.Minimum = -(decimal)maxTrDist;
 					if (Position2Offset(pprom.Tcenter, pprom.Strand) == false)
 					{
 						MessageBox.Show("Invalid start of transcription.",
@@ -83,8 +85,6 @@ namespace rivals
 
 					// Fill the dialog
 					init = true;
-					numTrPoint.Maximum = (decimal)Global.config.NEPover;
-					numTrPoint.Minimum = -(decimal)maxTrDist;
 					oldoffset = Decimal.ToInt32(numTrPoint.Value);
 					textTrPoint.Text = String.Format("{0}", pprom.Tcenter + 1);
 					buttonColor.Enabled = true;
@@ -112,9 +112,13 @@ namespace rivals
 					{
 						stop += size;
 					}
-					if (size != 0 && start > center)
+					if (size != 0 && start - center > size / 2)
 					{
 						center += size;
+					}
+					else if (size != 0 && center - start > size / 2)
+					{
+						center -= size;
 					}
 					// Footprint ends are turned into offsets from the start of transcription that
 					// skip zero, like numTrPoint. Example on the main strand: Begin 90, End 120,
@@ -903,6 +907,7 @@ namespace rivals
 			pos = Offset2Position();
 			if (pos < 0 || pos >= Global.task.Sequence.Length)
 			{
+				init = false;
 				return;
 			}
 			textTrPoint.Text = String.Format("{0}", pos + 1);

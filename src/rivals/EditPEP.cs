@@ -44,13 +44,13 @@ namespace rivals {
 					MessageBox.Show("You must enable at least one Sigma type.", 
 						"Rivals: Data entry error");
 					return; }
+				numTrPoint.Maximum = (decimal)Global.config.PEPover;
+				numTrPoint.Minimum = -(decimal)10000000;
 				if (Position2Offset(agent.Tcenter, agent.Strand) == false) {
 					MessageBox.Show("Invalid start of transcription.", 
 						"Rivals: Data entry error");
 					return; }
 				init = true;
-				numTrPoint.Maximum = (decimal)Global.config.PEPover;
-				numTrPoint.Minimum = -(decimal)10000000;
 				oldoffset = Decimal.ToInt32(numTrPoint.Value);
 				textTrPoint.Text = String.Format("{0}", agent.Tcenter+1);
 				buttonColor.Enabled = true;
@@ -66,15 +66,16 @@ namespace rivals {
 				numLeft.Enabled = true;
 				numRight.Enabled = true;
 				comboBoxSigma.SelectedItem = String.Format("Sig{0}", agent.Sigma+1);
-				// On a circular sequence a wrapped span is unrolled so that Begin <= End and Begin
-				// <= Tcenter before the edges are turned into signed offsets from the start of
-				// transcription.
+				// On a circular sequence a wrapped span is unrolled so that Begin <= End, and
+				// Tcenter is taken on the turn nearest Begin, before the edges are turned into
+				// signed offsets from the start of transcription.
 				int circular = Global.task.Circular;
 				int begin = agent.Begin;
 				int end = agent.End;
 				int tcenter = agent.Tcenter;
 				if (circular != 0 && begin > end) end+=circular;
-				if (circular != 0 && begin > tcenter) tcenter+=circular;
+				if (circular != 0 && begin - tcenter > circular / 2) tcenter+=circular;
+				else if (circular != 0 && tcenter - begin > circular / 2) tcenter-=circular;
 				// Edge offsets skip zero: a non-negative left becomes one larger, and a
 				// non-positive right becomes one smaller.
 				if (agent.Strand) {	
@@ -781,7 +782,7 @@ namespace rivals {
 			init = true;
 			Global global = new Global();
 			int pos = Offset2Position();
-			if (pos < 0 || pos >= Global.task.Sequence.Length) return;
+			if (pos < 0 || pos >= Global.task.Sequence.Length) { init = false; return; }
 			textTrPoint.Text = String.Format("{0}", pos+1);
 			comboBoxSigma.Enabled = true;
 			oldoffset = Decimal.ToInt32(numTrPoint.Value);

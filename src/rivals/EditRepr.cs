@@ -1374,12 +1374,16 @@ namespace rivals
 
 		private void labelOffset_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.labelOffset.Font = new Font(this.labelOffset.Font, this.labelOffset.Font.Style | FontStyle.Underline);
+			Font old = this.labelOffset.Font;
+			this.labelOffset.Font = new Font(old, old.Style | FontStyle.Underline);
+			old.Dispose();
 		}
 
 		private void labelOffset_MouseLeave(object sender, System.EventArgs e)
 		{
-			this.labelOffset.Font = new Font(this.labelOffset.Font, this.labelOffset.Font.Style & ~FontStyle.Underline);
+			Font old = this.labelOffset.Font;
+			this.labelOffset.Font = new Font(old, old.Style & ~FontStyle.Underline);
+			old.Dispose();
 		}
 
 		protected override void Dispose(bool disposing)

@@ -131,6 +131,45 @@ namespace rivals.tests
 			Assert.Equal(301m, Control<NumericUpDown>(term, "numBegin").Value);
 			Assert.False(Control<CheckBox>(term, "checkSenseKor").Checked);
 		}
+
+		[Fact]
+		public void CircularSequenceCountsAcrossTheOrigin()
+		{
+			Fresh();
+			Assert.Equal(0, Global.LoadTask(WriteTask("task.tsk", 400, true, Gene("g1", true, 121, 300), Gene("g2", false, 11, 60),
+				Site("EKor", "k1", true, 111, 131, "Lambda=1\nTcenter=101\nRate=20"))));
+			// A span that starts after its start of transcription, on the same turn
+			EditEKor ekor = new EditEKor(Global.task.findIndex("k1"));
+			Assert.Equal(11m, Control<NumericUpDown>(ekor, "numLeft").Value);
+			Assert.Equal(31m, Control<NumericUpDown>(ekor, "numRight").Value);
+
+			// Downstream of g2, whose begin lies one turn on
+			EditERpo erpo = new EditERpo();
+			Assert.False(TypeStart(erpo, "e1", "391").Cancel);
+			Assert.Equal("g2", Control<ComboBox>(erpo, "comboBoxGene").SelectedItem);
+			Assert.Equal(20m, Control<NumericUpDown>(erpo, "numTrPoint").Value);
+
+			// A range in the begin box ending at 0
+			EditGene gene = new EditGene();
+			Control<TextBox>(gene, "textName").Text = "g3";
+			Control<TextBox>(gene, "textBegin").Text = "10-0";
+			Handler(gene, "textBegin_Validating", new CancelEventArgs());
+			Assert.Equal(1, ClosingMessages(() => Handler(gene, "buttonOK_Click", EventArgs.Empty)));
+			Assert.True(Global.subrecover);
+			Global.subrecover = false;
+			Assert.Null(Global.task.findAgent("g3"));
+		}
+
+		[Fact]
+		public void PromotersFarInsideTheirGeneOpenForEditing()
+		{
+			Fresh();
+			Global.config.PEPover = Global.config.NEPover = 300;
+			Assert.Equal(0, Global.LoadTask(WriteTask("task.tsk", 600, false, Gene("g1", true, 51, 590), Pep("p1", true, 281, 321, 301, 0.1),
+				Site("NEP", "n1", true, 281, 321, "Polym=2 \t// RpoTp\nLambda=0.05\nTcenter=301\nRate=42"))));
+			Assert.Equal(251m, Control<NumericUpDown>(new EditPEP(Global.task.findIndex("p1")), "numTrPoint").Value);
+			Assert.Equal(251m, Control<NumericUpDown>(new EditNEP(Global.task.findIndex("n1")), "numTrPoint").Value);
+		}
 	
 		[Fact]
 		public void EntryFaultsKeepTheDialogOpenAndTheTaskAsItWas()
