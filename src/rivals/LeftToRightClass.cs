@@ -90,7 +90,8 @@ namespace rivals
 				if (first.Begin < second.Begin && first.End > second.End)
 				{
 					// One span contains the other: the one whose centre lies further left comes
-					// first. Example: 0..10 against 2..6 compares 2 with 4 and returns 1.
+					// first, the inner one when the centres meet. Example: 0..10 against 2..6
+					// compares 2 with 4 and returns 1.
 					if (second.Begin - first.Begin > first.End - second.End)
 					{
 						return -1;
@@ -103,7 +104,7 @@ namespace rivals
 				}
 				else if (first.Begin > second.Begin && first.End < second.End)
 				{
-					if (first.Begin - second.Begin < second.End - first.End)
+					if (first.Begin - second.Begin <= second.End - first.End)
 					{
 						return -1;
 					}
@@ -202,7 +203,7 @@ namespace rivals
 				}
 				else if (first.Begin > second.Begin && first.End < second.End)
 				{
-					if (first.Begin - second.Begin < second.End - first.End)
+					if (first.Begin - second.Begin <= second.End - first.End)
 					{
 						return -1;
 					}

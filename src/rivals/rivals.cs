@@ -1123,9 +1123,9 @@ namespace rivals {
 			// drops to exp(-Aborting) or below; Countback ends one above the Poisson value, so it
 			// is always at least 1. Example: Aborting 0 gives exponential 1, and the loop runs
 			// once, so Countback is 1.
-			while((probability > exponential)){
+			do{
 				Countback = Countback + 1;
-				probability = probability * random.NextDouble();}}
+				probability = probability * random.NextDouble();} while((probability > exponential));}
 		
 		public void ShiftKor(int circle){
 			//abortive initiation has occured below the Tcenter 

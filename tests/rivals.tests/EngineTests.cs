@@ -127,6 +127,25 @@ namespace rivals.tests
 		}
 
 		[Fact]
+		public void NestedSpansSortAlikeWhateverTheOrderOfTheFile()
+		{
+			foreach (bool circular in new[] { false, true })
+			{
+				string[] first = new string[2];
+				for (int k = 0; k < 2; k++)
+				{
+					Fresh();
+					// The repressor lies in the middle of the gene, 40 (linear) or 30 (wrapping) from each end
+					string gene = circular ? Gene("g1", true, 351, 50) : Gene("g1", true, 101, 200);
+					string repr = Site("Repr", "r1", true, circular ? 381 : 141, circular ? 20 : 160, "Lambda=2\nQmain=0.25\nQcomp=1");
+					Assert.Equal(0, Global.LoadTask(WriteTask("task.tsk", 400, circular, k == 0 ? gene : repr, k == 0 ? repr : gene)));
+					first[k] = Global.task.getAgent(0).Name;
+				}
+				Assert.Equal(first[0], first[1]);
+			}
+		}
+
+		[Fact]
 		public void ImportedTextLeavesHeadersOutOfTheSequence()
 		{
 			Fresh();
