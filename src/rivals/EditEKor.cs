@@ -70,8 +70,7 @@ namespace rivals {
 				// spans.
 				if (circ != 0) {
 					if (b >  e) e += circ;
-					if (b - t > circ / 2) t += circ;
-					else if (t - b > circ / 2) t -= circ;
+					t = EditSite.NearestTurn(t, b, circ);
 				}
 				// The range is stored as 1-based offsets from Tcenter with no zero. For example,
 				// Tcenter 100, Begin 90 and End 150 on the main strand give left = -10 and right =

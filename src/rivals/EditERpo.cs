@@ -81,8 +81,7 @@ namespace rivals
                     // origin, so one turn is added to make the arithmetic linear; the start is
                     // taken on the turn nearest the begin.
                     if (circular != 0 && begin > end) end = end + circular;
-                    if (circular != 0 && begin - tcenter > circular / 2) tcenter = tcenter + circular;
-                    else if (circular != 0 && tcenter - begin > circular / 2) tcenter = tcenter - circular;
+                    tcenter = EditSite.NearestTurn(tcenter, begin, circular);
                     // Converts the stored absolute Begin and End into bounds relative to the
                     // transcription start, read along the strand, on the same no-zero scale as the
                     // offset. Example: main strand with Begin 95, End 104, Tcenter 100 gives left

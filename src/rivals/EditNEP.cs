@@ -112,14 +112,7 @@ namespace rivals
 					{
 						stop += size;
 					}
-					if (size != 0 && start - center > size / 2)
-					{
-						center += size;
-					}
-					else if (size != 0 && center - start > size / 2)
-					{
-						center -= size;
-					}
+					center = EditSite.NearestTurn(center, start, size);
 					// Footprint ends are turned into offsets from the start of transcription that
 					// skip zero, like numTrPoint. Example on the main strand: Begin 90, End 120,
 					// Tcenter 100 gives left -10 and right +21.

@@ -74,8 +74,7 @@ namespace rivals {
 				int end = agent.End;
 				int tcenter = agent.Tcenter;
 				if (circular != 0 && begin > end) end+=circular;
-				if (circular != 0 && begin - tcenter > circular / 2) tcenter+=circular;
-				else if (circular != 0 && tcenter - begin > circular / 2) tcenter-=circular;
+				tcenter = EditSite.NearestTurn(tcenter, begin, circular);
 				// Edge offsets skip zero: a non-negative left becomes one larger, and a
 				// non-positive right becomes one smaller.
 				if (agent.Strand) {	

@@ -85,6 +85,19 @@ namespace rivals
 		}
 
 		/// <summary>
+		/// Tcenter on the turn of a circular sequence nearest Begin, so that the offsets the edit
+		/// constructors show stay small; a linear sequence (circular 0) keeps it as it is.
+		/// </summary>
+		internal static int NearestTurn(int tcenter, int begin, int circular)
+		{
+			if (begin - tcenter > circular / 2)
+				return tcenter + circular;
+			if (tcenter - begin > circular / 2)
+				return tcenter - circular;
+			return tcenter;
+		}
+
+		/// <summary>
 		/// Begin and End from the boxes that show them 1-based.
 		/// </summary>
 		internal static bool Range(NumericUpDown first, NumericUpDown last, out int begin, out int end)

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Linq;
 using System.Windows.Forms;
 using rivals;
 using Xunit;
@@ -203,7 +202,7 @@ namespace rivals.tests
 		/// </summary>
 		static void Delete(Form dialog, string answer)
 		{
-			Assert.Equal(1, Answering("MessageBox", box => box.Controls.OfType<Button>().First(b => b.Text == answer).PerformClick(),
+			Assert.Equal(1, Answering("MessageBox", Pressing(answer),
 				() => Control<Button>(dialog, "buttonDelete").PerformClick()));
 		}
 

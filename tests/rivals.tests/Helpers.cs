@@ -128,6 +128,14 @@ namespace rivals.tests
 			return answered;
 		}
 
+		/// <summary>
+		/// Presses the button of the given text on a message box.
+		/// </summary>
+		public static Action<Form> Pressing(string text)
+		{
+			return box => box.Controls.OfType<Button>().First(b => b.Text == text).PerformClick();
+		}
+
 		public static int ClosingMessages(Action action)
 		{
 			return Answering("MessageBox", form => form.Close(), action);

@@ -101,7 +101,7 @@ namespace rivals.tests
 			Assert.True(Control<ToolStripMenuItem>(form, "resetToolStripMenuItem").Enabled);
 			Global.taskchanged = true;
 			Clipboard.SetText("acgtacgtac");
-			Assert.Equal(1, Answering("MessageBox", box => box.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick(),
+			Assert.Equal(1, Answering("MessageBox", Pressing("Yes"),
 				() => Handler(form, "getFromClipboardToolStripMenuItem_Click", EventArgs.Empty)));
 			Assert.Equal("noname.tsk", Global.tskfilename);
 			Assert.Equal(10, Global.task.Sequence.Length);
