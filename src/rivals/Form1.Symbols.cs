@@ -5,9 +5,6 @@ using System.Drawing.Imaging;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using rivals.Properties;
-
-using System.Resources;
 
 public partial class Form1 : System.Windows.Forms.Form {
 
