@@ -11,9 +11,6 @@ namespace rivals {
 				 Agent agent;
 				 int agentnum;
 
-				 Global glob;
-				 glob = new Global();
-
 				 agent = null;
 				 Exception baseException;
 
@@ -93,8 +90,6 @@ namespace rivals {
 
 				Exception baseException;
 				int drawat,len;
-				Global glob;
-				glob = new Global();
 
 				gene = null;
 				label0 = null;
@@ -468,9 +463,6 @@ namespace rivals {
 				Exception baseException;
 				Panel panelsymbol;
 
-				Global glob;
-				glob = new Global();
-
 				panel = null;
 				gene = null;
 				repr = null;
@@ -627,12 +619,10 @@ namespace rivals {
 			 }
 	private void panelSymbol_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 			 {
-			  Global glob;
 			  Agent agent;
 			  int i;
 			  System.Drawing.Graphics graph;
 
-			  glob = new Global();
 			  agent = null;
 			  graph = e.Graphics;
 

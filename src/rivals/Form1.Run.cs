@@ -12,7 +12,6 @@ namespace rivals {
 	/// </summary>
 	private void propertiesToolStripMenuItem_Click(object sender, EventArgs e) {
 
-		Global global = new Global();
 		Agent curAgent = Global.contextAgent;
 
 		DialogResult dr = DialogResult.None;
@@ -46,7 +45,6 @@ namespace rivals {
 
 	private void runToolStripMenuItem_Click(object sender, EventArgs e)
 	{
-		Global global = new Global();
 		try {
 			this.editToolStripMenuItem.Enabled = false;
 			this.runToolStripMenuItem.Enabled = false;
@@ -112,7 +110,6 @@ namespace rivals {
 
 	private void pauseToolStripMenuItem_Click(object sender, EventArgs e)
 	{
-		Global global = new Global();
 		// A second Pause resumes the run. Reset is available only while paused.
 		Global.taskstop = !Global.taskstop;
 		this.timerElapsed.Enabled = !Global.taskstop;
@@ -123,7 +120,6 @@ namespace rivals {
 
 	private void stopToolStripMenuItem_Click(object sender, EventArgs e)
 	{
-		Global global = new Global();
 		Global.taskstop = true;
 		this.timerElapsed.Enabled = false;
 		this.pauseToolStripMenuItem.Enabled = false;
@@ -140,8 +136,6 @@ namespace rivals {
 
 	private void resetToolStripMenuItem_Click(object sender, EventArgs e)
 	{
-		Global global = new Global();
-
 		Agent agent;
 		try {
 			this.timerElapsed.Enabled = false;
@@ -195,7 +189,6 @@ namespace rivals {
 
 	private void timerElapsed_Tick(object sender, EventArgs e)
 	{
-		Global global = new Global();
 		try {
 			if(!Global.taskstop) {
 				if(!Global.automation) {
@@ -248,7 +241,6 @@ namespace rivals {
 
 	private void switchContextMenu()
 	{
-		Global global = new Global();
 		Control ctl;
 		for(int i=0; i < this.panelTask.Controls.Count; i++) {
 			ctl = this.panelTask.Controls[i];
@@ -259,7 +251,6 @@ namespace rivals {
 
 	private void renameToolStripMenuItem_Click(object sender, EventArgs e)
 	{
-		Global global = new Global();
 		Agent curAgent = Global.contextAgent;
 
 		Control[] control;
@@ -288,7 +279,6 @@ namespace rivals {
 	}
 
 	private void backgroundModel_DoWork(object sender, DoWorkEventArgs e) {
-		Global global = new Global();
 		try {
 			BackgroundWorker bw = sender as BackgroundWorker;
 			e.Result = Global.ModelLoop((int) e.Argument, bw, e);
@@ -313,7 +303,6 @@ namespace rivals {
 
 	private void backgroundModel_ProgressChanged(object sender, ProgressChangedEventArgs e)
 	{
-		Global global = new Global();
 		try {
 			this.progressPhysical.Value = e.ProgressPercentage;
 			int minutes = (int) (e.ProgressPercentage / 60.0);
@@ -346,7 +335,6 @@ namespace rivals {
 
 	private void backgroundModel_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 	{
-		Global global = new Global();
 		try {
 			// On a worker error only the message is shown, and the run controls are left as they
 			// were.
@@ -516,7 +504,6 @@ namespace rivals {
 
 	private bool Degenerated()
 	{
-		Global global = new Global();
 		Agent agent;
 		// The test is skipped when decide is 0, and it only starts once at least decide runs have
 		// been counted.
@@ -542,7 +529,6 @@ namespace rivals {
 
 	private void csv0_Accept()
 	{
-		Global global = new Global();
 		if(Global.CsvWriter == null) return;
 		// Falls back to the task file name when no output name is set.
 		if(Global.outfilename == null || Global.outfilename.Length == 0) Global.outfilename = String.Copy(Global.tskfilename);

@@ -365,12 +365,10 @@ public partial class Form1 : System.Windows.Forms.Form {
 
     private void normalToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      Global global;
       // The check marks are set on every click. The task is redrawn only when the view really
       // changes, so choosing the current view again does nothing.
       normalToolStripMenuItem.Checked = true;
       compactToolStripMenuItem.Checked = false;
-      global = new Global();
       if (!Global.normalview)
       {
         Global.normalview = true;
@@ -380,12 +378,10 @@ public partial class Form1 : System.Windows.Forms.Form {
 
     private void compactToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      Global global;
       // This is the same rule as the normal view: the checks are always updated, and a redraw
       // happens only on an actual switch.
       normalToolStripMenuItem.Checked = false;
       compactToolStripMenuItem.Checked = true;
-      global = new Global();
       if (Global.normalview)
       {
         Global.normalview = false;
@@ -403,10 +399,8 @@ public partial class Form1 : System.Windows.Forms.Form {
       string str;
       string str2;
       Control sourceControl;
-      Global global;
       sourceControl = null;
       agent = null;
-      global = new Global();
       sourceControl = contextEditMenuStrip.SourceControl;
       // The agent is found by the Name of the control the menu was opened on, so each agent's
       // panel must carry the agent's name.
@@ -463,11 +457,9 @@ public partial class Form1 : System.Windows.Forms.Form {
     {
       Agent agent;
       Control[] item;
-      Global global;
       agent = null;
       item = null;
 
-      global = new Global();
       agent = Global.contextAgent;
 
       agent.Enabled = !agent.Enabled;
@@ -514,9 +506,7 @@ public partial class Form1 : System.Windows.Forms.Form {
     private void hideToolStripMenuItem_Click(object sender, EventArgs e)
     {
       Agent agent;
-      Global global;
       agent = null;
-      global = new Global();
       agent = Global.contextAgent;
 
       // Showing or hiding redraws the whole task. This differs from disabling, which refreshes
@@ -531,10 +521,8 @@ public partial class Form1 : System.Windows.Forms.Form {
       Agent agent;
       string str;
       DialogResult result;
-      Global global;
       agent = null;
       str = null;
-      global = new Global();
       agent = Global.contextAgent;
       str = "Are you sure you want to delete the object '" + agent.Name + "' ?";
       result = MessageBox.Show(str, "Rivals: Deleting an object", MessageBoxButtons.YesNo);

@@ -47,7 +47,6 @@ namespace rivals
                 resetToolStripMenuItem_Click(sender, e);
             if (TaskDiscardConfirmed()==false)
                 return;
-            Global glob = new Global();
             // noname.tsk is a non-empty name, so the menus and TaskDiscardConfirmed treat the task
             // as present, while Save routes it to Save As.
             Global.task = new Task(); Global.tskfilename = "noname.tsk"; Global.outfilename = ""; 
@@ -70,7 +69,6 @@ namespace rivals
                 resetToolStripMenuItem_Click(sender, e);
             if (TaskDiscardConfirmed() == false)
                 return;
-            Global glob = new Global();
             Global.tskfilename = ""; Global.outfilename = ""; if (Global.task != null) { Global.task.Dispose(); Global.task = null; } Global.taskloaded = false;
             Global.taskchanged = Global.taskrun = Global.taskstop = false;
             panelTask.Controls.Clear();
@@ -85,7 +83,6 @@ namespace rivals
                 resetToolStripMenuItem_Click(sender, e);
             if (TaskDiscardConfirmed() == false)
                 return;
-            Global glob = new Global();
             // The panel is cleared before the dialog, so a cancel or a failed load leaves it
             // empty.
             panelTask.Controls.Clear();
@@ -122,7 +119,6 @@ namespace rivals
 
         private void saveAsTaskToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Global glob = new Global();
             SaveFileDialog dlg = new SaveFileDialog();
             dlg.InitialDirectory = ".\\";
             dlg.Filter = "Rivals tasks (*.tsk)|*.tsk|All files (*.*)|*.*";
@@ -142,7 +138,6 @@ namespace rivals
 
         private void saveTaskToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Global glob = new Global();
             // An empty name, or noname.tsk in any letter case, goes through Save As.
             if (Global.tskfilename.Length == 0 || string.Compare(Global.tskfilename, "noname.tsk", true) == 0)
             {
@@ -167,7 +162,6 @@ namespace rivals
         private void TaskInTitleBar()
         {
             string shortname = null; string runprefix = null; string saveprefix = null;
-            Global glob = new Global();
 
             // A title is built when there is a file name, or when an unnamed task has changes.
             // Otherwise the title is just Rivals.
@@ -213,7 +207,6 @@ namespace rivals
         /// </summary>
         private bool TaskDiscardConfirmed()
         {
-            Global glob = new Global();
             // A missing task, or one with no file name, counts as nothing to keep: any task object
             // is disposed and true is returned without asking.
             if (Global.task == null || Global.tskfilename.Length == 0)
@@ -236,7 +229,6 @@ namespace rivals
 
         private void SwitchMenuByTask()
         {
-            Global glob = new Global();
             // This method only ever enables the Run Job item.
             if (Global.taskloaded == true)
                 this.runJobToolStripMenuItem.Enabled = true;
@@ -298,7 +290,6 @@ namespace rivals
             Agent[] AgentImage = null; ToolStripMenuItem[] geneitem = null; ToolStripMenuItem[] pepitem = null; ToolStripMenuItem[] nepitem = null;
             ToolStripMenuItem[] reprmenuitem = null; ToolStripMenuItem[] ekoritem = null; ToolStripMenuItem[] erpoitem = null; ToolStripMenuItem[] termitem = null;
             int i;
-            Global glob = new Global();
 
             // append the GENE names to the Edit Gene submenu;
             AgentImage = Global.task.getAgentList(AgentTypes.TypeGene);
@@ -428,7 +419,6 @@ namespace rivals
         private void editGeneToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
 
-            Global glob = new Global();
             Form EditGeneForm = new EditGene(Global.task.findIndex(e.ClickedItem.Text));
             DialogResult result = EditGeneForm.ShowDialog(this);
             // Only OK and Abort trigger a redraw. Any other result leaves the icons as they are.
@@ -440,7 +430,6 @@ namespace rivals
         private void editPEPToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
 
-            Global glob = new Global();
             Form EditPEPForm = new EditPEP(Global.task.findIndex(e.ClickedItem.Text));
             DialogResult result = EditPEPForm.ShowDialog(this);
             if (result == DialogResult.Abort || result == DialogResult.OK)
@@ -451,7 +440,6 @@ namespace rivals
         private void editNEPToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
 
-            Global glob = new Global();
             Form EditNEPForm = new EditNEP(Global.task.findIndex(e.ClickedItem.Text));
             DialogResult result = EditNEPForm.ShowDialog(this);
             if (result == DialogResult.Abort || result == DialogResult.OK)
@@ -462,7 +450,6 @@ namespace rivals
         private void editReprToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
 
-            Global glob = new Global();
             Form EditReprForm = new EditRepr(Global.task.findIndex(e.ClickedItem.Text));
             DialogResult result = EditReprForm.ShowDialog(this);
             if (result == DialogResult.Abort || result == DialogResult.OK)
@@ -473,7 +460,6 @@ namespace rivals
         private void editEKorToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
 
-            Global glob = new Global();
             Form EditEKorForm = new EditEKor(Global.task.findIndex(e.ClickedItem.Text));
             DialogResult result = EditEKorForm.ShowDialog(this);
             if (result == DialogResult.Abort || result == DialogResult.OK)
@@ -483,7 +469,6 @@ namespace rivals
         private void editERpoToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
 
-            Global glob = new Global();
             Form EditERpoForm = new EditERpo(Global.task.findIndex(e.ClickedItem.Text));
             DialogResult result = EditERpoForm.ShowDialog(this);
             if (result == DialogResult.Abort || result == DialogResult.OK)
@@ -494,7 +479,6 @@ namespace rivals
         private void editTermToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
 
-            Global glob = new Global();
             Form EditTermForm = new EditTerm(Global.task.findIndex(e.ClickedItem.Text));
             DialogResult result = EditTermForm.ShowDialog(this);
             if (result == DialogResult.Abort || result == DialogResult.OK)
@@ -556,7 +540,6 @@ namespace rivals
 
         private void getFromClipboardToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Global glob = null;
             if (resetToolStripMenuItem.Enabled == true)
                 resetToolStripMenuItem_Click(sender, e);
             if (TaskDiscardConfirmed() == false)
@@ -581,7 +564,6 @@ namespace rivals
             // returns before anything is written to the task.
             if (Global.ParseDNASequence(ref seqstring) != 0)
                 return;
-            glob = new Global();
             // With no task left (discarded or never loaded), the sequence goes into a new one.
             if (Global.task == null)
                 newTaskToolStripMenuItem_Click(sender, e);
@@ -593,7 +575,7 @@ namespace rivals
 
         private void importDNASequenceToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            OpenFileDialog dlg = null; DialogResult result; Global glob = null;
+            OpenFileDialog dlg = null; DialogResult result;
             if (resetToolStripMenuItem.Enabled == true)
                 resetToolStripMenuItem_Click(sender, e);
             if (TaskDiscardConfirmed() == false)
@@ -617,7 +599,6 @@ namespace rivals
                 newTaskToolStripMenuItem_Click(sender, e);
             if (Global.ImportDNA(dlg.FileName) != 0)
                 return;
-            glob = new Global();
             Global.taskchanged = true;
             SwitchMenuByTask();
             TaskInTitleBar();
@@ -627,7 +608,6 @@ namespace rivals
         // initialize custom colors
         private void InitCustomColors()
         {
-            Global glob = new Global();
             Global.CustomColors[0] = 0x60C830;
             Global.CustomColors[1] = 0x3060FF;
             Global.CustomColors[2] = 0x0000E0;
@@ -648,8 +628,6 @@ namespace rivals
             int xpos, ypos, indx, displayed;
             System.Windows.Forms.Panel pan = null;
             Agent agent = null;
-
-            Global glob = new Global();
 
             try
             {

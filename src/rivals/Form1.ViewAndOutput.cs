@@ -11,7 +11,6 @@ namespace rivals
 	/// </summary>
 	void csv0_Reject() {
 		// Add results from csv0_current to csv1 and delete csv0_current
-		Global glo = new Global();
 
 		// With no field writer open there is nothing to append to, so the _current file is left in
 		// place.
@@ -113,8 +112,6 @@ namespace rivals
 	/// </summary>
 	void csv0_Delete() {
 
-		Global glo = new Global();
-
 		if (Global.outfilename == null || Global.outfilename.Length == 0) {
 			Global.outfilename = String.Copy(Global.tskfilename);
 		}
@@ -149,8 +146,6 @@ namespace rivals
 	}
 	void trackBar_ValueChanged(Object sender, EventArgs e) {
 
-		Global glo = new Global();
-
 		// Values up to 10 are used as they are. Above that the step is 10, so 11 gives 20 and 12
 		// gives 30.
 		if (trackBar.Value <= 10) {
@@ -173,13 +168,9 @@ namespace rivals
 	}
 
 	void outputToFileToolStripMenuItem_DropDownOpening(Object sender, EventArgs e) {
-		Global glo = new Global();
-
 		toolStripOutFilename.Text = Global.outfilename;
 	}
 	void outputToFileToolStripMenuItem_DropDownClosed(Object sender, EventArgs e) {
-		Global glo = new Global();
-
 		// The writers are closed so that none keeps writing under the previous name.
 		if (Global.wlog != null) {
 			Global.wlog.Close();
@@ -208,8 +199,6 @@ namespace rivals
 		TaskInTitleBar();
 	}
 	void runJobToolStripMenuItem_Click(Object sender, EventArgs e) {
-		Global glo = new Global();
-
 		OpenFileDialog odg = null;
 		odg = new OpenFileDialog();
 
@@ -229,8 +218,6 @@ namespace rivals
 		useRunFile();
 	}
 	void useRunFile() {
-
-		Global glo = new Global();
 
 		// Job runs always write CSV output.
 		Global.config.CSV = true;
@@ -292,8 +279,6 @@ namespace rivals
 	}
 	void jointToolStripMenuItem_Click(Object sender, EventArgs e) {
 
-		Global glo = new Global();
-
 		Global.joint = jointToolStripMenuItem.Checked;
 		RedrawTask();
 	}
@@ -301,8 +286,6 @@ namespace rivals
 
 		Agent ag;
 		String warning;
-
-		Global glo = new Global();
 
 		if (Global.task != null && Global.task.Sequence != null) {
 			// Circular is 0 for linear DNA and the sequence length for circular DNA. A checked
@@ -348,8 +331,6 @@ namespace rivals
 		toolCircle.Checked = circularToolStripMenuItem.Checked;
 	}
 	void locationsToolStripMenuItem_Click(Object sender, EventArgs e) {
-
-		Global glo = new Global();
 
 		// The flag is set only for this one redraw.
 		Global.locations = true;

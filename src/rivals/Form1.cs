@@ -24,14 +24,11 @@ namespace rivals
 			// finally block also runs on return and would otherwise dispose a form that started up
 			// correctly.
 			bool ok = false;
-			Global g = null;
 			
 			try
 			{
 				InitializeComponent();
 				statusVersion.Text = "Version " + Global.GetVersion();
-
-				g = new Global();
 
 				// A run file takes precedence, so the task file is loaded only when no run file
 				// name is set at all. An empty task file name counts as no task.
