@@ -66,7 +66,7 @@ namespace rivals.tests
 			Global.contextAgent = Global.task.findAgent("t1");
 			Handler(form, "disableToolStripMenuItem_Click", EventArgs.Empty);
 			Assert.False(Global.contextAgent.Enabled);
-			Assert.Equal(System.Drawing.Color.FromArgb(-8355712), PanelOf(form, "t1").Controls["label0Name"].ForeColor);
+			Assert.Equal(System.Drawing.Color.Gray, PanelOf(form, "t1").Controls["label0Name"].ForeColor);
 			Assert.Contains("*", form.Text);
 			form.Dispose();
 		}
