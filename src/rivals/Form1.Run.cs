@@ -254,7 +254,7 @@ namespace rivals {
 		Agent curAgent = Global.contextAgent;
 
 		Control[] control;
-		Panel p = new Panel();
+		Panel p;
 		// Agent panels are named after their agents, and only a Panel match goes on to the rename.
 		if((control = this.panelTask.Controls.Find(curAgent.Name,false)) != null && control[0] != null && control[0].GetType() == typeof(Panel)) {
 			p = (Panel) control[0];
@@ -524,7 +524,7 @@ namespace rivals {
 		// gene's share of the total is below minratio. For example, reads of 5, 45 and 50 give
 		// 5/100 = 0.05, which is degenerate when minratio is 0.1. A task with no genes has a total
 		// of 0 and also counts as degenerate.
-		return (Total == 0 || ((double) Min / (double) Total) < Global.minratio) ? true : false;
+		return Total == 0 || (double) Min / Total < Global.minratio;
 	}
 
 	private void csv0_Accept()

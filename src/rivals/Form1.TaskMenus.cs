@@ -11,7 +11,7 @@ namespace rivals
         /// </summary>
         private void formClosingCheck(object sender, FormClosingEventArgs e)
         {
-            if (TaskDiscardConfirmed()==true)
+            if (TaskDiscardConfirmed())
                 return;
             else
                 e.Cancel = true;
@@ -19,7 +19,7 @@ namespace rivals
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (TaskDiscardConfirmed()==false)
+            if (!TaskDiscardConfirmed())
                 return;
             // Application.Exit raises FormClosing again. By then the task was either discarded,
             // leaving Global.task null, or unchanged, so no second prompt appears.
@@ -43,9 +43,9 @@ namespace rivals
         {
             // When Reset is available it runs before the discard prompt, so the reset takes effect
             // even if the user then keeps the task.
-            if (resetToolStripMenuItem.Enabled==true)
+            if (resetToolStripMenuItem.Enabled)
                 resetToolStripMenuItem_Click(sender, e);
-            if (TaskDiscardConfirmed()==false)
+            if (!TaskDiscardConfirmed())
                 return;
             // noname.tsk is a non-empty name, so the menus and TaskDiscardConfirmed treat the task
             // as present, while Save routes it to Save As.
@@ -54,7 +54,7 @@ namespace rivals
             panelTask.Controls.Clear();
             panelTask.Refresh();
             // Checked is set first, so the click handler runs with the item already checked.
-            if (plusToolStripMenuItem.Checked == false)
+            if (!plusToolStripMenuItem.Checked)
             {
                 plusToolStripMenuItem.Checked = true;
                 plusToolStripMenuItem_Click(sender, e);
@@ -65,9 +65,9 @@ namespace rivals
 
         private void closeTaskToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (resetToolStripMenuItem.Enabled == true)
+            if (resetToolStripMenuItem.Enabled)
                 resetToolStripMenuItem_Click(sender, e);
-            if (TaskDiscardConfirmed() == false)
+            if (!TaskDiscardConfirmed())
                 return;
             Global.tskfilename = ""; Global.outfilename = ""; if (Global.task != null) { Global.task.Dispose(); Global.task = null; } Global.taskloaded = false;
             Global.taskchanged = Global.taskrun = Global.taskstop = false;
@@ -79,9 +79,9 @@ namespace rivals
 
         private void loadTaskToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (resetToolStripMenuItem.Enabled == true)
+            if (resetToolStripMenuItem.Enabled)
                 resetToolStripMenuItem_Click(sender, e);
-            if (TaskDiscardConfirmed() == false)
+            if (!TaskDiscardConfirmed())
                 return;
             // The panel is cleared before the dialog, so a cancel or a failed load leaves it
             // empty.
@@ -165,11 +165,11 @@ namespace rivals
 
             // A title is built when there is a file name, or when an unnamed task has changes.
             // Otherwise the title is just Rivals.
-            if (Global.tskfilename != null && (Global.tskfilename.Length != 0 || Global.taskchanged == true))
+            if (Global.tskfilename != null && (Global.tskfilename.Length != 0 || Global.taskchanged))
             {
                 int beg = Global.tskfilename.LastIndexOf("\\"); //find last slash
                 shortname = Global.tskfilename.Substring(beg + 1); //rightmost from slash = task filename
-                if (Global.automation == true)
+                if (Global.automation)
                 {
                     beg = Global.runfilename.LastIndexOf("\\"); //find last slash
                     runprefix = String.Format("{0} ", Global.runfilename.Substring(beg + 1)); //prefix the run filename
@@ -216,7 +216,7 @@ namespace rivals
             }
             // After Yes the task is disposed and Global.task is null. An unchanged task is left in
             // place and true is returned.
-            if (Global.taskchanged == true)
+            if (Global.taskchanged)
             {
                 DialogResult result = MessageBox.Show("Are you sure you want to discard the current task?", "Rivals: Possible loss of data", MessageBoxButtons.YesNo, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button2);
                 if (result == DialogResult.No)
@@ -230,26 +230,26 @@ namespace rivals
         private void SwitchMenuByTask()
         {
             // This method only ever enables the Run Job item.
-            if (Global.taskloaded == true)
+            if (Global.taskloaded)
                 this.runJobToolStripMenuItem.Enabled = true;
             bool enable = Global.taskchanged;
             // addToolStripMenuItem is assigned again below from the file name, and that later
             // value is the one kept.
             this.saveTaskToolStripMenuItem.Enabled = this.toolSaveTask.Enabled = this.addToolStripMenuItem.Enabled = enable;
-            enable = (Global.tskfilename != null && Global.tskfilename.Length != 0) ? true : false;
+            enable = Global.tskfilename != null && Global.tskfilename.Length != 0;
             // Every item that adds content needs a task file name, and noname.tsk counts as one.
             this.saveAsTaskToolStripMenuItem.Enabled = this.closeTaskToolStripMenuItem.Enabled = this.addToolStripMenuItem.Enabled =
                 this.importDNASequenceToolStripMenuItem.Enabled = this.getFromClipboardToolStripMenuItem.Enabled =
                 this.toolDNA.Enabled = this.toolGene.Enabled = this.toolPEP.Enabled = this.toolNEP.Enabled =
                 this.toolRepr.Enabled = this.toolKor.Enabled = this.toolRpo.Enabled = this.toolTerm.Enabled = enable;
             setPlusButtons(this.plusToolStripMenuItem.Checked);
-            enable = (Global.task != null && Global.task.NumAgents != 0) ? true : false;
+            enable = Global.task != null && Global.task.NumAgents != 0;
             this.objectToolStripMenuItem.Enabled = enable;
-            if (enable == true)
+            if (enable)
                 EditObjectSubmenu();
             // With no agents neither branch runs, so the run-control items keep their previous
             // state. While running, Reset is enabled only once taskstop is set.
-            if (enable == true && !Global.taskrun)
+            if (enable && !Global.taskrun)
             {
                 this.commandToolStripMenuItem.Enabled = this.runToolStripMenuItem.Enabled = true;
                 this.pauseToolStripMenuItem.Enabled = this.stopToolStripMenuItem.Enabled =
@@ -257,7 +257,7 @@ namespace rivals
                 this.toolStart.Enabled = true; this.toolPause.Enabled = this.toolStop.Enabled =
                     this.toolReset.Enabled = false;
             }
-            else if (enable == true && Global.taskrun)
+            else if (enable && Global.taskrun)
             {
                 this.commandToolStripMenuItem.Enabled = true; this.runToolStripMenuItem.Enabled = false;
                 this.pauseToolStripMenuItem.Enabled = this.stopToolStripMenuItem.Enabled = true;
@@ -265,8 +265,8 @@ namespace rivals
                 this.toolStart.Enabled = false; this.toolPause.Enabled = this.toolStop.Enabled = true;
                 this.toolReset.Enabled = Global.taskstop;
             }
-            this.editToolStripMenuItem.Enabled = (Global.taskrun == true) ? false : true;
-            this.locationsToolStripMenuItem.Enabled = (Global.taskrun == true) ? false : true;
+            this.editToolStripMenuItem.Enabled = !Global.taskrun;
+            this.locationsToolStripMenuItem.Enabled = !Global.taskrun;
             if (Global.task != null && Global.task.Circular != 0)
             {
                 circularToolStripMenuItem.Checked = true;
@@ -540,9 +540,9 @@ namespace rivals
 
         private void getFromClipboardToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (resetToolStripMenuItem.Enabled == true)
+            if (resetToolStripMenuItem.Enabled)
                 resetToolStripMenuItem_Click(sender, e);
-            if (TaskDiscardConfirmed() == false)
+            if (!TaskDiscardConfirmed())
                 return;
             panelTask.Controls.Clear();
             panelTask.Refresh();
@@ -553,7 +553,7 @@ namespace rivals
                 panelTask.Refresh();
                 return;
             }
-            if (data.GetDataPresent(DataFormats.Text) == false)
+            if (!data.GetDataPresent(DataFormats.Text))
             {
                 MessageBox.Show("Nontext data is in the Clipboard.", "Rivals: DNA sequence error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 panelTask.Refresh();
@@ -576,9 +576,9 @@ namespace rivals
         private void importDNASequenceToolStripMenuItem_Click(object sender, EventArgs e)
         {
             OpenFileDialog dlg = null; DialogResult result;
-            if (resetToolStripMenuItem.Enabled == true)
+            if (resetToolStripMenuItem.Enabled)
                 resetToolStripMenuItem_Click(sender, e);
-            if (TaskDiscardConfirmed() == false)
+            if (!TaskDiscardConfirmed())
                 return;
             panelTask.Controls.Clear();
             panelTask.Refresh();
@@ -655,7 +655,7 @@ namespace rivals
                 int numleft = 0;
                 for (int i = 0; i < Global.task.NumAgents; i++)
                 {
-                    if (Global.task.getAgent(i).Display == true)
+                    if (Global.task.getAgent(i).Display)
                         numleft++;
                 }
                 // nothing to display if all are hidden;
@@ -722,7 +722,7 @@ namespace rivals
                 for (int j = 0; j < Global.task.NumAgents; j++)
                 {
                     agent = Global.task.getAgent(j);
-                    if (Global.task.getAgent(j).Display == false)
+                    if (!Global.task.getAgent(j).Display)
                     {
                         agent.PanelIndex = -1;
                         continue;
@@ -737,7 +737,7 @@ namespace rivals
                     pan.Cursor = System.Windows.Forms.Cursors.Hand;
                     // The context menu is chosen when the icon is built, so the icons show the
                     // menu for the current taskrun value only after a redraw.
-                    if (Global.taskrun == true)
+                    if (Global.taskrun)
                         pan.ContextMenuStrip = contextRunMenuStrip;
                     else
                         pan.ContextMenuStrip = contextEditMenuStrip;

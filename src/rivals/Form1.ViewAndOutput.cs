@@ -25,14 +25,14 @@ namespace rivals
 		int i = Global.outfilename.LastIndexOf('.');
 		if ((i < 0) || (i < Global.outfilename.LastIndexOf("\\")))
 			i = Global.outfilename.Length;
-		String cdir = Global.outfilename.Substring(0, i) + "_current.csv";
+		String current = Global.outfilename.Substring(0, i) + "_current.csv";
 
 		StreamReader r = null;
 		// Retry reopens the file, Ignore returns with csv1 unchanged, and Abort asks the
 		// application to quit.
 		do {
 			try {
-				r = new StreamReader(cdir);
+				r = new StreamReader(current);
 			}
 			catch (Exception ex) {
 				DialogResult d = MessageBox.Show(
@@ -70,12 +70,12 @@ namespace rivals
 					// read or write fails.
 					Global.CsvFieldWriter.Flush();
 				}
-				if (File.Exists(cdir)) {
+				if (File.Exists(current)) {
 					// close before delete
 					r.Dispose();
 					// Clearing the reader ends the outer loop once the file is copied and deleted.
 					r = null;
-					File.Delete(cdir);
+					File.Delete(current);
 				}
 			}
 			catch (Exception ex) {
@@ -118,13 +118,13 @@ namespace rivals
 		int l = Global.outfilename.LastIndexOf('.');
 		if ((l < 0) || (l < Global.outfilename.LastIndexOf("\\")))
 			l = Global.outfilename.Length;
-		String dir = Global.outfilename.Substring(0, l) + "_current.csv";
+		String current = Global.outfilename.Substring(0, l) + "_current.csv";
 		// A missing file counts as success. Retry repeats the delete until it succeeds or the user
 		// picks Abort or Ignore.
 		while (true) {
 			try {
-				if (File.Exists(dir))
-					File.Delete(dir);
+				if (File.Exists(current))
+					File.Delete(current);
 				break;
 			}
 			catch (Exception ex) {
@@ -199,8 +199,7 @@ namespace rivals
 		TaskInTitleBar();
 	}
 	void runJobToolStripMenuItem_Click(Object sender, EventArgs e) {
-		OpenFileDialog odg = null;
-		odg = new OpenFileDialog();
+		OpenFileDialog odg = new OpenFileDialog();
 
 		odg.Title = "Rivals - Automation job";
 		odg.InitialDirectory = ".\\";
@@ -247,8 +246,7 @@ namespace rivals
 		Global.taskstop = false;
 		RedrawTask();
 
-		EventArgs e = null;
-		runToolStripMenuItem_Click(this, e);
+		runToolStripMenuItem_Click(this, null);
 	}
 	void plusToolStripMenuItem_Click(Object sender, EventArgs e) {
 		setPlusButtons(plusToolStripMenuItem.Checked);
@@ -291,8 +289,7 @@ namespace rivals
 			// Circular is 0 for linear DNA and the sequence length for circular DNA. A checked
 			// item means the switch is to linear.
 			int cirint;
-			if (circularToolStripMenuItem.Checked ==
-				true)
+			if (circularToolStripMenuItem.Checked)
 				cirint = 0;
 			else {
 				cirint = Global.task.Sequence.Length;
