@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 namespace rivals
 {
   /// <summary>
@@ -80,131 +79,131 @@ namespace rivals
 
     public bool get_SAP(int active, int passive)
     {
-      return this._SAP[(int)active, (int)passive];
+      return this._SAP[active, passive];
     }
     public void set_SAP(int active, int passive, bool value)
     {
-      this._SAP[(int)active, (int)passive] = value;
+      this._SAP[active, passive] = value;
     }
     public bool get_DAP(int active, int passive)
     {
-      return this._DAP[(int)active, (int)passive];
+      return this._DAP[active, passive];
     }
     public void set_DAP(int active, int passive, bool value)
     {
-      this._DAP[(int)active, (int)passive] = value;
+      this._DAP[active, passive] = value;
     }
     public bool get_DPP(int active, int passive)
     {
-      return this._DPP[(int)active, (int)passive];
+      return this._DPP[active, passive];
     }
     public void set_DPP(int active, int passive, bool value)
     {
-      this._DPP[(int)active, (int)passive] = value;
+      this._DPP[active, passive] = value;
     }
     public bool get_SAC(int active, int passive)
     {
-      return this._SAC[(int)active, (int)passive];
+      return this._SAC[active, passive];
     }
     public void set_SAC(int active, int passive, bool value)
     {
-      this._SAC[(int)active, (int)passive] = value;
+      this._SAC[active, passive] = value;
     }
     public bool get_DAC(int active, int passive)
     {
-      return this._DAC[(int)active, (int)passive];
+      return this._DAC[active, passive];
     }
     public void set_DAC(int active, int passive, bool value)
     {
-      this._DAC[(int)active, (int)passive] = value;
+      this._DAC[active, passive] = value;
     }
     public bool get_DPC(int active, int passive)
     {
-      return this._DPC[(int)active, (int)passive];
+      return this._DPC[active, passive];
     }
     public void set_DPC(int active, int passive, bool value)
     {
-      this._DPC[(int)active, (int)passive] = value;
+      this._DPC[active, passive] = value;
     }
     public bool get_SAR(int active)
     {
-      return this._SAR[(int)active];
+      return this._SAR[active];
     }
     public void set_SAR(int active, bool value)
     {
-      this._SAR[(int)active] = value;
+      this._SAR[active] = value;
     }
     public bool get_DAR(int active)
     {
-      return this._DAR[(int)active];
+      return this._DAR[active];
     }
     public void set_DAR(int active, bool value)
     {
-      this._DAR[(int)active] = value;
+      this._DAR[active] = value;
     }
     public bool get_DPR(int active)
     {
-      return this._DPR[(int)active];
+      return this._DPR[active];
     }
-    public void set_DPR(int active, [In, MarshalAs(UnmanagedType.I1)] bool value)
+    public void set_DPR(int active, bool value)
     {
-      this._DPR[(int)active] = value;
+      this._DPR[active] = value;
     }
     public bool get_SAT(int active)
     {
-      return this._SAT[(int)active];
+      return this._SAT[active];
     }
     public void set_SAT(int active, bool value)
     {
-      this._SAT[(int)active] = value;
+      this._SAT[active] = value;
     }
     public bool get_DAT(int active)
     {
-      return this._DAT[(int)active];
+      return this._DAT[active];
     }
-    public void set_DAT(int active, [In, MarshalAs(UnmanagedType.I1)] bool value)
+    public void set_DAT(int active, bool value)
     {
-      this._DAT[(int)active] = value;
+      this._DAT[active] = value;
     }
     public bool get_DPT(int active)
     {
-      return this._DPT[(int)active];
+      return this._DPT[active];
     }
-    public void set_DPT(int active, [In, MarshalAs(UnmanagedType.I1)] bool value)
+    public void set_DPT(int active, bool value)
     {
-      this._DPT[(int)active] = value;
+      this._DPT[active] = value;
     }
     public bool get_PEPSig(int index)
     {
-      return this._PEPSig[(int)index];
+      return this._PEPSig[index];
     }
-    public void set_PEPSig(int index, [In, MarshalAs(UnmanagedType.I1)] bool value)
+    public void set_PEPSig(int index, bool value)
     {
-      this._PEPSig[(int)index] = value;
+      this._PEPSig[index] = value;
     }
     public double get_BindSig(int index)
     {
-      return this._BindSig[(int)index];
+      return this._BindSig[index];
     }
     public void set_BindSig(int index, double value)
     {
-      this._BindSig[(int)index] = value;
+      this._BindSig[index] = value;
     }
     public int get_LengthSig(int index)
     {
-      return this._LengthSig[(int)index];
+      return this._LengthSig[index];
     }
     public void set_LengthSig(int index, int value)
     {
-      this._LengthSig[(int)index] = value;
+      this._LengthSig[index] = value;
     }
     public double get_AbortSig(int index)
     {
-      return this._AbortSig[(int)index];
+      return this._AbortSig[index];
     }
     public void set_AbortSig(int index, double value)
     {
-      this._AbortSig[(int)index] = value;
+      this._AbortSig[index] = value;
     }
 
 
@@ -216,7 +215,7 @@ namespace rivals
 
     public string get_Rpo(int index)
     {
-      return this._Rpo[(int)index];
+      return this._Rpo[index];
     }
     /// <summary>
     /// This accessor is private, so factor names stay at their constructor values for callers
@@ -224,41 +223,41 @@ namespace rivals
     /// </summary>
     private void set_Rpo(int index, string value)
     {
-      this._Rpo[(int)index] = value;
+      this._Rpo[index] = value;
     }
 
 
     public bool get_NEPRpo(int index)
     {
-      return this._NEPRpo[(int)index];
+      return this._NEPRpo[index];
     }
-    public void set_NEPRpo(int index, [In, MarshalAs(UnmanagedType.I1)] bool value)
+    public void set_NEPRpo(int index, bool value)
     {
-      this._NEPRpo[(int)index] = value;
+      this._NEPRpo[index] = value;
     }
     public double get_BindRpo(int index)
     {
-      return this._BindRpo[(int)index];
+      return this._BindRpo[index];
     }
     public void set_BindRpo(int index, double value)
     {
-      this._BindRpo[(int)index] = value;
+      this._BindRpo[index] = value;
     }
     public int get_LeftRpo(int index)
     {
-      return this._LeftRpo[(int)index];
+      return this._LeftRpo[index];
     }
     public void set_LeftRpo(int index, int value)
     {
-      this._LeftRpo[(int)index] = value;
+      this._LeftRpo[index] = value;
     }
     public int get_RightRpo(int index)
     {
-      return this._RightRpo[(int)index];
+      return this._RightRpo[index];
     }
     public void set_RightRpo(int index, int value)
     {
-      this._RightRpo[(int)index] = value;
+      this._RightRpo[index] = value;
     }
     /// <summary>
     /// This is exposed as an indexer named RateRpo rather than through a get_/set_ pair like the
@@ -269,11 +268,11 @@ namespace rivals
     {
       get
       {
-        return this._RateRpo[(int)index];
+        return this._RateRpo[index];
       }
       set
       {
-        this._RateRpo[(int)index] = value;
+        this._RateRpo[index] = value;
       }
     }
 

@@ -416,7 +416,7 @@ namespace rivals {
 					}
 
 					ToolTip tooltip;
-					tooltip = (new System.Windows.Forms.ToolTip());
+					tooltip = new System.Windows.Forms.ToolTip();
 					// Setting AutomaticDelay also resets the other three delays, so it must come
 					// before the explicit values below or it would overwrite them.
 					tooltip.AutomaticDelay = 500;
@@ -451,7 +451,6 @@ namespace rivals {
 	private void RefreshPanel(Agent agent)
 			 {
 				Panel panel;
-				string type;
 				Label label1value, label2value;
 				Gene gene;
 				Repr repr;
@@ -484,7 +483,6 @@ namespace rivals {
 				 // control type makes this cast throw.
 				 panel = (Panel)(panelTask.Controls[agent.PanelIndex]);
 
-				 type = Enum.GetName(typeof(AgentTypes),agent.Type);
 				 switch(agent.Type){
 				 case AgentTypes.TypeGene:
 				 		gene = (Gene)(agent);

@@ -267,7 +267,7 @@ namespace rivals {
 
 				ftmp.WriteLine("; End of configuration file");
 				ftmp.Close();
-				if (ftmp != null) ((IDisposable) ftmp).Dispose();
+				if (ftmp != null) ftmp.Dispose();
 			} catch (Exception e1) {
 				MessageBox.Show(e1.Message, "Rivals: Config file error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				ftmp.Dispose();
@@ -305,15 +305,15 @@ namespace rivals {
 				ftmp.WriteLine("[DNA{0}", task.Source);
 				len = task.Sequence.Length;
 				result = task.Sequence;
-				ftmp.WriteLine(string.Format("Length={0}", len));
-				ftmp.WriteLine(string.Format("Circular={0}", task.Circular != 0));
+				ftmp.WriteLine("Length={0}", len);
+				ftmp.WriteLine("Circular={0}", task.Circular != 0);
 
 				// The sequence is written 60 bases per line. Each line starts with its 1-based
 				// position in an 8-wide field, followed by groups of 10 separated by spaces. For
 				// example, a length of 125 gives lines starting at 1, 61 and 121, and the last
 				// line holds 5 bases.
 				for (i = 0; i < len; i += 60) {
-					ftmp.Write(string.Format("{0,8:d}", i + 1));
+					ftmp.Write("{0,8:d}", i + 1);
 					// This handles the last, possibly partial line. The inner loop ends the line
 					// at its final group, however short that group is.
 					if (i + 60 >= len) {
@@ -394,7 +394,7 @@ namespace rivals {
 
 				ftmp.WriteLine("; End of task file");
 				ftmp.Close();
-				if (ftmp != null) ((IDisposable) ftmp).Dispose();
+				if (ftmp != null) ftmp.Dispose();
 			} catch (Exception e1) {
 				MessageBox.Show(e1.Message, "Rivals: Task file error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				ftmp.Dispose();
@@ -527,7 +527,7 @@ namespace rivals {
 				MessageBox.Show(ex.Message, "Rivals: DNA file error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return -1;
 			} finally {
-				if (ftmp != null) ((IDisposable) ftmp).Dispose();
+				if (ftmp != null) ftmp.Dispose();
 			}
 
 			// The task is changed only after the whole file was read without error or cancel.
@@ -538,16 +538,14 @@ namespace rivals {
 
 		// Get the verson of the program
 		public static string GetVersion() {
-			Assembly[] Asemblies = null;
-			Assembly RivalsAsembly = null;
+			Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+			Assembly rivalsAssembly = null;
 
-			Asemblies = AppDomain.CurrentDomain.GetAssemblies();
-			RivalsAsembly = null;
-			for (int i = 0; i < Asemblies.Length; i++)
-				if (string.Compare(Asemblies[i].GetName().Name, "rivals") == 0)
-					RivalsAsembly = Asemblies[i];
+			for (int i = 0; i < assemblies.Length; i++)
+				if (string.Compare(assemblies[i].GetName().Name, "rivals") == 0)
+					rivalsAssembly = assemblies[i];
 			// The version is formatted with all four parts.
-			return RivalsAsembly.GetName().Version.ToString(4);
+			return rivalsAssembly.GetName().Version.ToString(4);
 		}
 
 		// Output headers in parametric scanning and management log
