@@ -10,7 +10,6 @@ namespace rivals {
 		{
 			InitializeComponent();
 			this.init = true;
-			Global g = new Global();
 			// this is an existing EKor
 			EnhancedKorAgent k = Global.task.getAgent(index) as EnhancedKorAgent;
 			if (k != null && k.Type == AgentTypes.TypeEKor) {
@@ -108,7 +107,6 @@ namespace rivals {
 			this.lastoffset = 0;
 			this.numTrPoint.Value = (decimal)0;
 
-			Global g = new Global();
 			comboBoxGene.Items.Clear();
 			int ints = Global.task.NumAgents;
 			for (int s = 0; s < ints; s++) {
@@ -570,7 +568,6 @@ namespace rivals {
 				 // (main strand) <---(upstream agent)---(agent in the boundary)
 				 // (comp strand) <---(agent)---(agent can be both up and down)-
 				 // (comp strand) -(down stream agent)--(agent in the boundary)--->
-				 Global g = new Global();
 				 int circ = Global.task.Circular;
 				 if (pos < 0 || pos >= Global.task.Sequence.Length) return (false);
 				 int ints = Global.task.NumAgents;
@@ -693,7 +690,6 @@ namespace rivals {
 				 // or the position falls outside a linear sequence.
 				 if (comboBoxGene.SelectedIndex < 0) return (-1);
 				 String s = comboBoxGene.SelectedItem.ToString();
-				 Global g = new Global();
 				 k = Global.task.findAgent(s);
 				 if (k == null) return (-1);
 				 int off = (int)numTrPoint.Value;
@@ -723,7 +719,6 @@ namespace rivals {
 			 }
 	private void SetLabel()
 			 {
-				 Global g = new Global();
 				 this.labelOffset.Text = (upstream)?"upstream":"downstream";
 				 // Upstream offsets may reach at most PEPover into the gene, and downstream
 				 // offsets at least -PEPover. With PEPover = 3, upstream allows -10000000..3.
@@ -748,7 +743,6 @@ namespace rivals {
 				 this.buttonOK.Enabled = true;
 			 }
 	private void EditEKor_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
-				 Global g = new Global();
 				 // While Global.subrecover is set, one close attempt is cancelled and the flag is
 				 // cleared. Cancel and Delete clear it first so their Close goes through.
 				 if (Global.subrecover) {
@@ -780,7 +774,6 @@ namespace rivals {
 				 old.Dispose();
 			 }
 	private void buttonOK_Click(object sender, System.EventArgs e) {
-				 Global g = new Global();
 				 Global.subrecover = false;
 				 EnhancedKorAgent k = new EnhancedKorAgent();
 				 if (EditSite.Fill(k, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)
@@ -792,14 +785,12 @@ namespace rivals {
 			 }
 
 	private void buttonCancel_Click(object sender, System.EventArgs e) {
-				 Global g = new Global();
 				 Global.subrecover = false;
 				 Close();
 			 }
 	private void buttonDelete_Click(object sender, System.EventArgs e) {
 				 String msg;
 				 Agent s = null;
-				 Global g = new Global();
 				 Global.subrecover = false;
 				 msg = "Are you sure you want to delete the EKor '" + this.textName.Text + "' ?";
 				 System.Windows.Forms.DialogResult dlgr = MessageBox.Show(msg, "Rivals: Deleting an external source", MessageBoxButtons.YesNo);
@@ -833,7 +824,6 @@ namespace rivals {
 				 dlg.AnyColor = true;
 				 Color c = this.buttonColor.BackColor;
 				 dlg.Color = c;
-				 Global g = new Global();
 				 dlg.CustomColors = Global.CustomColors;
 				 dlg.ShowDialog(this);
 				 c = dlg.Color;
@@ -845,7 +835,6 @@ namespace rivals {
 				 if (this.init && this.numTrPoint.Value == 0 && this.textTrPoint.Text.Trim().Length == 0) return;
 				 if (this.comboBoxGene.SelectedIndex == -1) return;
 				 this.init = true;
-				 Global g = new Global();
 				 int pos = Offset2Position();
 				 if (pos < 0 || pos >= Global.task.Sequence.Length) return;
 				 textTrPoint.Text = String.Format("{0}", (pos + 1));
@@ -863,7 +852,6 @@ namespace rivals {
 					 this.numTrPoint.Value = (decimal)((this.lastoffset > 0)?-1:1);
 					 this.init = false;
 				 }
-				 Global g = new Global();
 				 int pos = Offset2Position();
 				 if (pos < 0 || pos >= Global.task.Sequence.Length) return;
 				 this.textTrPoint.Text = String.Format("{0}", (pos + 1));

@@ -24,7 +24,6 @@ namespace rivals
             {
                 InitializeComponent();
                 init = true;
-                Global global = new Global();
 
                 EnhancedRepoAgent erpo = Global.task.getAgent(index) as EnhancedRepoAgent;
                 if (erpo != null && erpo.Type == AgentTypes.TypeERpo)
@@ -137,7 +136,6 @@ namespace rivals
                 SetLabel();
                 lastoffset = 0;
                 numTrPoint.Value = (decimal)0;
-                Global global = new Global();
                 // Selection of gene as the source of Erpo
                 comboBoxGene.Items.Clear();
                 int NumOfAgentsLib = Global.task.NumAgents;
@@ -179,7 +177,6 @@ namespace rivals
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            Global global = new Global();
             Global.subrecover = false;
             EnhancedRepoAgent erpo = new EnhancedRepoAgent();
             if (EditSite.Fill(erpo, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)
@@ -194,7 +191,6 @@ namespace rivals
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            Global global = new Global();
             Global.subrecover = false;
             Close();
         }
@@ -204,8 +200,6 @@ namespace rivals
             Agent agent = null;
             string message;
             DialogResult result;
-
-            Global global = new Global();
 
             Global.subrecover = false;
             message = "Are you sure you want to delete " +
@@ -248,7 +242,6 @@ namespace rivals
         private void buttonColor_Click(object sender, EventArgs e)
         {
             ColorDialog colorDlg = null;
-            Global global = new Global();
             colorDlg = new ColorDialog();
             colorDlg.AnyColor = true;
             Color c = buttonColor.BackColor;
@@ -273,7 +266,6 @@ namespace rivals
             if (comboBoxGene.SelectedIndex != -1)
             {
                 init = true;
-                Global global = new Global();
                 int pos = Offset2Position();
                 if (pos >= 0 && pos < Global.task.Sequence.Length)
                 {
@@ -308,7 +300,6 @@ namespace rivals
                 numTrPoint.Value = sign;
                 init = false;
             }
-            Global global = new Global();
             int pos = Offset2Position();
             if (pos >= 0 && pos < Global.task.Sequence.Length)
             {
@@ -378,8 +369,6 @@ namespace rivals
 
             Agent genec;
             Agent genei;
-
-            Global global = new Global();
 
             int circular = Global.task.Circular;
             if (pos < 0 || pos >= Global.task.Sequence.Length) return false;
@@ -628,7 +617,6 @@ namespace rivals
             else
             {
                 string name = comboBoxGene.SelectedItem.ToString();
-                Global global = new Global();
                 gene = Global.task.findAgent(name);
 
                 if (gene == null)
@@ -713,7 +701,6 @@ namespace rivals
         {
             string label;
             decimal min, max;
-            Global global = new Global();
             if (upstream) label = "upstream";
             else label = "downstream";
             labelOffset.Text = label;
@@ -762,7 +749,6 @@ namespace rivals
         /// </summary>
         private void EditERpo_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Global global = new Global();
             if (Global.subrecover)
             {
                 Global.subrecover = false;

@@ -20,8 +20,6 @@ namespace rivals
             {
                 InitializeComponent();
 
-                Global global = new Global();
-
                 Gene gene = Global.task.getAgent(index) as Gene;
 
                 if (gene != null && gene.Type == AgentTypes.TypeGene)
@@ -103,7 +101,6 @@ namespace rivals
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            Global global = new Global();
             Global.subrecover = false;
 
             Close();
@@ -116,7 +113,6 @@ namespace rivals
         /// </summary>
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            Global global = new Global();
             Global.subrecover = false;
 
             int begin, end;
@@ -193,7 +189,6 @@ namespace rivals
 
         private void buttonDelete_Click(object sender, EventArgs e)
         {
-            Global global = new Global();
             Global.subrecover = false;
 
             String msg;
@@ -237,8 +232,6 @@ namespace rivals
             // limit of 3 pieces, anything after the second number is ignored.
             String[] vals = this.textBegin.Text.Split(
                 delims, 3, StringSplitOptions.RemoveEmptyEntries);
-
-            Global global = new Global();
 
             int begin = 0;
             try
@@ -303,8 +296,6 @@ namespace rivals
             if (this.textEnd.Text.Length == 0)
                 return;
 
-            Global global = new Global();
-
             int end = 0;
             try
             {
@@ -353,7 +344,6 @@ namespace rivals
             Color current = this.buttonColor.BackColor;
             colorDialog.Color = current;
 
-            Global global = new Global();
             colorDialog.CustomColors = Global.CustomColors;
 
             colorDialog.ShowDialog(this);
@@ -380,8 +370,6 @@ namespace rivals
         // Keeps the dialog open after a data entry error.
         private void EditGene_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Global global = new Global();
-
             if (Global.subrecover)
             {
                 Global.subrecover = false;

@@ -14,7 +14,6 @@ namespace rivals
 			int i, size, parts;
 			Agent agent;
 			bool back = false;
-			Global global = null;
 			int maxTrDist = 10000000;
 
 			try
@@ -23,7 +22,6 @@ namespace rivals
 
 				// Declare is under control
 				init = true;
-				global = new Global();
 
 				agent = Global.task.getAgent(index);
 				pprom = agent as NepAgent;
@@ -180,7 +178,6 @@ namespace rivals
 		{
 			int i, j, size;
 			Agent agent;
-			Global global = null;
 			bool back = false;
 			int maxTrDist = 10000000;
 
@@ -192,7 +189,6 @@ namespace rivals
 				oldoffset = 0;
 				oldleft = 0;
 				oldright = 0;
-				global = new Global();
 				numTrPoint.Value = Decimal.Zero;
 				numTrPoint.Maximum = (decimal)Global.config.NEPover;
 				numTrPoint.Minimum = -(decimal)maxTrDist;
@@ -738,7 +734,6 @@ namespace rivals
 
 		private void buttonOK_Click(object sender, EventArgs e)
 		{
-			Global global = new Global();
 			Global.subrecover = false;
 			NepAgent agent = new NepAgent();
 			if (!EditSite.Fill(agent, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay))
@@ -771,8 +766,6 @@ namespace rivals
 
 		private void buttonCancel_Click(object sender, EventArgs e)
 		{
-			Global global = new Global();
-
 			Global.subrecover = false;
 			Close();
 		}
@@ -782,7 +775,6 @@ namespace rivals
 			Agent pagent;
 			String s;
 			System.Windows.Forms.DialogResult res;
-			Global global = new Global();
 
 			Global.subrecover = false;
 			s = "Are you sure you want to delete the NEP '" +
@@ -815,7 +807,6 @@ namespace rivals
 			int i, size;
 			Agent agent;
 			Boolean saveinit;
-			Global global;
 
 			if (radioMainStrand.Checked)
 			{
@@ -835,7 +826,6 @@ namespace rivals
 			comboBoxGene.SelectedIndex = -1;
 			init = saveinit;
 
-			global = new Global();
 			// Only genes on the newly selected strand can anchor the promoter, so the gene list is
 			// rebuilt on every strand change.
 			comboBoxGene.Items.Clear();
@@ -861,12 +851,10 @@ namespace rivals
 		{
 			ColorDialog dlg = new ColorDialog();
 			Color oldcolor;
-			Global global;
 
 			dlg.AnyColor = true;
 			oldcolor = buttonColor.BackColor;
 			dlg.Color = oldcolor;
-			global = new Global();
 			dlg.CustomColors = Global.CustomColors;
 			dlg.ShowDialog(this);
 			buttonColor.BackColor = dlg.Color;
@@ -879,7 +867,6 @@ namespace rivals
 
 		private void comboBoxGene_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			Global global;
 			Int32 pos;
 			Decimal point;
 
@@ -896,7 +883,6 @@ namespace rivals
 				return;
 			}
 			init = true;
-			global = new Global();
 			pos = Offset2Position();
 			if (pos < 0 || pos >= Global.task.Sequence.Length)
 			{
@@ -915,7 +901,6 @@ namespace rivals
 		{
 			Int32 pos;
 			Decimal point;
-			Global global;
 
 			// Changes made during setup or during the nested jump across zero are ignored here.
 			if (init && (numTrPoint.Value == Decimal.Zero ||
@@ -937,7 +922,6 @@ namespace rivals
 				numTrPoint.Value = (oldoffset < 0 ? 1 : -1);
 				init = false;
 			}
-			global = new Global();
 			pos = Offset2Position();
 			if (pos < 0 || pos >= Global.task.Sequence.Length)
 			{
@@ -955,7 +939,6 @@ namespace rivals
 		{
 			Int32 i, size;
 			String s;
-			Global global;
 
 			// Values copied from the configuration during setup must not override the promoter's
 			// own values.
@@ -963,7 +946,6 @@ namespace rivals
 			{
 				return;
 			}
-			global = new Global();
 			s = comboBoxRpo.SelectedItem.ToString();
 			size = Global.config.RpoCount;
 			for (i = 0; i < size; i++)
@@ -1012,10 +994,8 @@ namespace rivals
 			Boolean back;
 			Agent agent, chosenagent;
 			Decimal offdisp;
-			Global global;
 
 			chosenagent = null;
-			global = new Global();
 			circ = Global.task.Circular;
 			if (pos < 0 || pos >= Global.task.Sequence.Length)
 			{
@@ -1172,14 +1152,12 @@ namespace rivals
 			Int32 pos, offset, circ;
 			Agent agent;
 			String genename;
-			Global global;
 
 			if (comboBoxGene.SelectedIndex < 0)
 			{
 				return -1;
 			}
 			genename = comboBoxGene.SelectedItem.ToString();
-			global = new Global();
 			agent = Global.task.findAgent(genename);
 			if (agent == null)
 			{
@@ -1300,7 +1278,6 @@ namespace rivals
 		private void EditNEP_FormClosing(
 			object sender, FormClosingEventArgs e)
 		{
-			Global global = new Global();
 			// subrecover cancels one closing request and is then cleared, so the next close goes
 			// through; the Cancel and Delete buttons clear it first so that they always close.
 			if (Global.subrecover)

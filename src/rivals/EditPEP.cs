@@ -14,7 +14,6 @@ namespace rivals {
 		{
 			InitializeComponent();
 			init = true;
-			Global global = new Global();
 			PepAgent agent = Global.task.getAgent(index) as PepAgent;
 			Agent gene;
 			if (agent != null && agent.Type == AgentTypes.TypePEP) {
@@ -117,7 +116,6 @@ namespace rivals {
 			oldleft = 0;
 			oldright = 0;
 			oldsiglen = 0;
-			Global global = new Global();
 			Agent agent;
 			numTrPoint.Value = Decimal.Zero;
 			numTrPoint.Maximum = (decimal)Global.config.PEPover;
@@ -682,7 +680,6 @@ namespace rivals {
 #endregion
 		private void buttonOK_Click(object sender, System.EventArgs e)
 		{
-			Global global = new Global();
 			Global.subrecover = false;
 			PepAgent agent = new PepAgent();
 			if (!EditSite.Fill(agent, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)) return;
@@ -703,7 +700,6 @@ namespace rivals {
 
 		private void buttonCancel_Click(object sender, System.EventArgs e)
 		{
-			Global global = new Global();
 			Global.subrecover = false;
 			Close();
 		}
@@ -713,7 +709,6 @@ namespace rivals {
 		/// </summary>
 		private void buttonDelete_Click(object sender, System.EventArgs e)
 		{
-			Global global = new Global();
 			Global.subrecover = false;
 			String mess = "Are you sure you want to delete the PEP '"
 				+ textName.Text + "' ?";
@@ -744,7 +739,6 @@ namespace rivals {
 			numTrPoint.Value = Decimal.Zero;
 			comboBoxGene.SelectedIndex = -1;
 			init = old;
-			Global global = new Global();
 			comboBoxGene.Items.Clear();
 			int num = Global.task.NumAgents;
 			for (int i = 0; i < num; ++i) { 
@@ -761,7 +755,6 @@ namespace rivals {
 			cd.AnyColor = true;
 			Color color = buttonColor.BackColor;
 			cd.Color = color;
-			Global global = new Global();
 			cd.CustomColors = Global.CustomColors;
 			cd.ShowDialog(this);
 			color = cd.Color;
@@ -779,7 +772,6 @@ namespace rivals {
 				&& textTrPoint.Text.Trim().Length == 0) return;
 			if (comboBoxGene.SelectedIndex == -1) return;
 			init = true;
-			Global global = new Global();
 			int pos = Offset2Position();
 			if (pos < 0 || pos >= Global.task.Sequence.Length) { init = false; return; }
 			textTrPoint.Text = String.Format("{0}", pos+1);
@@ -803,7 +795,6 @@ namespace rivals {
 				init = true;
 				numTrPoint.Value = (decimal)((oldoffset > 0) ? -1 : 1);
 				init = false; }
-			Global global = new Global();
 			int pos = Offset2Position();
 			if (pos < 0 || pos >= Global.task.Sequence.Length) return;
 			textTrPoint.Text = String.Format("{0}", pos+1);
@@ -819,7 +810,6 @@ namespace rivals {
 		private void comboBoxSigma_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			if (init) return;
-			Global global = new Global();
 			int index = 0;
 			try { index = int.Parse(comboBoxSigma.SelectedItem.ToString().
 					Substring(3)) - 1; }
@@ -856,7 +846,6 @@ namespace rivals {
 		/// </summary>
 		private bool Position2Offset(int pos, bool strand) 
 		{
-			Global global = new Global();
 			Agent agent, associated = null;
 			int offset;
 			if (pos < 0 || pos >= Global.task.Sequence.Length) return false;
@@ -943,7 +932,6 @@ namespace rivals {
 		{
 			if (comboBoxGene.SelectedIndex < 0) return -1;
 			String name = comboBoxGene.SelectedItem.ToString();
-			Global global = new Global();
 			Agent agent = Global.task.findAgent(name);
 			if (agent == null) return -1;
 			int offset = Decimal.ToInt32(numTrPoint.Value);
@@ -1026,7 +1014,6 @@ namespace rivals {
 		/// </summary>
 		private void EditPEP_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-			Global global = new Global();
 			if (Global.subrecover) { 
 				Global.subrecover = false;
 				e.Cancel = true; } }

@@ -12,7 +12,6 @@ namespace rivals
 		{
 			int len1, i;
 			Agent a;
-			Global glob = null;
 			a = null;
 			bool returnpoint = false;
 
@@ -25,8 +24,6 @@ namespace rivals
 
 				this.lastoffset = 0;
 				this.numOffset.Value = decimal.Zero;
-
-				glob = new Global();
 
 				this.comboBoxGene.Items.Clear();
 				len1 = Global.task.NumAgents;
@@ -76,7 +73,6 @@ namespace rivals
 				Repr r;
 				int j, len2;
 				Agent a;
-				Global glob = null;
 				r = null;
 				a = null;
 				bool returnpoint = false;
@@ -85,7 +81,6 @@ namespace rivals
 				{
 					this.InitializeComponent();
 					this.init = true;
-					glob = new Global();
 					r = Global.task.getAgent(index) as Repr;
 					if((r != null) && (r.Type == AgentTypes.TypeRepr))
 					{
@@ -613,7 +608,6 @@ namespace rivals
 		private void buttonOK_Click(object sender, System.EventArgs e)
 		{
 			int begin, end;
-			Global glob = new Global();
 			Global.subrecover = false;
 			Repr r = new Repr();
 			if(!EditSite.Fill(r, this.creation, this.textName, null, this.textComment, this.buttonColor, this.checkEnabled, this.checkDisplay)
@@ -631,8 +625,6 @@ namespace rivals
 
 		private void buttonCancel_Click(object sender, System.EventArgs e)
 		{
-			Global glob = null;
-			glob = new Global();
 			Global.subrecover = false;
 			this.Close();
 		}
@@ -642,10 +634,8 @@ namespace rivals
 			Agent r;
 			string message;
 			DialogResult dr;
-			Global glob = null;
 			message = null;
 			r = null;
-			glob = new Global();
 			Global.subrecover = false;
 			message = "Are you sure you want to delete the repression site '" + this.textName.Text + "' ?";
 			dr = MessageBox.Show(message, "Rivals: Deleting a repression site", MessageBoxButtons.YesNo);
@@ -674,8 +664,6 @@ namespace rivals
 			colordialog.AnyColor = true;
 			Color col = this.buttonColor.BackColor;
 			colordialog.Color = col;
-			Global glob = null;
-			glob = new Global();
 			colordialog.CustomColors = Global.CustomColors;
 			colordialog.ShowDialog(this);
 			this.buttonColor.BackColor = colordialog.Color;
@@ -834,14 +822,12 @@ namespace rivals
 		private void numBegin_ValueChanged(object sender, System.EventArgs e)
 		{
 			int a, b, limit, max;
-			Global glob = null;
 
 			// Ignores echoes of programmatic writes and changes made while End is still unset.
 			if((this.init == true) && (((int)this.numEnd.Value == 0) || ((int)this.numBegin.Value == this.lastleft+1)))
 			{
 				return;
 			}
-			glob = new Global();
 
 			a = decimal.ToInt32(this.numBegin.Value) - 1;
 			b = decimal.ToInt32(this.numEnd.Value) - 1;
@@ -901,13 +887,11 @@ namespace rivals
 		private void numEnd_ValueChanged(object sender, System.EventArgs e)
 		{
 			int a, b, limit, max;
-			Global glob = null;
 
 			if((this.init == true) && (((int)this.numBegin.Value == 0) || ((int)this.numEnd.Value == this.lastright+1)))
 			{
 				return;
 			}
-			glob = new Global();
 
 			a = decimal.ToInt32(this.numBegin.Value) - 1;
 			b = decimal.ToInt32(this.numEnd.Value) - 1;
@@ -969,12 +953,10 @@ namespace rivals
 			int circular, seqlength, offset, length;
 			int mybegin, myend, thatbegin, thatend;
 			decimal h1, h2;
-			Global glob = null;
 			string name = null;
 			Agent agent = null;
 
 			this.init = true;
-			glob = new Global();
 			circular = Global.task.Circular;
 			seqlength = Global.task.Sequence.Length;
 			offset = decimal.ToInt32(this.numOffset.Value);
@@ -1081,13 +1063,11 @@ namespace rivals
 			bool returnpoint;
 			int count, totalcount;
 			decimal h0, h1, h2;
-			Global glob = null;
 			int buffer;
 			agent1 = null;
 			agent2 = null;
 			agent = null;
 
-			glob = new Global();
 			circular = Global.task.Circular;
 			// A begin after end is accepted only on a circular sequence, where it means the site
 			// wraps past the last position.
@@ -1293,8 +1273,6 @@ namespace rivals
 			string name;
 			decimal maxvalue, h2;
 			bool saveinit;
-			Global glob = null;
-			glob = new Global();
 
 			if(this.upstream == true)
 			{
@@ -1338,8 +1316,6 @@ namespace rivals
 
 		private void EditRepr_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-			Global glob = null;
-			glob = new Global();
 			// subrecover set elsewhere keeps the dialog open once; both buttons here clear it so
 			// they always close.
 			if(Global.subrecover)

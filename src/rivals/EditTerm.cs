@@ -14,10 +14,8 @@ public partial class EditTerm : System.Windows.Forms.Form  {
       InitializeComponent();
       init = true;
 
-      Global global = null;
       Term rptr = null;
       Agent agent = null;
-      global = new Global();
 
       rptr = Global.task.getAgent(index) as Term;
       if( rptr != null && rptr.Type == AgentTypes.TypeTerm) {
@@ -114,7 +112,6 @@ public partial class EditTerm : System.Windows.Forms.Form  {
       SetLabel();
       lastoffset = 0;
       numOffset.Value = Decimal.Zero;
-      Global global = new Global();
 
       comboBoxGene.Items.Clear();
       int wlong = Global.task.NumAgents;
@@ -554,7 +551,6 @@ public partial class EditTerm : System.Windows.Forms.Form  {
 
 private void buttonOK_Click(object sender, System.EventArgs e)  {
     int begin, end;
-    Global global = new Global();
     Global.subrecover = false;
     Term rptr = new Term();
     if( ! EditSite.Fill(rptr, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)
@@ -570,8 +566,6 @@ private void buttonOK_Click(object sender, System.EventArgs e)  {
 }
 
 private void buttonCancel_Click(object sender, System.EventArgs e)  {
-    Global global = new Global();
-           
     Global.subrecover = false;
     Close();
 }
@@ -579,7 +573,6 @@ private void buttonCancel_Click(object sender, System.EventArgs e)  {
 private void buttonDelete_Click(object sender, System.EventArgs e)  {
     Agent rptr = null;
     string message = null;
-    Global global = new Global();
     
     Global.subrecover = false;
     message = String.Concat("Are you sure you want to delete the terminator '", textName.Text,"' ?");
@@ -607,7 +600,6 @@ private void buttonColor_Click(object sender, System.EventArgs e)
   dialog.AnyColor = true;
   System.Drawing.Color c = buttonColor.BackColor;
   dialog.Color = c;
-  Global global = new Global();
   dialog.CustomColors = Global.CustomColors;
   dialog.ShowDialog(this);
   System.Drawing.Color retc = dialog.Color;
@@ -727,8 +719,6 @@ private void numLength_ValueChanged(object sender, System.EventArgs e)
 /// </summary>
 private void numBegin_ValueChanged(object sender, System.EventArgs e) 
 {
-  Global global = null;
-      
   if( init) {
     if( numEnd.Value == Decimal.Zero) {
       return;
@@ -738,7 +728,6 @@ private void numBegin_ValueChanged(object sender, System.EventArgs e)
       return;
     }
   }
-  global = new Global();
   
   int left = Decimal.ToInt32(numBegin.Value) - 1;
   int right = Decimal.ToInt32(numEnd.Value) - 1;
@@ -802,8 +791,6 @@ private void numBegin_ValueChanged(object sender, System.EventArgs e)
 /// </summary>
 private void numEnd_ValueChanged(object sender, System.EventArgs e) 
 {
-  Global global = null;
-      
   if( init) {
     if( numBegin.Value == Decimal.Zero) {
       return;
@@ -813,7 +800,6 @@ private void numEnd_ValueChanged(object sender, System.EventArgs e)
       return;
     }
   }
-  global = new Global();
   
   int left = Decimal.ToInt32(numBegin.Value) - 1;
   int right = Decimal.ToInt32(numEnd.Value) - 1;
@@ -880,7 +866,6 @@ private void SetEdges()
   Agent rptr = null;
   
   init = true;
-  Global global = new Global();
 
   int circular = Global.task.Circular;
   int seqlong = Global.task.Sequence.Length;
@@ -997,8 +982,6 @@ private bool Position2Offset(int begin, int end)
   int seqlong;
   int circular, ind, delta;
   Agent upagent, downagent, agent = null;
-
-  Global global = new Global();
 
   circular = Global.task.Circular;
   if( begin < 0 || ( begin > end && circular == 0) || end >= Global.task.Sequence.Length) {
@@ -1178,7 +1161,6 @@ private void SetLabel()
   string label;
   decimal max, min;
 
-  Global global = new Global();
   if( upstream) {
     label = "upstream";
   }
@@ -1200,7 +1182,6 @@ private void SetLabel()
 /// Changing strand resets the color to that strand's default, discarding a color chosen earlier.
 /// </summary>
 private void radioMainStrand_CheckedChanged(object sender, System.EventArgs e) {
-  Global global = new Global();
   System.Drawing.Color c;
   if( radioMainStrand.Checked) {
     c = System.Drawing.Color.FromArgb(-13580192);
@@ -1237,8 +1218,6 @@ private void numLambda_ValueChanged(object sender, System.EventArgs e)
 /// </summary>
 private void EditTerm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) 
 {
-  Global global = new Global();
-      
   if( Global.subrecover == true) {
     Global.subrecover = false;
     e.Cancel = true;
