@@ -32,7 +32,7 @@ namespace rivals
                     textName.Enabled = false;
                     groupStrand.Enabled = true;
                     radioMainStrand.Checked = erpo.Strand;
-                    radioCompStrand.Checked = !((bool)erpo.Strand);
+                    radioCompStrand.Checked = !erpo.Strand;
                     groupLocation.Enabled = true;
                     // Selection of gene as the source of Erpo
                     comboBoxGene.Items.Clear();
@@ -85,7 +85,7 @@ namespace rivals
                     // transcription start, read along the strand, on the same no-zero scale as the
                     // offset. Example: main strand with Begin 95, End 104, Tcenter 100 gives left
                     // -5 and right 5.
-                    if ((bool)erpo.Strand)
+                    if (erpo.Strand)
                     {
                         left = begin - tcenter;
                         if (left >= 0) left++;
@@ -223,7 +223,7 @@ namespace rivals
         private void radioMainStrand_CheckedChanged(object sender, EventArgs e)
         {
             Color color;
-            if ((bool)radioMainStrand.Checked) color = System.Drawing.Color.FromArgb(unchecked((int)0xffffff00));
+            if (radioMainStrand.Checked) color = System.Drawing.Color.FromArgb(unchecked((int)0xffffff00));
             else color = System.Drawing.Color.FromArgb(unchecked((int)0xffffff00));
             buttonColor.BackColor = color;
             // Handlers fire while the constructor sets the strand, so the reset below runs only
@@ -388,7 +388,7 @@ namespace rivals
                 agent = Global.task.getAgent(jj);
                 if (agent.Type != AgentTypes.TypeGene) continue;
 
-                if ((bool)agent.Strand)
+                if (agent.Strand)
                 {
                     // In case there is no overlap define it to be 0
                     if (HalfOverlap < 0)
@@ -638,7 +638,7 @@ namespace rivals
                             // Upstream offsets count from the gene's start edge, Begin on the main
                             // strand and End on the complementary one. Example: main-strand gene
                             // with Begin 100, offset +1 gives 100 and offset -1 gives 99.
-                            if ((bool)gene.Strand)
+                            if (gene.Strand)
                             {
                                 if (offset > 0)
                                     pos = gene.Begin + offset - 1;
@@ -658,7 +658,7 @@ namespace rivals
                             // Downstream offsets count from the gene's end edge. Example:
                             // main-strand gene with End 500, offset +1 gives 501 and offset -1
                             // gives 500.
-                            if ((bool)gene.Strand)
+                            if (gene.Strand)
                             {
                                 if (offset > 0)
                                     pos = gene.End + offset;

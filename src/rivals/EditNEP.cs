@@ -33,7 +33,7 @@ namespace rivals
 					textName.Enabled = false;
 					groupStrand.Enabled = true;
 					radioMainStrand.Checked = pprom.Strand;
-					radioCompStrand.Checked = (pprom.Strand == false);
+					radioCompStrand.Checked = !pprom.Strand;
 					groupLocation.Enabled = true;
 					comboBoxGene.Items.Clear();
 					size = Global.task.NumAgents;
@@ -73,7 +73,7 @@ namespace rivals
 					}
 					numTrPoint.Maximum = (decimal)Global.config.NEPover;
 					numTrPoint.Minimum = -(decimal)maxTrDist;
-					if (Position2Offset(pprom.Tcenter, pprom.Strand) == false)
+					if (!Position2Offset(pprom.Tcenter, pprom.Strand))
 					{
 						MessageBox.Show("Invalid start of transcription.",
 							"Rivals: Data entry error");
@@ -163,7 +163,7 @@ namespace rivals
 				// Any exception before back is set disposes the half-built form. The early returns
 				// after a data error set back as well, so such a form is not disposed here and
 				// stays partly filled.
-				if (back == false)
+				if (!back)
 				{
 					base.Dispose(true);
 				}
@@ -198,7 +198,7 @@ namespace rivals
 				{
 					agent = Global.task.getAgent(j);
 					if (agent.Type == AgentTypes.TypeGene &&
-						agent.Strand == true)
+						agent.Strand)
 					{
 						comboBoxGene.Items.Add(agent.Name);
 					}
@@ -237,7 +237,7 @@ namespace rivals
 			}
 			finally
 			{
-				if (back == false)
+				if (!back)
 				{
 					base.Dispose(true);
 				}
@@ -1017,7 +1017,7 @@ namespace rivals
 					{
 						continue;
 					}
-					if (agent.Strand == true)
+					if (agent.Strand)
 					{
 						// The limit is one base less for a positive NEPover, since positive
 						// offsets start at +1 on the gene's first base; a negative NEPover is used

@@ -45,7 +45,7 @@ namespace rivals {
 					return; }
 				numTrPoint.Maximum = (decimal)Global.config.PEPover;
 				numTrPoint.Minimum = -(decimal)10000000;
-				if (Position2Offset(agent.Tcenter, agent.Strand) == false) {
+				if (!Position2Offset(agent.Tcenter, agent.Strand)) {
 					MessageBox.Show("Invalid start of transcription.", 
 						"Rivals: Data entry error");
 					return; }
@@ -125,7 +125,7 @@ namespace rivals {
 			for (int i = 0; i < num; i++) { 
 				agent = Global.task.getAgent(i);
 				if (agent.Type == AgentTypes.TypeGene && 
-					agent.Strand == true) comboBoxGene.Items.Add(agent.Name);
+					agent.Strand) comboBoxGene.Items.Add(agent.Name);
 				}
 			if (comboBoxGene.Items.Count == 0) {
 				MessageBox.Show("You must add at least one gene on this strand.", 

@@ -60,7 +60,7 @@ namespace rivals
 			{
 				// If construction stops before completion, the form is disposed; every explicit
 				// exit sets returnpoint first.
-				if(returnpoint == false)
+				if(!returnpoint)
 				{
 					base.Dispose(true);
 				}
@@ -107,7 +107,7 @@ namespace rivals
 						}
 
 						// Location in the sequence
-						if(this.Position2Offset(r.Begin, r.End) == false)
+						if(!this.Position2Offset(r.Begin, r.End))
 						{
 							MessageBox.Show("Invalid repression site.", "Rivals: Data entry error");
 							returnpoint = true;
@@ -186,7 +186,7 @@ namespace rivals
 				}
 				finally
 				{
-					if(returnpoint == false)
+					if(!returnpoint)
 					{
 						base.Dispose(true);
 					}
@@ -678,7 +678,7 @@ namespace rivals
 		/// </summary>
 		private void comboBoxGene_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if(this.init == true)
+			if(this.init)
 			{
 				if((this.numOffset.Value == decimal.Zero) || (this.numLength.Value == decimal.Zero))							
 				{
@@ -706,7 +706,7 @@ namespace rivals
 			this.lastoffset = decimal.ToInt32(this.numOffset.Value);
 			this.init = false;
 			this.SetEdges();
-			if(this.init == false)
+			if(!this.init)
 			{
 				this.numLambda.Enabled = true;
 				this.numQM.Enabled = true;
@@ -726,7 +726,7 @@ namespace rivals
 		/// </summary>
 		private void numOffset_ValueChanged(object sender, System.EventArgs e)
 		{
-			if(this.init == true)
+			if(this.init)
 			{
 				if((int)this.numOffset.Value == 0)
 				{
@@ -768,7 +768,7 @@ namespace rivals
 
 			// If SetEdges fails, offset is restored to the last accepted value.
 			this.SetEdges();
-			if(this.init == false)
+			if(!this.init)
 			{
 				this.numLambda.Enabled = true;
 				this.numQM.Enabled = true;
@@ -784,7 +784,7 @@ namespace rivals
 
 		private void numLength_ValueChanged(object sender, System.EventArgs e)
 		{
-			if(this.init == true)
+			if(this.init)
 			{
 				if(((this.comboBoxGene.SelectedIndex == -1) || ((int)this.numOffset.Value == 0)))
 				{
@@ -801,7 +801,7 @@ namespace rivals
 			}
 
 			this.SetEdges();
-			if(this.init == false)
+			if(!this.init)
 			{
 				this.numLambda.Enabled = true;
 				this.numQM.Enabled = true;
@@ -824,7 +824,7 @@ namespace rivals
 			int a, b, limit, max;
 
 			// Ignores echoes of programmatic writes and changes made while End is still unset.
-			if((this.init == true) && (((int)this.numEnd.Value == 0) || ((int)this.numBegin.Value == this.lastleft+1)))
+			if(this.init && (((int)this.numEnd.Value == 0) || ((int)this.numBegin.Value == this.lastleft+1)))
 			{
 				return;
 			}
@@ -833,7 +833,7 @@ namespace rivals
 			b = decimal.ToInt32(this.numEnd.Value) - 1;
 			limit = Global.task.Sequence.Length;
 
-			if((this.init == false) && (a >= 0) && (a < limit))				
+			if(!this.init && (a >= 0) && (a < limit))				
 			{
 				this.lastleft = a;
 			}
@@ -877,7 +877,7 @@ namespace rivals
 			// Position2Offset clears it on success.
 			this.init = true;
 			this.numBegin.Value = (decimal)(a+1);
-			if(this.Position2Offset(a, b) == true)
+			if(this.Position2Offset(a, b))
 			{
 				this.lastoffset = decimal.ToInt32(this.numOffset.Value);
 				this.lastlength = decimal.ToInt32(this.numLength.Value);
@@ -888,7 +888,7 @@ namespace rivals
 		{
 			int a, b, limit, max;
 
-			if((this.init == true) && (((int)this.numBegin.Value == 0) || ((int)this.numEnd.Value == this.lastright+1)))
+			if(this.init && (((int)this.numBegin.Value == 0) || ((int)this.numEnd.Value == this.lastright+1)))
 			{
 				return;
 			}
@@ -897,7 +897,7 @@ namespace rivals
 			b = decimal.ToInt32(this.numEnd.Value) - 1;
 			limit = Global.task.Sequence.Length;
 
-			if((this.init == false) && (b >= 0) && (b < limit))				
+			if(!this.init && (b >= 0) && (b < limit))				
 			{
 				this.lastright = b;
 			}
@@ -937,7 +937,7 @@ namespace rivals
 			this.init = true;
 			this.numEnd.Value = (decimal)(b+1);
 
-			if(this.Position2Offset(a, b) == true)
+			if(this.Position2Offset(a, b))
 			{
 				this.lastoffset = decimal.ToInt32(this.numOffset.Value);
 				this.lastlength = decimal.ToInt32(this.numLength.Value);
@@ -986,9 +986,9 @@ namespace rivals
 				else {return;}
 			}
 
-			if(agent.Strand == true)
+			if(agent.Strand)
 			{
-				if (this.upstream == true)
+				if (this.upstream)
 				{
 					// Offset has no zero, so +1 and -1 name the bases on either side of the gene
 					// edge, e.g. gene Begin 50: offset 1 gives myend 50, offset -1 gives myend 49.
@@ -1005,7 +1005,7 @@ namespace rivals
 			}
 			else
 			{
-				if (this.upstream == true)
+				if (this.upstream)
 				{
 					if(offset > 0) {mybegin = thatend - offset + 1;}
 					else {mybegin = thatend - offset;}
@@ -1101,7 +1101,7 @@ namespace rivals
 					}
 					// For a forward-strand gene "upstream" lies before Begin and "downstream"
 					// after End; for a reverse-strand gene the two sides swap.
-					if(agent.Strand == true)
+					if(agent.Strand)
 					{
 						if(end <= agent.Begin+buffer) 
 						{
@@ -1274,7 +1274,7 @@ namespace rivals
 			decimal maxvalue, h2;
 			bool saveinit;
 
-			if(this.upstream == true)
+			if(this.upstream)
 			{
 				name = "upstream";
 			}
@@ -1289,9 +1289,9 @@ namespace rivals
 			// Changing Minimum/Maximum can clamp Value and raise ValueChanged; init is held true
 			// so that echo is ignored.
 			this.init = true;
-			h2 = (decimal)(this.upstream == true ? buffer : 10000000);
+			h2 = (decimal)(this.upstream ? buffer : 10000000);
 			this.numOffset.Maximum = h2;
-			maxvalue = -(decimal)(this.upstream == true ? 10000000 : buffer);
+			maxvalue = -(decimal)(this.upstream ? 10000000 : buffer);
 			this.numOffset.Minimum = maxvalue;
 			this.init = saveinit;
 		}
@@ -1331,7 +1331,7 @@ namespace rivals
 		/// </summary>
 		private void labelOffset_DoubleClick(object sender, System.EventArgs e)
 		{
-			if(this.init == false)
+			if(!this.init)
 			{
 				this.init = true;
 				this.lastoffset = 0;
@@ -1344,7 +1344,7 @@ namespace rivals
 				this.numEnd.Value = decimal.Zero;
 				this.comboBoxGene.SelectedIndex = -1;
 			}
-			this.upstream = this.upstream == false;
+			this.upstream = !this.upstream;
 			this.SetLabel();
 		}
 

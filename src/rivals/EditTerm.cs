@@ -674,7 +674,7 @@ private void numOffset_ValueChanged(object sender, System.EventArgs e)
     init = false;
   }
   SetEdges();
-  if( init == false) {
+  if( !init) {
     numLambda.Enabled = true;
     decimal xdec = numOffset.Value;
     lastoffset = Decimal.ToInt32(xdec);
@@ -702,7 +702,7 @@ private void numLength_ValueChanged(object sender, System.EventArgs e)
     lastlength = 1;
   }
   SetEdges();
-  if( init == false) {
+  if( !init) {
     numLambda.Enabled = true;
     decimal xdec = numLength.Value;
     lastlength = Decimal.ToInt32(xdec);
@@ -733,7 +733,7 @@ private void numBegin_ValueChanged(object sender, System.EventArgs e)
   int right = Decimal.ToInt32(numEnd.Value) - 1;
   int seqlong = Global.task.Sequence.Length;
 
-  if( init == false && left >= 0 && left < seqlong) {
+  if( !init && left >= 0 && left < seqlong) {
     lastleft = left;
   }
   // Span length is capped at numLength.Maximum by moving left and keeping right fixed.
@@ -805,7 +805,7 @@ private void numEnd_ValueChanged(object sender, System.EventArgs e)
   int right = Decimal.ToInt32(numEnd.Value) - 1;
   int seqlong = Global.task.Sequence.Length;
 
-  if( init == false && right >= 0 && right < seqlong) {
+  if( !init && right >= 0 && right < seqlong) {
     lastright = right;
   }
   int maxlength = Decimal.ToInt32(numLength.Maximum);
@@ -1218,7 +1218,7 @@ private void numLambda_ValueChanged(object sender, System.EventArgs e)
 /// </summary>
 private void EditTerm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) 
 {
-  if( Global.subrecover == true) {
+  if( Global.subrecover) {
     Global.subrecover = false;
     e.Cancel = true;
   }
