@@ -39,7 +39,7 @@ namespace rivals {
 					return;
 				}
 				SetLabel();
-				this.lastoffset = (Int32)this.numTrPoint.Value;
+				this.lastoffset = (int)this.numTrPoint.Value;
 				// Tcenter is 0-based, but the text box shows 1-based positions.
 				this.textTrPoint.Text = String.Format("{0}", k.Tcenter + 1);
 				// color
@@ -85,8 +85,8 @@ namespace rivals {
 					right = t - b + 1;
 					if (right <= 0) right -= 1;
 				}
-				this.numLeft.Value = (decimal)left;
-				this.numRight.Value = (decimal)right;
+				this.numLeft.Value = left;
+				this.numRight.Value = right;
 				// comment
 				this.textComment.Text = k.Comment;
 				this.buttonOK.Enabled = true;
@@ -105,7 +105,7 @@ namespace rivals {
 			this.upstream = true;
 			this.SetLabel();
 			this.lastoffset = 0;
-			this.numTrPoint.Value = (decimal)0;
+			this.numTrPoint.Value = 0;
 
 			comboBoxGene.Items.Clear();
 			int ints = Global.task.NumAgents;
@@ -113,12 +113,12 @@ namespace rivals {
 				Agent k = Global.task.getAgent(s);
 				if (k.Type == AgentTypes.TypeGene) comboBoxGene.Items.Add(k.Name);
 			}
-			this.numLambda.Value = (decimal)0;
+			this.numLambda.Value = 0;
 			this.numRate.Value = (decimal)Global.config.KorRate;
 			this.left = Global.config.KorLeft;
-			this.numLeft.Value = (decimal)left;
+			this.numLeft.Value = left;
 			this.right = Global.config.KorRight;
-			this.numRight.Value = (decimal)right;
+			this.numRight.Value = right;
 			this.buttonColor.BackColor = Color.FromArgb(unchecked((int)0xff8000ff));
 			this.creation = true;
 			this.index = -1;
@@ -665,7 +665,7 @@ namespace rivals {
 					 upstream = true;
 					 SetLabel();
 					 comboBoxGene.SelectedItem = x.Name;
-					 numTrPoint.Value = (Decimal)mi;
+					 numTrPoint.Value = mi;
 					 this.init = false;
 					 return (true);
 				 } else if (y != null) {
@@ -673,7 +673,7 @@ namespace rivals {
 					 upstream = false;
 					 SetLabel();
 					 comboBoxGene.SelectedItem = y.Name;
-					 numTrPoint.Value = (Decimal)mu;
+					 numTrPoint.Value = mu;
 					 this.init = false;
 					 return (true);
 				 }
@@ -722,8 +722,8 @@ namespace rivals {
 				 this.labelOffset.Text = (upstream)?"upstream":"downstream";
 				 // Upstream offsets may reach at most PEPover into the gene, and downstream
 				 // offsets at least -PEPover. With PEPover = 3, upstream allows -10000000..3.
-				 numTrPoint.Maximum = (decimal)((upstream)?Global.config.PEPover:10000000);
-				 numTrPoint.Minimum = - (decimal)((upstream)?10000000:Global.config.PEPover);
+				 numTrPoint.Maximum = (upstream)?Global.config.PEPover:10000000;
+				 numTrPoint.Minimum = - ((upstream)?10000000:Global.config.PEPover);
 			 }
 	private void textName_TextChanged(object sender, System.EventArgs e) {
 				 this.groupStrand.Enabled = true;
@@ -759,7 +759,7 @@ namespace rivals {
 				 this.init = true;
 				 this.lastoffset = 0;
 				 this.textTrPoint.Clear();
-				 this.numTrPoint.Value = (decimal)0;
+				 this.numTrPoint.Value = 0;
 				 this.comboBoxGene.SelectedIndex = -1;
 			 }
 
@@ -814,7 +814,7 @@ namespace rivals {
 				 this.init = true;
 				 lastoffset = 0;
 				 textTrPoint.Clear();
-				 numTrPoint.Value = (decimal)0;
+				 numTrPoint.Value = 0;
 				 comboBoxGene.SelectedIndex = -1;
 				 upstream = true;
 				 SetLabel();
@@ -838,7 +838,7 @@ namespace rivals {
 				 int pos = Offset2Position();
 				 if (pos < 0 || pos >= Global.task.Sequence.Length) return;
 				 textTrPoint.Text = String.Format("{0}", (pos + 1));
-				 this.lastoffset = (Int32)this.numTrPoint.Value;
+				 this.lastoffset = (int)this.numTrPoint.Value;
 				 numLambda.Enabled = true;
 				 this.init = false;
 			 }
@@ -849,13 +849,13 @@ namespace rivals {
 				 if (this.numTrPoint.Value == 0) {
 					 if (this.lastoffset == 0) return;
 					 this.init = true;
-					 this.numTrPoint.Value = (decimal)((this.lastoffset > 0)?-1:1);
+					 this.numTrPoint.Value = (this.lastoffset > 0)?-1:1;
 					 this.init = false;
 				 }
 				 int pos = Offset2Position();
 				 if (pos < 0 || pos >= Global.task.Sequence.Length) return;
 				 this.textTrPoint.Text = String.Format("{0}", (pos + 1));
-				 this.lastoffset = (Int32)this.numTrPoint.Value;
+				 this.lastoffset = (int)this.numTrPoint.Value;
 				 this.numLambda.Enabled = true;
 				 this.init = false;
 			 }
@@ -864,7 +864,7 @@ namespace rivals {
 				 // Zero is skipped the same way here, using the sign of the previous left. A left
 				 // value above right is rejected and the previous value restored.
 				 if (this.numLeft.Value == 0) this.numLeft.Value = left = (this.left < 0)?1:-1;
-				 if (this.numLeft.Value > this.numRight.Value) this.numLeft.Value = (Decimal)this.left;
+				 if (this.numLeft.Value > this.numRight.Value) this.numLeft.Value = this.left;
 				 else left = (int)this.numLeft.Value;
 			 }
 	private void numRight_ValueChanged(object sender, System.EventArgs e) {
@@ -872,7 +872,7 @@ namespace rivals {
 				 // This mirrors numLeft: skip zero, and keep right >= left by restoring the
 				 // previous value.
 				 if (this.numRight.Value == 0) this.numRight.Value = right = (this.right < 0)?1:-1;
-				 if (this.numLeft.Value > this.numRight.Value) this.numRight.Value = (Decimal)this.right;
+				 if (this.numLeft.Value > this.numRight.Value) this.numRight.Value = this.right;
 				 else right = (int)this.numRight.Value;
 			 }
 	}

@@ -99,8 +99,8 @@ namespace rivals
                         right = tcenter - begin + 1;
                         if (right <= 0) right--;
                     }
-                    numLeft.Value = (decimal)left;
-                    numRight.Value = (decimal)right;
+                    numLeft.Value = left;
+                    numRight.Value = right;
                     textComment.Text = erpo.Comment;
                     buttonOK.Enabled = true;
                     buttonDelete.Visible = true;
@@ -135,7 +135,7 @@ namespace rivals
                 upstream = true;
                 SetLabel();
                 lastoffset = 0;
-                numTrPoint.Value = (decimal)0;
+                numTrPoint.Value = 0;
                 // Selection of gene as the source of Erpo
                 comboBoxGene.Items.Clear();
                 int NumOfAgentsLib = Global.task.NumAgents;
@@ -158,12 +158,12 @@ namespace rivals
                     MessageBox.Show("You must enable at least one Rpo type.");
                     return;
                 }
-                numLambda.Value = (decimal)0;
+                numLambda.Value = 0;
                 numRate.Value = (decimal)Global.config[index];
                 left = Global.config.get_LeftRpo(index);
-                numLeft.Value = (decimal)left;
+                numLeft.Value = left;
                 right = Global.config.get_RightRpo(index);
-                numRight.Value = (decimal)right;
+                numRight.Value = right;
                 buttonColor.BackColor = System.Drawing.Color.FromArgb(unchecked((int)0xffffff00));
                 creation = true;
                 this.index = -1;
@@ -233,7 +233,7 @@ namespace rivals
             init = true;
             lastoffset = 0;
             textTrPoint.Clear();
-            numTrPoint.Value = (decimal)0;
+            numTrPoint.Value = 0;
             comboBoxGene.SelectedIndex = -1;
             upstream = true;
             SetLabel();
@@ -262,7 +262,7 @@ namespace rivals
         /// </summary>
         private void comboBoxGene_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (init && numTrPoint.Value == (decimal)0 && textTrPoint.Text.Trim().Length == 0) return;
+            if (init && numTrPoint.Value == 0 && textTrPoint.Text.Trim().Length == 0) return;
             if (comboBoxGene.SelectedIndex != -1)
             {
                 init = true;
@@ -286,9 +286,9 @@ namespace rivals
         {
             // Ignores the default zero and changes made while no gene or position has been entered
             // yet.
-            if (init && ((numTrPoint.Value == (decimal)0) ||
+            if (init && ((numTrPoint.Value == 0) ||
                 (comboBoxGene.SelectedIndex == -1 && textTrPoint.Text.Trim().Length == 0))) return;
-            if (numTrPoint.Value == (decimal)0)
+            if (numTrPoint.Value == 0)
             {
                 if (lastoffset == 0) return;
                 int sign;
@@ -317,17 +317,17 @@ namespace rivals
         private void numLeft_ValueChanged(object sender, EventArgs e)
         {
             if (init) return;
-            if (numLeft.Value == (decimal)0)
+            if (numLeft.Value == 0)
             {
                 int sign;
                 if (left < 0) sign = 1;
                 else sign = -1;
                 left = sign;
-                numLeft.Value = (decimal)left;
+                numLeft.Value = left;
             }
             if (numLeft.Value > numRight.Value)
             {
-                numLeft.Value = (decimal)left;
+                numLeft.Value = left;
             }
             else left = (int)numLeft.Value;
         }
@@ -338,17 +338,17 @@ namespace rivals
         private void numRight_ValueChanged(object sender, EventArgs e)
         {
             if (init) return;
-            if (numRight.Value == (decimal)0)
+            if (numRight.Value == 0)
             {
                 int sign;
                 if (right < 0) sign = 1;
                 else sign = -1;
                 right = sign;
-                numRight.Value = (decimal)right;
+                numRight.Value = right;
             }
             if (numLeft.Value > numRight.Value)
             {
-                numRight.Value = (decimal)right;
+                numRight.Value = right;
             }
             else right = (int)numRight.Value;
         }
@@ -567,8 +567,8 @@ namespace rivals
                 else str = genei.Name;
                 comboBoxGene.SelectedItem = str;
                 decimal offset;
-                if (upstream) offset = (decimal)minleft;
-                else offset = (decimal)minright;
+                if (upstream) offset = minleft;
+                else offset = minright;
                 numTrPoint.Value = offset;
                 init = false;
                 return true;
@@ -579,7 +579,7 @@ namespace rivals
                 upstream = true;
                 SetLabel();
                 comboBoxGene.SelectedItem = genec.Name;
-                decimal offset = (decimal)minleft;
+                decimal offset = minleft;
                 numTrPoint.Value = offset;
                 init = false;
                 return true;
@@ -590,7 +590,7 @@ namespace rivals
                 upstream = false;
                 SetLabel();
                 comboBoxGene.SelectedItem = genei.Name;
-                decimal offset = (decimal)minright;
+                decimal offset = minright;
                 numTrPoint.Value = offset;
                 init = false;
                 return true;
@@ -708,12 +708,12 @@ namespace rivals
             int edge;
             if (upstream) edge = Global.config.NEPover;
             else edge = 10000000;
-            max = (decimal)edge;
+            max = edge;
             numTrPoint.Maximum = max;
             // Sets the appropriate interval for the lower bound
             if (upstream) edge = 10000000;
             else edge = Global.config.NEPover;
-            min = -(decimal)edge;
+            min = -edge;
             numTrPoint.Minimum = min;
             return;
         }
@@ -773,7 +773,7 @@ namespace rivals
                 init = true;
                 lastoffset = 0;
                 textTrPoint.Clear();
-                numTrPoint.Value = (decimal)0;
+                numTrPoint.Value = 0;
                 comboBoxGene.SelectedIndex = -1;
             }
         }

@@ -71,8 +71,8 @@ namespace rivals
 						back = true;
 						return;
 					}
-					numTrPoint.Maximum = (decimal)Global.config.NEPover;
-					numTrPoint.Minimum = -(decimal)maxTrDist;
+					numTrPoint.Maximum = Global.config.NEPover;
+					numTrPoint.Minimum = -maxTrDist;
 					if (!Position2Offset(pprom.Tcenter, pprom.Strand))
 					{
 						MessageBox.Show("Invalid start of transcription.",
@@ -140,9 +140,9 @@ namespace rivals
 							oldright -= 1;
 						}
 					}
-					numLeft.Value = (decimal)oldleft;
-					numRight.Value = (decimal)oldright;
-					numRpoLength.Value = (decimal)(stop - start + 1);
+					numLeft.Value = oldleft;
+					numRight.Value = oldright;
+					numRpoLength.Value = stop - start + 1;
 					textComment.Text = pprom.Comment;
 					buttonOK.Enabled = true;
 					buttonDelete.Visible = true;
@@ -190,8 +190,8 @@ namespace rivals
 				oldleft = 0;
 				oldright = 0;
 				numTrPoint.Value = Decimal.Zero;
-				numTrPoint.Maximum = (decimal)Global.config.NEPover;
-				numTrPoint.Minimum = -(decimal)maxTrDist;
+				numTrPoint.Maximum = Global.config.NEPover;
+				numTrPoint.Minimum = -maxTrDist;
 				comboBoxGene.Items.Clear();
 				size = Global.task.NumAgents;
 				for (j = 0; j < size; j++)
@@ -806,7 +806,7 @@ namespace rivals
 		{
 			int i, size;
 			Agent agent;
-			Boolean saveinit;
+			bool saveinit;
 
 			if (radioMainStrand.Checked)
 			{
@@ -867,8 +867,8 @@ namespace rivals
 
 		private void comboBoxGene_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			Int32 pos;
-			Decimal point;
+			int pos;
+			decimal point;
 
 			// While the creation dialog is still empty, the gene list change comes from setup and
 			// must not compute a position.
@@ -899,8 +899,8 @@ namespace rivals
 
 		private void numTrPoint_ValueChanged(object sender, EventArgs e)
 		{
-			Int32 pos;
-			Decimal point;
+			int pos;
+			decimal point;
 
 			// Changes made during setup or during the nested jump across zero are ignored here.
 			if (init && (numTrPoint.Value == Decimal.Zero ||
@@ -919,7 +919,7 @@ namespace rivals
 					return;
 				}
 				init = true;
-				numTrPoint.Value = (oldoffset < 0 ? 1 : -1);
+				numTrPoint.Value = oldoffset < 0 ? 1 : -1;
 				init = false;
 			}
 			pos = Offset2Position();
@@ -929,7 +929,7 @@ namespace rivals
 			}
 			textTrPoint.Text = String.Format("{0}", pos + 1);
 			point = numTrPoint.Value;
-			oldoffset = (Int32)point;
+			oldoffset = (int)point;
 			comboBoxRpo.Enabled = true;
 			init = false;
 		}
@@ -937,7 +937,7 @@ namespace rivals
 		private void comboBoxRpo_SelectedIndexChanged(
 			object sender, EventArgs e)
 		{
-			Int32 i, size;
+			int i, size;
 			String s;
 
 			// Values copied from the configuration during setup must not override the promoter's
@@ -962,7 +962,7 @@ namespace rivals
 			}
 			oldleft = Global.config.get_LeftRpo(i);
 			oldright = Global.config.get_RightRpo(i);
-			numRpoLength.Value = (Decimal)(oldright - oldleft);
+			numRpoLength.Value = oldright - oldleft;
 			// The length counts both ends; when left and right have the same sign one base is
 			// added back, because zero is skipped only when the range crosses it. Example: -35 to
 			// +10 gives 45, and 5 to 10 gives 6.
@@ -972,13 +972,13 @@ namespace rivals
 			}
 			numLambda.Enabled = true;
 
-			numLambda.Value = (Decimal)Global.config.get_BindRpo(i);
+			numLambda.Value = (decimal)Global.config.get_BindRpo(i);
 			numLeft.Enabled = true;
-			numLeft.Value = (Decimal)oldleft;
+			numLeft.Value = oldleft;
 			numRight.Enabled = true;
-			numRight.Value = (Decimal)oldright;
+			numRight.Value = oldright;
 			numRate.Enabled = true;
-			numRate.Value = (Decimal)Global.config[i];
+			numRate.Value = (decimal)Global.config[i];
 			buttonOK.Enabled = true;
 		}
 
@@ -987,13 +987,13 @@ namespace rivals
 		/// pos and shows that gene and its offset. Returns false when pos is outside the sequence
 		/// or no gene lies within NEPover bases downstream of pos.
 		/// </summary>
-		private Boolean Position2Offset(Int32 pos, Boolean strand)
+		private bool Position2Offset(int pos, bool strand)
 		{
-			Int32 ofs, circ, i, sl, size, lnover, rnover,
+			int ofs, circ, i, sl, size, lnover, rnover,
 				nover, offset;
-			Boolean back;
+			bool back;
 			Agent agent, chosenagent;
-			Decimal offdisp;
+			decimal offdisp;
 
 			chosenagent = null;
 			circ = Global.task.Circular;
@@ -1128,7 +1128,7 @@ namespace rivals
 					// offset do not recompute the position.
 					init = true;
 					comboBoxGene.SelectedItem = (object)chosenagent.Name;
-					offdisp = (Decimal)sl;
+					offdisp = sl;
 					numTrPoint.Value = offdisp;
 					init = false;
 					back = true;
@@ -1147,9 +1147,9 @@ namespace rivals
 		/// linear sequence is overrun. Offsets skip zero: +1 is the gene's first base and -1 the
 		/// base just before it.
 		/// </summary>
-		private Int32 Offset2Position()
+		private int Offset2Position()
 		{
-			Int32 pos, offset, circ;
+			int pos, offset, circ;
 			Agent agent;
 			String genename;
 
@@ -1215,7 +1215,7 @@ namespace rivals
 		private void numLeft_ValueChanged(
 			object sender, EventArgs e)
 		{
-			Decimal point;
+			decimal point;
 
 			if (init)
 			{
@@ -1225,19 +1225,19 @@ namespace rivals
 			// moving, from -1 to +1 or from +1 to -1.
 			if (numLeft.Value == Decimal.Zero)
 			{
-				numLeft.Value = (oldleft < 0 ? 1 : -1);
+				numLeft.Value = oldleft < 0 ? 1 : -1;
 			}
 			point = numRight.Value;
 			// A left end beyond the right end is refused and the previous value is put back.
 			if (numLeft.Value > point)
 			{
-				point = (Decimal)(oldleft);
+				point = oldleft;
 				numLeft.Value = point;
 				return;
 			}
 			point = numLeft.Value;
 			oldleft = Decimal.ToInt32(point);
-			point = (Decimal)(oldright - oldleft);
+			point = oldright - oldleft;
 			numRpoLength.Value = point;
 			if ((oldleft < 0 && oldright < 0) || (oldleft >= 0 && oldright >= 0))
 			{
@@ -1248,7 +1248,7 @@ namespace rivals
 		private void numRight_ValueChanged(
 			object sender, EventArgs e)
 		{
-			Decimal point;
+			decimal point;
 
 			if (init)
 			{
@@ -1256,18 +1256,18 @@ namespace rivals
 			}
 			if (numRight.Value == Decimal.Zero)
 			{
-				numRight.Value = (oldright < 0 ? 1 : -1);
+				numRight.Value = oldright < 0 ? 1 : -1;
 			}
 			point = numRight.Value;
 			if (numLeft.Value > point)
 			{
-				point = (Decimal)(oldright);
+				point = oldright;
 				numRight.Value = point;
 				return;
 			}
 			point = numRight.Value;
 			oldright = Decimal.ToInt32(point);
-			point = (Decimal)(oldright - oldleft);
+			point = oldright - oldleft;
 			numRpoLength.Value = point;
 			if ((oldleft < 0 && oldright < 0) || (oldleft >= 0 && oldright >= 0))
 			{

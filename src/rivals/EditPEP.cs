@@ -43,8 +43,8 @@ namespace rivals {
 					MessageBox.Show("You must enable at least one Sigma type.", 
 						"Rivals: Data entry error");
 					return; }
-				numTrPoint.Maximum = (decimal)Global.config.PEPover;
-				numTrPoint.Minimum = -(decimal)10000000;
+				numTrPoint.Maximum = Global.config.PEPover;
+				numTrPoint.Minimum = -10000000;
 				if (!Position2Offset(agent.Tcenter, agent.Strand)) {
 					MessageBox.Show("Invalid start of transcription.", 
 						"Rivals: Data entry error");
@@ -86,15 +86,15 @@ namespace rivals {
 					if (oldleft >= 0) oldleft++;
 					oldright = tcenter - begin + 1;
 					if (oldright <= 0) oldright--; }
-				numLeft.Value = (decimal) oldleft;
-				numRight.Value = (decimal) oldright;
+				numLeft.Value = oldleft;
+				numRight.Value = oldright;
 				numAborting.Enabled = true;
 				numAborting.Value = (decimal) agent.Aborting;
 				numRange.Enabled = true;
-				numRange.Value = (decimal) agent.AbortRange;
+				numRange.Value = agent.AbortRange;
 				oldsiglen = agent.SigLength;
 				numSigLength.Enabled = true;
-				numSigLength.Value = (decimal) oldsiglen;	
+				numSigLength.Value = oldsiglen;	
 				textComment.Text = agent.Comment;
 				buttonOK.Enabled = true;
 				buttonDelete.Visible = true;
@@ -118,8 +118,8 @@ namespace rivals {
 			oldsiglen = 0;
 			Agent agent;
 			numTrPoint.Value = Decimal.Zero;
-			numTrPoint.Maximum = (decimal)Global.config.PEPover;
-			numTrPoint.Minimum = -(decimal)10000000;
+			numTrPoint.Maximum = Global.config.PEPover;
+			numTrPoint.Minimum = -10000000;
 			comboBoxGene.Items.Clear();
 			int num = Global.task.NumAgents;
 			for (int i = 0; i < num; i++) { 
@@ -793,7 +793,7 @@ namespace rivals {
 			if (numTrPoint.Value == Decimal.Zero) {
 				if (oldoffset == 0) return;
 				init = true;
-				numTrPoint.Value = (decimal)((oldoffset > 0) ? -1 : 1);
+				numTrPoint.Value = (oldoffset > 0) ? -1 : 1;
 				init = false; }
 			int pos = Offset2Position();
 			if (pos < 0 || pos >= Global.task.Sequence.Length) return;
@@ -823,17 +823,17 @@ namespace rivals {
 			oldright = Global.config.KorRight;
 			init = true;
 			numSigLength.Enabled = true;
-			numSigLength.Value = (decimal) oldsiglen;
+			numSigLength.Value = oldsiglen;
 			numLambda.Enabled = true;
 			numLambda.Value = (decimal) Global.config.get_BindSig(index);
 			numLeft.Enabled = true;
-			numLeft.Value = (decimal) oldleft;
+			numLeft.Value = oldleft;
 			numRight.Enabled = true;
-			numRight.Value = (decimal) oldright;
+			numRight.Value = oldright;
 			numAborting.Enabled = true;
 			numAborting.Value = (decimal) Global.config.get_AbortSig(index);
 			numRange.Enabled = true;
-			numRange.Value = (decimal) Global.config.AbortRange;
+			numRange.Value = Global.config.AbortRange;
 			numRate.Enabled = true;
 			numRate.Value = (decimal) Global.config.KorRate;
 			buttonOK.Enabled = true;
@@ -918,7 +918,7 @@ namespace rivals {
 				// are set together.
 				init = true;
 				comboBoxGene.SelectedItem = associated.Name;
-				numTrPoint.Value = (decimal) length;
+				numTrPoint.Value = length;
 				init = false;
 				return true; }
 			return false; }
@@ -975,19 +975,19 @@ namespace rivals {
 			int newlength = oldsiglen - (left - oldleft);
 			if (left*oldleft < 0) newlength++;
 			if (newlength < 0) {
-				numLeft.Value = (decimal)oldleft;
+				numLeft.Value = oldleft;
 				init = false;
 				return; } 
 			// Zero is not a valid offset, so it jumps to +1 or -1, away from the side it came
 			// from.
 			if (left == 0) 
-				numLeft.Value = (decimal)((oldleft < 0) ? 1 : -1);
+				numLeft.Value = (oldleft < 0) ? 1 : -1;
 			// The left edge may not pass the right edge; if it does, the old value is put back.
 			if (numLeft.Value > numRight.Value) {
-				numLeft.Value = (decimal)oldleft;
+				numLeft.Value = oldleft;
 				init = false;
 				return; }
-			numSigLength.Value = (decimal)newlength;
+			numSigLength.Value = newlength;
 			oldsiglen = newlength;
 			oldleft = (int)numLeft.Value;
 			init = false; }
@@ -999,13 +999,13 @@ namespace rivals {
 		/// </summary>
 		private void numRight_ValueChanged(object sender, System.EventArgs e)
 		{
-			if (numRight.Value == (decimal)0)
-				numRight.Value = (decimal)((oldright < 0) ? 1 : -1);
+			if (numRight.Value == 0)
+				numRight.Value = (oldright < 0) ? 1 : -1;
 			int newlength = Decimal.ToInt32(numRight.Value - numLeft.Value);
-			if (numRight.Value < (decimal)0 && numLeft.Value < (decimal)0 ||
-				numRight.Value > (decimal)0 && numLeft.Value > (decimal)0) newlength++;
+			if (numRight.Value < 0 && numLeft.Value < 0 ||
+				numRight.Value > 0 && numLeft.Value > 0) newlength++;
 			if (newlength < Decimal.ToInt32(numSigLength.Value)) {
-				numRight.Value = (decimal)oldright; }
+				numRight.Value = oldright; }
 			else oldright = Decimal.ToInt32(numRight.Value);
 		}
 
@@ -1029,11 +1029,11 @@ namespace rivals {
 			int newlength = Decimal.ToInt32(numSigLength.Value);
 			int left = oldleft + oldsiglen - newlength;
 			if (left == 0) left = (oldleft < 0) ? 1 : -1;
-			if ((decimal)left > numRight.Value) {
-				numSigLength.Value = (decimal)oldsiglen;
+			if (left > numRight.Value) {
+				numSigLength.Value = oldsiglen;
 				init = false; return; }
 			oldsiglen = newlength;
-			numLeft.Value = (decimal)left;
+			numLeft.Value = left;
 			oldleft = left;
 			init = false; } 
 	}

@@ -148,10 +148,10 @@ namespace rivals
 						this.numBegin.Enabled = true;
 						this.numEnd.Enabled = true;
 						this.lastleft = r.Begin;
-						decimal begin = (decimal)(this.lastleft+1);
+						decimal begin = this.lastleft+1;
 						this.numBegin.Value = begin;
 						this.lastright = r.End;
-						decimal end = (decimal)(this.lastright+1);
+						decimal end = this.lastright+1;
 						this.numEnd.Value = end;
 						int circular = Global.task.Circular;
 						// A wrapped site (End < Begin) gets its length across the sequence end on
@@ -162,7 +162,7 @@ namespace rivals
 							thislength = thislength + circular;
 						}
 						this.lastlength = thislength;
-						decimal length = (decimal)thislength;
+						decimal length = thislength;
 						this.numLength.Value = length;
 
 						// repression comment
@@ -777,7 +777,7 @@ namespace rivals
 			}
 			else
 			{
-				this.numOffset.Value = (decimal)this.lastoffset;
+				this.numOffset.Value = this.lastoffset;
 				return;
 			}
 		}
@@ -811,7 +811,7 @@ namespace rivals
 			else
 			{
 				// A length that gives an out-of-range site is reverted to the last accepted one.
-				this.numLength.Value = (decimal)this.lastlength;
+				this.numLength.Value = this.lastlength;
 				return;
 			}
 		}
@@ -876,7 +876,7 @@ namespace rivals
 			// init stays true after this write so the resulting ValueChanged is ignored;
 			// Position2Offset clears it on success.
 			this.init = true;
-			this.numBegin.Value = (decimal)(a+1);
+			this.numBegin.Value = a+1;
 			if(this.Position2Offset(a, b))
 			{
 				this.lastoffset = decimal.ToInt32(this.numOffset.Value);
@@ -935,7 +935,7 @@ namespace rivals
 				if(b >= limit) {b = b - limit;}
 			}
 			this.init = true;
-			this.numEnd.Value = (decimal)(b+1);
+			this.numEnd.Value = b+1;
 
 			if(this.Position2Offset(a, b))
 			{
@@ -1037,14 +1037,14 @@ namespace rivals
 			if(mybegin != this.lastleft)
 			{
 				this.lastleft = mybegin;
-				h1 = (decimal)(mybegin+1);
+				h1 = mybegin+1;
 				this.numBegin.Value = h1;
 			}
 
 			if(myend != this.lastright)
 			{
 				this.lastright = myend;
-				h2 = (decimal)(myend+1);
+				h2 = myend+1;
 				this.numEnd.Value = h2;
 			}
 			// init false is the success signal every caller checks after SetEdges.
@@ -1204,7 +1204,7 @@ namespace rivals
 				// early instead of recomputing the edges.
 				this.init = true;
 				this.lastlength = offset;
-				h2 = (decimal)offset;
+				h2 = offset;
 				this.numLength.Value = h2;
 
 				if((agent1 != null) && (agent2 != null))
@@ -1215,7 +1215,7 @@ namespace rivals
 						this.upstream = true;
 						this.SetLabel();
 						this.comboBoxGene.SelectedItem = agent1.Name;
-						h0 = (decimal)seqlength;
+						h0 = seqlength;
 						this.numOffset.Value = h0;
 						this.lastoffset = seqlength;
 					}
@@ -1224,7 +1224,7 @@ namespace rivals
 						this.upstream = false;
 						this.SetLabel();
 						this.comboBoxGene.SelectedItem = agent2.Name;
-						h1 = (decimal)offset1;
+						h1 = offset1;
 						this.numOffset.Value = h1;
 						this.lastoffset = offset1;
 					}
@@ -1236,7 +1236,7 @@ namespace rivals
 					this.upstream = true;
 					this.SetLabel();
 					this.comboBoxGene.SelectedItem = agent1.Name;
-					h1 = (decimal)seqlength;
+					h1 = seqlength;
 					this.numOffset.Value = h1;
 					this.lastoffset = seqlength;
 
@@ -1248,7 +1248,7 @@ namespace rivals
 					this.upstream = false;
 					this.SetLabel();
 					this.comboBoxGene.SelectedItem = agent2.Name;
-					h2 = (decimal)offset1;
+					h2 = offset1;
 					this.numOffset.Value = h2;
 					this.lastoffset = offset1;
 
@@ -1289,9 +1289,9 @@ namespace rivals
 			// Changing Minimum/Maximum can clamp Value and raise ValueChanged; init is held true
 			// so that echo is ignored.
 			this.init = true;
-			h2 = (decimal)(this.upstream ? buffer : 10000000);
+			h2 = this.upstream ? buffer : 10000000;
 			this.numOffset.Maximum = h2;
-			maxvalue = -(decimal)(this.upstream ? 10000000 : buffer);
+			maxvalue = -(this.upstream ? 10000000 : buffer);
 			this.numOffset.Minimum = maxvalue;
 			this.init = saveinit;
 		}

@@ -659,7 +659,7 @@ private void numOffset_ValueChanged(object sender, System.EventArgs e)
   if( init) {
     if( numOffset.Value == Decimal.Zero) {
       if( lastoffset != 0) {
-        numOffset.Value = ((lastoffset > 0) ? -1 : 1);
+        numOffset.Value = (lastoffset > 0) ? -1 : 1;
       }
       decimal xdec = numOffset.Value;
       lastoffset = Decimal.ToInt32(xdec);
@@ -670,7 +670,7 @@ private void numOffset_ValueChanged(object sender, System.EventArgs e)
   }
   else if( numOffset.Value == Decimal.Zero) {
     init = true;
-    numOffset.Value = ((lastoffset > 0) ? -1 : 1);
+    numOffset.Value = (lastoffset > 0) ? -1 : 1;
     init = false;
   }
   SetEdges();
