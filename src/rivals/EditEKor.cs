@@ -822,12 +822,10 @@ namespace rivals {
 	private void buttonColor_Click(object sender, System.EventArgs e) {
 				 ColorDialog dlg = new ColorDialog();
 				 dlg.AnyColor = true;
-				 Color c = this.buttonColor.BackColor;
-				 dlg.Color = c;
+				 dlg.Color = this.buttonColor.BackColor;
 				 dlg.CustomColors = Global.CustomColors;
 				 dlg.ShowDialog(this);
-				 c = dlg.Color;
-				 this.buttonColor.BackColor = c;
+				 this.buttonColor.BackColor = dlg.Color;
 				 // Custom colours are copied back so that later colour dialogs offer them again.
 				 Array.Copy(dlg.CustomColors, Global.CustomColors, dlg.CustomColors.Length);
 			 }

@@ -164,7 +164,7 @@ namespace rivals
                 numLeft.Value = left;
                 right = Global.config.get_RightRpo(index);
                 numRight.Value = right;
-                buttonColor.BackColor = System.Drawing.Color.FromArgb(unchecked((int)0xffffff00));
+                buttonColor.BackColor = System.Drawing.Color.Yellow;
                 creation = true;
                 this.index = -1;
             }
@@ -223,8 +223,8 @@ namespace rivals
         private void radioMainStrand_CheckedChanged(object sender, EventArgs e)
         {
             Color color;
-            if (radioMainStrand.Checked) color = System.Drawing.Color.FromArgb(unchecked((int)0xffffff00));
-            else color = System.Drawing.Color.FromArgb(unchecked((int)0xffffff00));
+            if (radioMainStrand.Checked) color = System.Drawing.Color.Yellow;
+            else color = System.Drawing.Color.Yellow;
             buttonColor.BackColor = color;
             // Handlers fire while the constructor sets the strand, so the reset below runs only
             // after initialisation. A strand change invalidates the start and clears gene, offset
@@ -244,14 +244,12 @@ namespace rivals
             ColorDialog colorDlg = null;
             colorDlg = new ColorDialog();
             colorDlg.AnyColor = true;
-            Color c = buttonColor.BackColor;
-            colorDlg.Color = c;
+            colorDlg.Color = buttonColor.BackColor;
             // Just to save time time to open a custom dialogue
             colorDlg.CustomColors = Global.CustomColors;
             // Open a color dialogue
             colorDlg.ShowDialog(this);
-            Color color = colorDlg.Color;
-            buttonColor.BackColor = color;
+            buttonColor.BackColor = colorDlg.Color;
             // Keeps the custom colours picked here for the next colour dialog.
             Array.Copy(colorDlg.CustomColors, Global.CustomColors, colorDlg.CustomColors.Length);
         }
@@ -579,8 +577,7 @@ namespace rivals
                 upstream = true;
                 SetLabel();
                 comboBoxGene.SelectedItem = genec.Name;
-                decimal offset = minleft;
-                numTrPoint.Value = offset;
+                numTrPoint.Value = minleft;
                 init = false;
                 return true;
             }
@@ -590,8 +587,7 @@ namespace rivals
                 upstream = false;
                 SetLabel();
                 comboBoxGene.SelectedItem = genei.Name;
-                decimal offset = minright;
-                numTrPoint.Value = offset;
+                numTrPoint.Value = minright;
                 init = false;
                 return true;
             }

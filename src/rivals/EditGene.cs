@@ -42,8 +42,7 @@ namespace rivals
                     this.textComment.Text = gene.Comment;
 
                     this.buttonColor.Enabled = true;
-                    Color color = Color.FromArgb(gene.Color);
-                    this.buttonColor.BackColor = color;
+                    this.buttonColor.BackColor = Color.FromArgb(gene.Color);
 
                     this.checkEnabled.Enabled = true;
                     this.checkEnabled.Checked = gene.Enabled;
@@ -85,8 +84,7 @@ namespace rivals
 
                 // This is the same main-strand default colour that radioMainStrand_CheckedChanged
                 // applies.
-                Color color = Color.FromArgb(unchecked((int)0xff30c860));
-                this.buttonColor.BackColor = color;
+                this.buttonColor.BackColor = Color.FromArgb(unchecked((int)0xff30c860));
 
                 creation = true;
                 index = -1;
@@ -163,8 +161,7 @@ namespace rivals
                 gene.Comment = this.textComment.Text;
             }
 
-            Color color = this.buttonColor.BackColor;
-            gene.Color = color.ToArgb();
+            gene.Color = this.buttonColor.BackColor.ToArgb();
 
             gene.Enabled = this.checkEnabled.Checked;
             gene.Display = this.checkDisplay.Checked;
@@ -341,15 +338,13 @@ namespace rivals
 
             colorDialog.AnyColor = true;
 
-            Color current = this.buttonColor.BackColor;
-            colorDialog.Color = current;
+            colorDialog.Color = this.buttonColor.BackColor;
 
             colorDialog.CustomColors = Global.CustomColors;
 
             colorDialog.ShowDialog(this);
 
-            Color color = colorDialog.Color;
-            this.buttonColor.BackColor = color;
+            this.buttonColor.BackColor = colorDialog.Color;
 
             // Custom colours are copied back into the shared array so they persist across dialogs.
             // The copy assumes Global.CustomColors is at least as long as the dialog's array.

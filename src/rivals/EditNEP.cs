@@ -229,7 +229,7 @@ namespace rivals
 				}
 				comboBoxGene.SelectedIndex = -1;
 				numLambda.Value = Decimal.Zero;
-				buttonColor.BackColor = Color.FromArgb(-0x200000);
+				buttonColor.BackColor = Color.FromArgb(unchecked((int)0xffe00000));
 				creation = true;
 				index = -1;
 
@@ -810,7 +810,7 @@ namespace rivals
 
 			if (radioMainStrand.Checked)
 			{
-				buttonColor.BackColor = Color.FromArgb(-0x200000);
+				buttonColor.BackColor = Color.FromArgb(unchecked((int)0xffe00000));
 			}
 			else
 			{

@@ -753,12 +753,10 @@ namespace rivals {
 		{
 			ColorDialog cd = new ColorDialog();
 			cd.AnyColor = true;
-			Color color = buttonColor.BackColor;
-			cd.Color = color;
+			cd.Color = buttonColor.BackColor;
 			cd.CustomColors = Global.CustomColors;
 			cd.ShowDialog(this);
-			color = cd.Color;
-			buttonColor.BackColor = color;
+			buttonColor.BackColor = cd.Color;
 			Array.Copy(cd.CustomColors, Global.CustomColors, 
 				cd.CustomColors.Length); }
 

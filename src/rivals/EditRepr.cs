@@ -118,8 +118,7 @@ namespace rivals
 
 						// repression color
 						this.buttonColor.Enabled = true;
-						Color col = Color.FromArgb(r.Color);
-						this.buttonColor.BackColor = col;
+						this.buttonColor.BackColor = Color.FromArgb(r.Color);
 
 						// repression enabled/disabled
 						this.checkEnabled.Enabled = true;
@@ -131,25 +130,21 @@ namespace rivals
 
 						// binding intensity
 						this.numLambda.Enabled = true;
-						decimal lambda = (decimal)r.Lambda;
-						this.numLambda.Value = lambda;
+						this.numLambda.Value = (decimal)r.Lambda;
 
 						// pass probability - main
 						this.numQM.Enabled = true;
-						decimal qm = (decimal)r.Qm;
-						this.numQM.Value = qm;
+						this.numQM.Value = (decimal)r.Qm;
 
 						// pass probability - comp
 						this.numQC.Enabled = true;
-						decimal qc = (decimal)r.Qc;
-						this.numQC.Value = qc;
+						this.numQC.Value = (decimal)r.Qc;
 
 						// sites
 						this.numBegin.Enabled = true;
 						this.numEnd.Enabled = true;
 						this.lastleft = r.Begin;
-						decimal begin = this.lastleft+1;
-						this.numBegin.Value = begin;
+						this.numBegin.Value = this.lastleft+1;
 						this.lastright = r.End;
 						decimal end = this.lastright+1;
 						this.numEnd.Value = end;
@@ -162,8 +157,7 @@ namespace rivals
 							thislength = thislength + circular;
 						}
 						this.lastlength = thislength;
-						decimal length = thislength;
-						this.numLength.Value = length;
+						this.numLength.Value = thislength;
 
 						// repression comment
 						this.textComment.Text = r.Comment;
@@ -662,8 +656,7 @@ namespace rivals
 			ColorDialog colordialog = null;
 			colordialog = new ColorDialog();
 			colordialog.AnyColor = true;
-			Color col = this.buttonColor.BackColor;
-			colordialog.Color = col;
+			colordialog.Color = this.buttonColor.BackColor;
 			colordialog.CustomColors = Global.CustomColors;
 			colordialog.ShowDialog(this);
 			this.buttonColor.BackColor = colordialog.Color;
@@ -952,7 +945,6 @@ namespace rivals
 		{
 			int circular, seqlength, offset, length;
 			int mybegin, myend, thatbegin, thatend;
-			decimal h1, h2;
 			string name = null;
 			Agent agent = null;
 
@@ -1037,15 +1029,13 @@ namespace rivals
 			if(mybegin != this.lastleft)
 			{
 				this.lastleft = mybegin;
-				h1 = mybegin+1;
-				this.numBegin.Value = h1;
+				this.numBegin.Value = mybegin+1;
 			}
 
 			if(myend != this.lastright)
 			{
 				this.lastright = myend;
-				h2 = myend+1;
-				this.numEnd.Value = h2;
+				this.numEnd.Value = myend+1;
 			}
 			// init false is the success signal every caller checks after SetEdges.
 			this.init = false;
@@ -1062,7 +1052,6 @@ namespace rivals
 			Agent agent, agent1, agent2;
 			bool returnpoint;
 			int count, totalcount;
-			decimal h0, h1, h2;
 			int buffer;
 			agent1 = null;
 			agent2 = null;
@@ -1204,8 +1193,7 @@ namespace rivals
 				// early instead of recomputing the edges.
 				this.init = true;
 				this.lastlength = offset;
-				h2 = offset;
-				this.numLength.Value = h2;
+				this.numLength.Value = offset;
 
 				if((agent1 != null) && (agent2 != null))
 				{
@@ -1215,8 +1203,7 @@ namespace rivals
 						this.upstream = true;
 						this.SetLabel();
 						this.comboBoxGene.SelectedItem = agent1.Name;
-						h0 = seqlength;
-						this.numOffset.Value = h0;
+						this.numOffset.Value = seqlength;
 						this.lastoffset = seqlength;
 					}
 					else
@@ -1224,8 +1211,7 @@ namespace rivals
 						this.upstream = false;
 						this.SetLabel();
 						this.comboBoxGene.SelectedItem = agent2.Name;
-						h1 = offset1;
-						this.numOffset.Value = h1;
+						this.numOffset.Value = offset1;
 						this.lastoffset = offset1;
 					}
 					this.init = false;
@@ -1236,8 +1222,7 @@ namespace rivals
 					this.upstream = true;
 					this.SetLabel();
 					this.comboBoxGene.SelectedItem = agent1.Name;
-					h1 = seqlength;
-					this.numOffset.Value = h1;
+					this.numOffset.Value = seqlength;
 					this.lastoffset = seqlength;
 
 					this.init = false;
@@ -1248,8 +1233,7 @@ namespace rivals
 					this.upstream = false;
 					this.SetLabel();
 					this.comboBoxGene.SelectedItem = agent2.Name;
-					h2 = offset1;
-					this.numOffset.Value = h2;
+					this.numOffset.Value = offset1;
 					this.lastoffset = offset1;
 
 					this.init = false;
@@ -1271,7 +1255,6 @@ namespace rivals
 		{
 			int buffer;
 			string name;
-			decimal maxvalue, h2;
 			bool saveinit;
 
 			if(this.upstream)
@@ -1289,10 +1272,8 @@ namespace rivals
 			// Changing Minimum/Maximum can clamp Value and raise ValueChanged; init is held true
 			// so that echo is ignored.
 			this.init = true;
-			h2 = this.upstream ? buffer : 10000000;
-			this.numOffset.Maximum = h2;
-			maxvalue = -(this.upstream ? 10000000 : buffer);
-			this.numOffset.Minimum = maxvalue;
+			this.numOffset.Maximum = this.upstream ? buffer : 10000000;
+			this.numOffset.Minimum = -(this.upstream ? 10000000 : buffer);
 			this.init = saveinit;
 		}
 

@@ -14,16 +14,16 @@ public partial class EditTerm : System.Windows.Forms.Form  {
       InitializeComponent();
       init = true;
 
-      Term rptr = null;
+      Term term = null;
       Agent agent = null;
 
-      rptr = Global.task.getAgent(index) as Term;
-      if( rptr != null && rptr.Type == AgentTypes.TypeTerm) {
-        textName.Text = rptr.Name;
+      term = Global.task.getAgent(index) as Term;
+      if( term != null && term.Type == AgentTypes.TypeTerm) {
+        textName.Text = term.Name;
         textName.Enabled = false;
         groupStrand.Enabled = true;
-        radioMainStrand.Checked = rptr.Strand;
-        radioCompStrand.Checked = ! rptr.Strand;
+        radioMainStrand.Checked = term.Strand;
+        radioCompStrand.Checked = ! term.Strand;
         groupLocation.Enabled = true;
         comboBoxGene.Items.Clear();
         int wlong = Global.task.NumAgents;
@@ -40,54 +40,48 @@ public partial class EditTerm : System.Windows.Forms.Form  {
         
         // Runs before the other controls are filled because it sets upstream, the gene selection,
         // the offset and the length.
-        if( ! Position2Offset(rptr.Begin, rptr.End)) {
+        if( ! Position2Offset(term.Begin, term.End)) {
           MessageBox.Show("Invalid terminator.", "Rivals: Data entry error");
           return;
         }
         SetLabel();
         
-        decimal xdec = numOffset.Value;
-        lastoffset = Decimal.ToInt32(xdec);
+        lastoffset = Decimal.ToInt32(numOffset.Value);
 
         buttonColor.Enabled = true;
-        System.Drawing.Color tmpc = System.Drawing.Color.FromArgb(rptr.Color);
-        buttonColor.BackColor = tmpc;
+        buttonColor.BackColor = System.Drawing.Color.FromArgb(term.Color);
         
         checkEnabled.Enabled = true;
-        checkEnabled.Checked = rptr.Enabled;
+        checkEnabled.Checked = term.Enabled;
         checkDisplay.Enabled = true;
-        checkDisplay.Checked = rptr.Display;
+        checkDisplay.Checked = term.Display;
         checkSenseKor.Enabled = true;
-        checkSenseKor.Checked = rptr.SenseKor;
+        checkSenseKor.Checked = term.SenseKor;
         checkSenseRpo.Enabled = true;
-        checkSenseRpo.Checked = rptr.SenseRpo;
+        checkSenseRpo.Checked = term.SenseRpo;
         numLambda.Enabled = true;
 
         // Lambda must lie within 0..1000, or the assignment throws ArgumentOutOfRangeException.
-        decimal dec = (decimal)rptr.Lambda;
-        numLambda.Value = dec;
+        numLambda.Value = (decimal)term.Lambda;
         numBegin.Enabled = true; 
         numEnd.Enabled = true; 
         // lastleft and lastright are stored before each control, so the events those assignments
         // raise return on the echo check.
-        lastleft = rptr.Begin;
-        decimal dleft = new decimal(lastleft + 1);
-        numBegin.Value = dleft; 
-        lastright = rptr.End;
-        decimal dright =  new decimal(lastright + 1);
-        numEnd.Value = dright; 
+        lastleft = term.Begin;
+        numBegin.Value = lastleft + 1; 
+        lastright = term.End;
+        numEnd.Value = lastright + 1; 
 
         int circular = Global.task.Circular;
-        int length = rptr.End - rptr.Begin + 1;
+        int length = term.End - term.Begin + 1;
         // Begin > End means the terminator wraps the origin of a circular sequence.
         if( length < 0 && circular != 0) {
           length += circular;
         }
         lastlength = length;     
-        decimal dlength = new decimal(length);
         // A length above numLength.Maximum (1000) throws here.
-        numLength.Value = dlength; 
-        textComment.Text = rptr.Comment;
+        numLength.Value = length;
+        textComment.Text = term.Comment;
     
         buttonOK.Enabled = true;
         buttonDelete.Visible = true;
@@ -132,8 +126,7 @@ public partial class EditTerm : System.Windows.Forms.Form  {
       numLength.Value = Decimal.Zero;
       numBegin.Value = Decimal.Zero;
       numEnd.Value = Decimal.Zero;
-      System.Drawing.Color c = System.Drawing.Color.FromArgb(-13580192);
-      buttonColor.BackColor = c;
+      buttonColor.BackColor = System.Drawing.Color.FromArgb(unchecked((int)0xff30c860));
       numLambda.Value = Decimal.Zero;
       radioMainStrand.Checked = true;
       creation = true;
@@ -552,17 +545,17 @@ public partial class EditTerm : System.Windows.Forms.Form  {
 private void buttonOK_Click(object sender, System.EventArgs e)  {
     int begin, end;
     Global.subrecover = false;
-    Term rptr = new Term();
-    if( ! EditSite.Fill(rptr, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)
+    Term term = new Term();
+    if( ! EditSite.Fill(term, creation, textName, radioMainStrand, textComment, buttonColor, checkEnabled, checkDisplay)
         || ! EditSite.Range(numBegin, numEnd, out begin, out end)) {
       return;
     }
-    rptr.Begin = begin;
-    rptr.End = end;
-    rptr.Lambda = (double) numLambda.Value;
-    rptr.SenseKor = checkSenseKor.Checked;
-    rptr.SenseRpo = checkSenseRpo.Checked;
-    EditSite.Commit(this, rptr, creation, index);
+    term.Begin = begin;
+    term.End = end;
+    term.Lambda = (double) numLambda.Value;
+    term.SenseKor = checkSenseKor.Checked;
+    term.SenseRpo = checkSenseRpo.Checked;
+    EditSite.Commit(this, term, creation, index);
 }
 
 private void buttonCancel_Click(object sender, System.EventArgs e)  {
@@ -571,7 +564,7 @@ private void buttonCancel_Click(object sender, System.EventArgs e)  {
 }
 
 private void buttonDelete_Click(object sender, System.EventArgs e)  {
-    Agent rptr = null;
+    Agent term = null;
     string message = null;
     
     Global.subrecover = false;
@@ -580,9 +573,9 @@ private void buttonDelete_Click(object sender, System.EventArgs e)  {
 
     if( result == DialogResult.Yes) {
       // The terminator to delete is looked up by the name shown, not by index.
-      rptr = Global.task.findAgent(textName.Text);
-      if( rptr != null) {
-        Global.task.removeAgent(rptr);
+      term = Global.task.findAgent(textName.Text);
+      if( term != null) {
+        Global.task.removeAgent(term);
       }
       else {
         MessageBox.Show("Nothing to delete.", "Rivals: Deleting a terminator");
@@ -598,12 +591,10 @@ private void buttonColor_Click(object sender, System.EventArgs e)
 {
   System.Windows.Forms.ColorDialog dialog = new System.Windows.Forms.ColorDialog();
   dialog.AnyColor = true;
-  System.Drawing.Color c = buttonColor.BackColor;
-  dialog.Color = c;
+  dialog.Color = buttonColor.BackColor;
   dialog.CustomColors = Global.CustomColors;
   dialog.ShowDialog(this);
-  System.Drawing.Color retc = dialog.Color;
-  buttonColor.BackColor = retc;
+  buttonColor.BackColor = dialog.Color;
   // Copied into the existing array in place, so every holder of Global.CustomColors sees the new
   // custom colors.
   Array.Copy(dialog.CustomColors, Global.CustomColors, dialog.CustomColors.Length);
@@ -636,8 +627,7 @@ private void comboBoxGene_SelectedIndexChanged(object sender, System.EventArgs e
   if( comboBoxGene.SelectedIndex == -1) {
     return;
   }
-  decimal xdec = numOffset.Value;
-  lastoffset = Decimal.ToInt32(xdec);
+  lastoffset = Decimal.ToInt32(numOffset.Value);
 
   init = false;
   SetEdges();
@@ -661,8 +651,7 @@ private void numOffset_ValueChanged(object sender, System.EventArgs e)
       if( lastoffset != 0) {
         numOffset.Value = (lastoffset > 0) ? -1 : 1;
       }
-      decimal xdec = numOffset.Value;
-      lastoffset = Decimal.ToInt32(xdec);
+      lastoffset = Decimal.ToInt32(numOffset.Value);
     }
     if( comboBoxGene.SelectedIndex == -1 || numLength.Value == Decimal.Zero) {
       return;
@@ -676,13 +665,11 @@ private void numOffset_ValueChanged(object sender, System.EventArgs e)
   SetEdges();
   if( !init) {
     numLambda.Enabled = true;
-    decimal xdec = numOffset.Value;
-    lastoffset = Decimal.ToInt32(xdec);
+    lastoffset = Decimal.ToInt32(numOffset.Value);
   }
   else {
     // SetEdges failed, so the offset reverts to the last one that placed the terminator.
-    decimal dec = new decimal(lastoffset);
-    numOffset.Value = dec;
+    numOffset.Value = lastoffset;
   }
 }
 
@@ -690,8 +677,7 @@ private void numLength_ValueChanged(object sender, System.EventArgs e)
 {
   
   if( init && (comboBoxGene.SelectedIndex == -1 || numOffset.Value == Decimal.Zero)) {
-    decimal xdec = numLength.Value;
-    lastlength = Decimal.ToInt32(xdec);
+    lastlength = Decimal.ToInt32(numLength.Value);
     return;
   }
   
@@ -704,12 +690,10 @@ private void numLength_ValueChanged(object sender, System.EventArgs e)
   SetEdges();
   if( !init) {
     numLambda.Enabled = true;
-    decimal xdec = numLength.Value;
-    lastlength = Decimal.ToInt32(xdec);
+    lastlength = Decimal.ToInt32(numLength.Value);
   }
   else {
-    decimal dec = new decimal(lastlength);
-    numLength.Value = dec;
+    numLength.Value = lastlength;
   }
 }
 
@@ -723,8 +707,7 @@ private void numBegin_ValueChanged(object sender, System.EventArgs e)
     if( numEnd.Value == Decimal.Zero) {
       return;
     }
-    decimal dleft = new decimal(lastleft + 1);
-    if( numBegin.Value == dleft) {
+    if( numBegin.Value == lastleft + 1) {
       return;
     }
   }
@@ -775,14 +758,11 @@ private void numBegin_ValueChanged(object sender, System.EventArgs e)
   }
   // init is set before writing back, so the event this raises takes the init branch.
   init = true;
-  decimal dec = new decimal(left + 1);
-  numBegin.Value = dec;
+  numBegin.Value = left + 1;
   
   if( Position2Offset(left, right)) {
-    decimal xdec = numOffset.Value;
-    lastoffset = Decimal.ToInt32(xdec);
-    xdec = numLength.Value;
-    lastlength = Decimal.ToInt32(xdec);
+    lastoffset = Decimal.ToInt32(numOffset.Value);
+    lastlength = Decimal.ToInt32(numLength.Value);
   }
 }
 
@@ -795,8 +775,7 @@ private void numEnd_ValueChanged(object sender, System.EventArgs e)
     if( numBegin.Value == Decimal.Zero) {
       return;
     }
-    decimal dright = new decimal(lastright + 1);
-    if( numEnd.Value == dright) {
+    if( numEnd.Value == lastright + 1) {
       return;
     }
   }
@@ -844,14 +823,11 @@ private void numEnd_ValueChanged(object sender, System.EventArgs e)
     }
   }
   init = true;
-  decimal dec = new decimal(right + 1);
-  numEnd.Value = dec;
+  numEnd.Value = right + 1;
   
   if( Position2Offset(left, right)) {
-    decimal xdec = numOffset.Value;
-    lastoffset = Decimal.ToInt32(xdec);
-    xdec = numLength.Value;
-    lastlength = Decimal.ToInt32(xdec);
+    lastoffset = Decimal.ToInt32(numOffset.Value);
+    lastlength = Decimal.ToInt32(numLength.Value);
   }
 }
 
@@ -863,7 +839,7 @@ private void numEnd_ValueChanged(object sender, System.EventArgs e)
 private void SetEdges() 
 {
   string name = null;
-  Agent rptr = null;
+  Agent gene = null;
   
   init = true;
 
@@ -875,12 +851,12 @@ private void SetEdges()
     return;
   }
   name = comboBoxGene.SelectedItem.ToString();
-  rptr = Global.task.findAgent(name);
-  if( rptr == null) {
+  gene = Global.task.findAgent(name);
+  if( gene == null) {
     return;
   }
-  int begin = rptr.Begin;
-  int end = rptr.End;
+  int begin = gene.Begin;
+  int end = gene.End;
   // A gene with Begin > End wraps the origin. On a circular sequence End is unwrapped by adding
   // the length; on a linear one the gene cannot be used.
   if( begin > end) {
@@ -893,7 +869,7 @@ private void SetEdges()
   }
 
   int left, right;
-  if( rptr.Strand) {
+  if( gene.Strand) {
     if( upstream) {
       int offset1 = offset;
       // Undoes the zero skip: with begin 100, offset -1 gives right 99 and offset +1 gives right
@@ -959,13 +935,11 @@ private void SetEdges()
   // 1 and returns early.
   if( left != lastleft) {
     lastleft = left;
-    decimal dec = new decimal(left + 1);
-    numBegin.Value = dec;
+    numBegin.Value = left + 1;
   }
   if( right != lastright) {
     lastright = right;
-    decimal dec = new decimal(right + 1);
-    numEnd.Value = dec;
+    numEnd.Value = right + 1;
   }
   init = false;
 }
@@ -1105,25 +1079,21 @@ private bool Position2Offset(int begin, int end)
   }
   init = true;
   lastlength = l;
-  decimal dec;
-  dec = new decimal(l);
-  numLength.Value = dec;
+  numLength.Value = l;
   if( upagent != null && downagent != null) {
     // On a tie the upstream gene wins.
     if( Math.Abs(mindoffset) <= Math.Abs(minupoffset)) {
       upstream = true;
       SetLabel();
       comboBoxGene.SelectedItem = upagent.Name;
-      dec = new decimal(mindoffset);
-      numOffset.Value = dec;
+      numOffset.Value = mindoffset;
       lastoffset = mindoffset;
     }
     else {
       upstream = false;
       SetLabel();
       comboBoxGene.SelectedItem = downagent.Name;
-      dec = new decimal(minupoffset);
-      numOffset.Value = dec;
+      numOffset.Value = minupoffset;
       lastoffset = minupoffset;
     }
   }
@@ -1131,16 +1101,14 @@ private bool Position2Offset(int begin, int end)
     upstream = true;
     SetLabel();
     comboBoxGene.SelectedItem = upagent.Name;
-    dec = new decimal(mindoffset);
-    numOffset.Value = dec;
+    numOffset.Value = mindoffset;
     lastoffset = mindoffset;
   }
   else if( downagent != null) {
     upstream = false;
     SetLabel();
     comboBoxGene.SelectedItem = downagent.Name;
-    dec = new decimal(minupoffset);
-    numOffset.Value = dec;
+    numOffset.Value = minupoffset;
     lastoffset = minupoffset;
   }
   else {
@@ -1171,9 +1139,9 @@ private void SetLabel()
   over = Math.Max(Global.config.PEPover, Global.config.NEPover);
   bool wf = init;
   init = true;
-  max = new decimal((upstream) ? over : 10000000);
+  max = (upstream) ? over : 10000000;
   numOffset.Maximum = max;
-  min = new decimal(-((upstream) ? 10000000 : over));
+  min = -((upstream) ? 10000000 : over);
   numOffset.Minimum = min;
   init = wf;
 }
@@ -1184,7 +1152,7 @@ private void SetLabel()
 private void radioMainStrand_CheckedChanged(object sender, System.EventArgs e) {
   System.Drawing.Color c;
   if( radioMainStrand.Checked) {
-    c = System.Drawing.Color.FromArgb(-13580192);
+    c = System.Drawing.Color.FromArgb(unchecked((int)0xff30c860));
   }
   else {
     c = System.Drawing.Color.FromArgb(-15671072);
