@@ -1,10 +1,7 @@
 using System;
-using System.Diagnostics;
-using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Globalization;
 using System.ComponentModel;
-using System.Drawing.Drawing2D;
 
 namespace rivals
 {
@@ -16,7 +13,6 @@ namespace rivals
             // Main returns main_result, which is only ever 0; an exception from the window loop is
             // logged, not turned into an exit code.
             CultureInfo InvC = null;
-            Global global0 = null;
             string kopt;
             string[] argv;
             int i;
@@ -36,8 +32,6 @@ namespace rivals
             Application.CurrentCulture = InvC;
 
             //---Internal file name parsing
-
-            global0 = new Global();
 
             // Configuration and the default ini name must be set before the argument loop, since a
             // -i option overwrites the name.

@@ -1,5 +1,4 @@
 using System;
-using System.Xml.Serialization;
 using System.Windows.Forms;
 
 namespace rivals
@@ -13,20 +12,18 @@ namespace rivals
         internal static string CheckGene(Agent poly, int circle)
         {
             int pos;
-            Agent igent;
+            Agent agent;
             Gene gene;
             PolymeraseAgent rpoly;
             KorAgent kpoly;
             int num_agents;
             string retstring = null;
-            Global check_gene = null;
 
-            igent = null;
+            agent = null;
             gene = null;
             kpoly = null;
             rpoly = null;
             retstring = String.Empty;
-            check_gene = new Global();
             // Both flags are reset on every call, so they describe only this step of this agent.
             Global.ingene = false;
             Global.outgene = false;
@@ -34,17 +31,17 @@ namespace rivals
 
             // Forward-strand genes are scanned in list order, reverse-strand genes in reverse
             // order, so the scan moves in the agent's direction of travel.
-            if (poly.Strand == true)
+            if (poly.Strand)
             {
                 // progenic rank orderstrand
 
                 for (pos = 0; pos < num_agents; ++pos)
                 {
-                    igent = Global.task.getAgent(pos);
+                    agent = Global.task.getAgent(pos);
                     // Only enabled genes on the agent's own strand are counted.
-                    if (igent.Type != AgentTypes.TypeGene || !igent.Enabled || !igent.Strand)
+                    if (agent.Type != AgentTypes.TypeGene || !agent.Enabled || !agent.Strand)
                         continue;
-                    gene = (Gene)igent;
+                    gene = (Gene)agent;
                     // With CountCenter, entry and exit are judged by the agent's center; otherwise
                     // by its leading and trailing edges.
                     if (Global.config.CountCenter)
@@ -70,7 +67,7 @@ namespace rivals
 
                                 // Only every granularity-th count of a displayed gene is flagged
                                 // as lastAgent; a granularity of 0 makes the modulo throw.
-                                if (gene.Display == true &&
+                                if (gene.Display &&
                                     gene.Transcribed % Global.granularity == 0)
                                     Global.lastAgent = gene;
                             }
@@ -86,7 +83,7 @@ namespace rivals
                                             gene.Name + " entered #" +
                                             gene.Initiated;
 
-                                if (gene.Display == true &&
+                                if (gene.Display &&
                                     gene.Initiated % Global.granularity == 0)
                                     Global.lastAgent = gene;
                             }
@@ -110,7 +107,7 @@ namespace rivals
                                             gene.Name + " transcribed #" +
                                             gene.Transcribed;
 
-                                if (gene.Display == true &&
+                                if (gene.Display &&
                                     gene.Transcribed % Global.granularity == 0)
                                     Global.lastAgent = gene;
                             }
@@ -124,7 +121,7 @@ namespace rivals
                                             gene.Name + " entered #" +
                                             gene.Initiated;
 
-                                if (gene.Display == true &&
+                                if (gene.Display &&
                                     gene.Initiated % Global.granularity == 0)
                                     Global.lastAgent = gene;
                             }
@@ -152,7 +149,7 @@ namespace rivals
                                         gene.Name + " transcribed #" +
                                         gene.Transcribed;
 
-                            if (gene.Display == true &&
+                            if (gene.Display &&
                                 gene.Transcribed % Global.granularity == 0)
                                 Global.lastAgent = gene;
                         }
@@ -170,7 +167,7 @@ namespace rivals
                                         gene.Name + " entered #" +
                                         gene.Initiated;
 
-                            if (gene.Display == true &&
+                            if (gene.Display &&
                                 gene.Initiated % Global.granularity == 0)
                                 Global.lastAgent = gene;
                         }
@@ -187,10 +184,10 @@ namespace rivals
 
                 for (pos = num_agents - 1; pos >= 0; --pos)
                 {
-                    igent = Global.task.getAgent(pos);
-                    if (igent.Type != AgentTypes.TypeGene || !igent.Enabled || igent.Strand)
+                    agent = Global.task.getAgent(pos);
+                    if (agent.Type != AgentTypes.TypeGene || !agent.Enabled || agent.Strand)
                         continue;
-                    gene = (Gene)igent;
+                    gene = (Gene)agent;
                     if (Global.config.CountCenter)
                     {
                         // count by centers
@@ -210,7 +207,7 @@ namespace rivals
                                 retstring = retstring + ". Gene " +
                                             gene.Name + " transcribed #" +
                                             gene.Transcribed;
-                                if (gene.Display == true &&
+                                if (gene.Display &&
                                     gene.Transcribed % Global.granularity == 0)
                                     Global.lastAgent = gene;
                             }
@@ -226,7 +223,7 @@ namespace rivals
                                             gene.Name + " entered #" +
                                             gene.Initiated;
 
-                                if (gene.Display == true &&
+                                if (gene.Display &&
                                     gene.Initiated % Global.granularity == 0)
                                     Global.lastAgent = gene;
                             }
@@ -250,7 +247,7 @@ namespace rivals
                                             gene.Name + " transcribed #" +
                                             gene.Transcribed;
 
-                                if (gene.Display == true &&
+                                if (gene.Display &&
                                     gene.Transcribed % Global.granularity == 0)
                                     Global.lastAgent = gene;
                             }
@@ -264,7 +261,7 @@ namespace rivals
                                             gene.Name + " entered #" +
                                             gene.Initiated;
 
-                                if (gene.Display == true &&
+                                if (gene.Display &&
                                     gene.Initiated % Global.granularity == 0)
                                     Global.lastAgent = gene;
                             }
@@ -290,7 +287,7 @@ namespace rivals
                                         gene.Name + " transcribed #" +
                                         gene.Transcribed;
 
-                            if (gene.Display == true &&
+                            if (gene.Display &&
                                 gene.Transcribed % Global.granularity == 0)
                                 Global.lastAgent = gene;
                         }
@@ -302,7 +299,7 @@ namespace rivals
 
                             // In this branch the display check reads Initiated before InitP or
                             // InitN is raised, unlike the other three entry branches.
-                            if (gene.Display == true &&
+                            if (gene.Display &&
                                 gene.Initiated % Global.granularity == 0)
                                 Global.lastAgent = gene;
 
@@ -333,17 +330,13 @@ namespace rivals
         internal static Agent CheckTerm(Agent poly, int circle)
         {
             int i;
-            Agent foundtermEmptyDoNotUse = null;
+            Agent agent = null;
             Term term = null;
-            Term term2 = null;
-            Global check_term = new Global();
              
             // Don't search if no Terminators in model
 
             if (!Global.model.HasTerm)
                 return null;
-
-            foundtermEmptyDoNotUse = null;
 
             // collision is reset each call, so it is true only when this call returns a
             // terminator.
@@ -353,30 +346,30 @@ namespace rivals
             {
                 for (i = 0; (i < nagents); ++i)
                 {
-                    foundtermEmptyDoNotUse = Global.task.getAgent(i);
-                    if (foundtermEmptyDoNotUse.Type != AgentTypes.TypeTerm || !foundtermEmptyDoNotUse.Enabled || !foundtermEmptyDoNotUse.Strand)
+                    agent = Global.task.getAgent(i);
+                    if (agent.Type != AgentTypes.TypeTerm || !agent.Enabled || !agent.Strand)
                     {
                         continue;
                     }
 
-                    term2 = (Term)foundtermEmptyDoNotUse;
+                    term = (Term)agent;
 
                     // A terminator stops only the agent types it senses, and only while Active.
-                    if (!term2.Active || (poly.Type == AgentTypes.TypeKor && !term2.SenseKor) || (poly.Type == AgentTypes.TypeRpo && !term2.SenseRpo))
+                    if (!term.Active || (poly.Type == AgentTypes.TypeKor && !term.SenseKor) || (poly.Type == AgentTypes.TypeRpo && !term.SenseRpo))
                     {
                         continue;
                     }
                     // A forward agent hits a terminator when its End reaches the terminator's
                     // Begin; the first match in scan order is returned.
-                    if (poly.End == term2.Begin)
+                    if (poly.End == term.Begin)
                     {
                         Global.collision = true;
-                        return term2;
+                        return term;
                     }
                     // The early stop applies only to linear sequences; with a circle the whole
                     // list is scanned so a terminator behind the agent can still be found after
                     // wrap-around.
-                    if (poly.End < term2.Begin && circle == 0)
+                    if (poly.End < term.Begin && circle == 0)
                             break;
                 }
             }
@@ -384,13 +377,13 @@ namespace rivals
             {
                 for (i = nagents - 1; (i >= 0); --i)
                 {
-                    foundtermEmptyDoNotUse = Global.task.getAgent(i);
-                    if (foundtermEmptyDoNotUse.Type != AgentTypes.TypeTerm || !foundtermEmptyDoNotUse.Enabled ||
-                        foundtermEmptyDoNotUse.Strand)
+                    agent = Global.task.getAgent(i);
+                    if (agent.Type != AgentTypes.TypeTerm || !agent.Enabled ||
+                        agent.Strand)
                     {
                         continue;
                     }
-                    term = (Term)foundtermEmptyDoNotUse;
+                    term = (Term)agent;
 
                     if (!term.Active || (poly.Type == AgentTypes.TypeKor && !term.SenseKor) || (poly.Type == AgentTypes.TypeRpo && !term.SenseRpo))
                     {
@@ -410,10 +403,8 @@ namespace rivals
             return null;
         }
 
-        internal static Boolean CheckLogging()
+        internal static bool CheckLogging()
         {
-            Global check_logging = new Global();
-
             // Logstart or Logmode at 0 turns logging off entirely.
             if (Global.Logstart == 0 || Global.Logmode == 0)
                 return false;
