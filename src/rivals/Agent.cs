@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 namespace rivals
 {
   /// <summary>
@@ -13,12 +12,10 @@ namespace rivals
 
     public bool Strand
     {
-      [return: MarshalAs(UnmanagedType.I1)]
       get
       {
         return this._Stranded;
       }
-      [param: MarshalAs(UnmanagedType.I1)]
       set
       {
         this._Stranded = value;
@@ -27,12 +24,10 @@ namespace rivals
 
     public bool Display
     {
-      [return: MarshalAs(UnmanagedType.I1)]
       get
       {
         return this._Display;
       }
-      [param: MarshalAs(UnmanagedType.I1)]
       set
       {
         this._Display = value;
@@ -41,12 +36,10 @@ namespace rivals
 
     public bool Enabled
     {
-      [return: MarshalAs(UnmanagedType.I1)]
       get
       {
         return this._Enabled;
       }
-      [param: MarshalAs(UnmanagedType.I1)]
       set
       {
         this._Enabled = value;
@@ -55,12 +48,10 @@ namespace rivals
 
     public bool Killed
     {
-      [return: MarshalAs(UnmanagedType.I1)]
       get
       {
         return this._Killed;
       }
-      [param: MarshalAs(UnmanagedType.I1)]
       set
       {
         this._Killed = value;
@@ -306,29 +297,29 @@ namespace rivals
     }
     public override void Modify(Param parnum, double value)
     {
-      // Param values 9 through 14 map in order to the six counters. Any other value is ignored.
-      switch ((int)parnum - 9)
+      // Any other parameter is ignored.
+      switch (parnum)
       {
-        case 0: this.Initiated = (int)value; break;
-        case 1: this.InitP = (int)value; break;
-        case 2: this.InitN = (int)value; break;
-        case 3: this.Transcribed = (int)value; break;
-        case 4: this.TransP = (int)value; break;
-        case 5: this.TransN = (int)value; break;
+        case Param.Initiated: this.Initiated = (int)value; break;
+        case Param.InitP: this.InitP = (int)value; break;
+        case Param.InitN: this.InitN = (int)value; break;
+        case Param.Transcribed: this.Transcribed = (int)value; break;
+        case Param.TransP: this.TransP = (int)value; break;
+        case Param.TransN: this.TransN = (int)value; break;
       }
     }
     public override double GetValue(Param parnum)
     {
       // Reads the stored snapshot taken by Store, not the live counters, so values set by Modify
       // show only after Store.
-      switch ((int)parnum - 9)
+      switch (parnum)
       {
-        case 0: return this._Initiated;
-        case 1: return this._InitP;
-        case 2: return this._InitN;
-        case 3: return this._Transcribed;
-        case 4: return this._TransP;
-        case 5: return this._TransN;
+        case Param.Initiated: return this._Initiated;
+        case Param.InitP: return this._InitP;
+        case Param.InitN: return this._InitN;
+        case Param.Transcribed: return this._Transcribed;
+        case Param.TransP: return this._TransP;
+        case Param.TransN: return this._TransN;
       }
       return -1;
     }

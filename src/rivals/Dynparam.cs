@@ -31,9 +31,9 @@ namespace rivals
 			val2 = null;
 		}
 
-		protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool c)
+		protected virtual void Dispose(bool disposing)
 		{
-			if (c)
+			if (disposing)
 			{
 				ReleaseArrays();
 			}

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.Runtime;
-using System.Runtime.InteropServices;
 
 namespace rivals
 {
@@ -112,8 +111,7 @@ namespace rivals
 
 		public Agent getAgent(int i)
 		{
-			// Non-short-circuit OR; both sides are cheap, so the result is the same as ||.
-			if (i < 0 | i >= NumAgents)
+			if (i < 0 || i >= NumAgents)
 			{
 				return null;
 			}
@@ -143,23 +141,15 @@ namespace rivals
 		/// Replaces slot i and re-sorts, so afterwards the agent need not be at index i. Only
 		/// indexes already in use are accepted.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public bool setAgent(Agent agent, int i)
 		{
 			PepAgent pep;
-			pep = null;
 			NepAgent nep;
-			nep = null;
 			Repr repr;
-			repr = null;
-			EnhancedKorAgent edor;
-			edor = null;
+			EnhancedKorAgent ekor;
 			EnhancedRepoAgent erpo;
-			erpo = null;
 			Term term;
-			term = null;
 			IComparer comparer;
-			comparer = null;
 			if (i < 0 || i >= NumAgents)
 			{
 				return false;
@@ -186,8 +176,8 @@ namespace rivals
 			}
 			else if (agent.Type == AgentTypes.TypeEKor)
 			{
-				edor = (EnhancedKorAgent)agent;
-				Agents[i] = edor;
+				ekor = (EnhancedKorAgent)agent;
+				Agents[i] = ekor;
 			}
 			else if (agent.Type == AgentTypes.TypeERpo)
 			{
@@ -211,17 +201,15 @@ namespace rivals
 			return true;
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public bool addAgent(Agent agent)
 		{
 			PepAgent pep = null;
 			NepAgent nep = null;
 			Repr repr = null;
-			EnhancedKorAgent edor = null;
+			EnhancedKorAgent ekor = null;
 			EnhancedRepoAgent erpo = null;
 			Term term = null;
 			IComparer comparer;
-			comparer = null;
 			// Names must be non-empty and unique, since lookup by name returns the first match and
 			// ties in sorting are broken by name.
 			if (agent.Name.Length == 0)
@@ -264,8 +252,8 @@ namespace rivals
 			}
 			else if (agent.Type == AgentTypes.TypeEKor)
 			{
-				edor = (EnhancedKorAgent)agent;
-				Agents[NumAgents] = edor;
+				ekor = (EnhancedKorAgent)agent;
+				Agents[NumAgents] = ekor;
 			}
 			else if (agent.Type == AgentTypes.TypeERpo)
 			{
@@ -292,7 +280,6 @@ namespace rivals
 			return true;
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public bool removeAgentIdx(int i)
 		{
 			if (i < 0 || i >= NumAgents)
@@ -321,7 +308,6 @@ namespace rivals
 			return true;
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public bool removeAgent(Agent agent)
 		{
 			int i = 0;
@@ -426,16 +412,15 @@ namespace rivals
 		private void sortAgents()
 		{
 			IComparer comparer;
-			comparer = null;
 			comparer = new LeftToRightClass();
 			Array.Sort(Agents, 0, NumAgents, comparer);
 			Begin = Agents[0].Begin;
 			End = Agents[NumAgents - 1].End;
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool c)
+		protected virtual void Dispose(bool disposing)
 		{
-			if (c)
+			if (disposing)
 			{
 				ReleaseAgents();
 			}

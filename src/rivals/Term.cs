@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace rivals
 {
@@ -96,12 +95,10 @@ namespace rivals
 
 		public bool Active
 		{
-			[return: MarshalAs(UnmanagedType.U1)]
             get
             {
                 return active;
             }
-			[param: MarshalAs(UnmanagedType.U1)]
             set
             {
                 active = value;
@@ -110,12 +107,10 @@ namespace rivals
 
 		public bool SenseKor
 		{
-			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
 				return senseKor;
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
 				senseKor = value;
@@ -124,12 +119,10 @@ namespace rivals
 
 		public bool SenseRpo
 		{
-			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
 				return senseRpo;
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
 				senseRpo = value;
@@ -192,16 +185,12 @@ namespace rivals
 
 		public void Offer()
 		{
-            int num = Offered;
-            num++;
-            Offered = num;
+            Offered++;
 		}
 
 		public void Bind()
 		{
-			int num= Bound;
-			num++;
-			Bound = num;
+			Bound++;
 		}
 
 		
@@ -213,47 +202,27 @@ namespace rivals
 		
 		public override void Modify(Param parnum, double value)
 		{
-			byte num;
-			byte num2;
-			// Term parameters start at 15 in Param; subtracting 15 reuses the low Param names as
-			// local indices, so only the offset matters, not those names.
-			switch (parnum - 15)
+			switch (parnum)
 			{
-			case Param.None:
+			case Param.Lambda:
 				Lambda = value;
 				break;
 
-			case Param.TouchTime:
+			case Param.Offered:
 				Offered = (int)value;
 				break;
 
-			case Param.Rule:
+			case Param.Bound:
 				Bound = (int)value;
 				break;
 			
-			case  Param.InitP:
+			case Param.SenseKor:
 				// Any nonzero value counts as true.
-				if (value != 0.0)
-				{
-					num = 1;
-				}
-				else
-				{
-					num = 0;
-				}
-				SenseKor = (0 != num);
+				SenseKor = value != 0.0;
 				break;
 			
-			case Param.InitN:
-				if (value != 0.0)
-				{
-					num2 = 1;
-				}
-				else
-				{
-					num2 = 0;
-				}
-				SenseRpo = (0 != num2);
+			case Param.SenseRpo:
+				SenseRpo = value != 0.0;
 				break;
 			
 			default:
@@ -268,44 +237,26 @@ namespace rivals
 		public override double GetValue(Param parnum)
 		{
 			double num;
-			double num2;
-			double num3;
-			switch (parnum - 15)
+			switch (parnum)
 			{
-			case Param.None:
+			case Param.Lambda:
 				num = _Lambda;
 				break;
 			
-			case Param.TouchTime:
+			case Param.Offered:
 				num = _Offered;
 				break;
 			
-			case Param.Rule:
+			case Param.Bound:
 				num = _Bound;
 				break;
 			
-			case Param.InitP:
-				if (_SenseKor)
-				{
-					num2 = -1.0;
-				}
-				else
-				{
-					num2 = 0.0;
-				}
-				num = num2;
+			case Param.SenseKor:
+				num = _SenseKor ? -1.0 : 0.0;
 				break;
 			
-			case Param.InitN:
-				if (_SenseRpo)
-				{
-					num3 = -1.0;
-				}
-				else
-				{
-					num3 = 0.0;
-				}
-				num = num3;
+			case Param.SenseRpo:
+				num = _SenseRpo ? -1.0 : 0.0;
 				break;
 
 			default:
