@@ -47,7 +47,7 @@ namespace rivals
 		public override void Touch()
 		{
 			// Fires at the fixed step time; the default instance has -1.
-			TouchTime = (double)modtime;
+			TouchTime = modtime;
 		}
 
 		public void Set()

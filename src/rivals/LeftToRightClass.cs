@@ -43,41 +43,41 @@ namespace rivals
 				// never 0.
 				if (first.Type != AgentTypes.TypeGene && second.Type != AgentTypes.TypeGene && first.Type != AgentTypes.TypeRepr && second.Type != AgentTypes.TypeRepr && first.Type != AgentTypes.TypeTerm && second.Type != AgentTypes.TypeTerm)
 				{
-					int num = -1;
+					int firstCenter = -1;
 					if (first.Type == AgentTypes.TypePEP)
 					{
-						num = ((PepAgent)first).Tcenter;
+						firstCenter = ((PepAgent)first).Tcenter;
 					}
 					else if (first.Type == AgentTypes.TypeNEP)
 					{
-						num = ((NepAgent)first).Tcenter;
+						firstCenter = ((NepAgent)first).Tcenter;
 					}
 					else if (first.Type == AgentTypes.TypeEKor)
 					{
-						num = ((EnhancedKorAgent)first).Tcenter;
+						firstCenter = ((EnhancedKorAgent)first).Tcenter;
 					}
 					else if (first.Type == AgentTypes.TypeERpo)
 					{
-						num = ((EnhancedRepoAgent)first).Tcenter;
+						firstCenter = ((EnhancedRepoAgent)first).Tcenter;
 					}
-					int num2 = -1;
+					int secondCenter = -1;
 					if (second.Type == AgentTypes.TypePEP)
 					{
-						num2 = ((PepAgent)second).Tcenter;
+						secondCenter = ((PepAgent)second).Tcenter;
 					}
 					else if (second.Type == AgentTypes.TypeNEP)
 					{
-						num2 = ((NepAgent)second).Tcenter;
+						secondCenter = ((NepAgent)second).Tcenter;
 					}
 					else if (second.Type == AgentTypes.TypeEKor)
 					{
-						num2 = ((EnhancedKorAgent)second).Tcenter;
+						secondCenter = ((EnhancedKorAgent)second).Tcenter;
 					}
 					else if (second.Type == AgentTypes.TypeERpo)
 					{
-						num2 = ((EnhancedRepoAgent)second).Tcenter;
+						secondCenter = ((EnhancedRepoAgent)second).Tcenter;
 					}
-					if (num < num2)
+					if (firstCenter < secondCenter)
 					{
 						return -1;
 					}
@@ -132,45 +132,45 @@ namespace rivals
 				}
 				if (first.Type != AgentTypes.TypeGene && first.Type != AgentTypes.TypeRepr && first.Type != AgentTypes.TypeTerm && second.Type != AgentTypes.TypeGene && second.Type != AgentTypes.TypeRepr && second.Type != AgentTypes.TypeTerm)
 				{
-					int num3 = -1;
+					int firstCenter = -1;
 					if (first.Type == AgentTypes.TypePEP)
 					{
-						num3 = ((PepAgent)first).Tcenter;
+						firstCenter = ((PepAgent)first).Tcenter;
 					}
 					else if (first.Type == AgentTypes.TypeNEP)
 					{
-						num3 = ((NepAgent)first).Tcenter;
+						firstCenter = ((NepAgent)first).Tcenter;
 					}
 					else if (first.Type == AgentTypes.TypeEKor)
 					{
-						num3 = ((EnhancedKorAgent)first).Tcenter;
+						firstCenter = ((EnhancedKorAgent)first).Tcenter;
 					}
 					else if (first.Type == AgentTypes.TypeERpo)
 					{
-						num3 = ((EnhancedRepoAgent)first).Tcenter;
+						firstCenter = ((EnhancedRepoAgent)first).Tcenter;
 					}
-					int num4 = -1;
+					int secondCenter = -1;
 					if (second.Type == AgentTypes.TypePEP)
 					{
-						num4 = ((PepAgent)second).Tcenter;
+						secondCenter = ((PepAgent)second).Tcenter;
 					}
 					else if (second.Type == AgentTypes.TypeNEP)
 					{
-						num4 = ((NepAgent)second).Tcenter;
+						secondCenter = ((NepAgent)second).Tcenter;
 					}
 					else if (second.Type == AgentTypes.TypeEKor)
 					{
-						num4 = ((EnhancedKorAgent)second).Tcenter;
+						secondCenter = ((EnhancedKorAgent)second).Tcenter;
 					}
 					else if (second.Type == AgentTypes.TypeERpo)
 					{
-						num4 = ((EnhancedRepoAgent)second).Tcenter;
+						secondCenter = ((EnhancedRepoAgent)second).Tcenter;
 					}
 					// If both centres lie on the same side of their Begin, order by centre;
 					// otherwise the order is reversed.
-					if (num3 > first.Begin && num4 > second.Begin || num3 < first.Begin && num4 < second.Begin)
+					if (firstCenter > first.Begin && secondCenter > second.Begin || firstCenter < first.Begin && secondCenter < second.Begin)
 					{
-						if (num3 < num4)
+						if (firstCenter < secondCenter)
 						{
 							return -1;
 						}
@@ -178,7 +178,7 @@ namespace rivals
 					}
 					else
 					{
-						if (num3 < num4)
+						if (firstCenter < secondCenter)
 						{
 							return 1;
 						}

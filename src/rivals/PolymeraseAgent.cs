@@ -10,7 +10,7 @@ namespace rivals
 	{
 		private int _Tcenter;
 		private double _Rate;
-		private double _Rate_1;
+		private double inverseRate;
 
 		public PolymeraseAgent(Agent parent, int circle)
 		{
@@ -63,7 +63,7 @@ namespace rivals
 				Rate = daNep.Rate;
 				// Inverse rate is cached so Touch adds a fixed step; a rate of 0 makes this
 				// infinity and the agent never advances. Example: rate 4 gives a step of 0.25.
-				_Rate_1 = 1.0 / Rate;
+				inverseRate = 1.0 / Rate;
 			}
 			else
 			{
@@ -73,7 +73,7 @@ namespace rivals
 				End = daRpo.End;
 				Tcenter = daRpo.Tcenter;
 				Rate = daRpo.Rate;
-				_Rate_1 = 1.0 / Rate;
+				inverseRate = 1.0 / Rate;
 			}
 			Rule = 2;
 			TouchTime = agent.TouchTime;
@@ -90,7 +90,7 @@ namespace rivals
 
 		public override void Touch()
 		{
-			TouchTime += _Rate_1;
+			TouchTime += inverseRate;
 		}
 
 		/// <summary>

@@ -139,14 +139,10 @@ namespace rivals {
 				TouchTime = (TouchTime + ((-Math.Log(random.NextDouble())) / Lambda));}
 		
 		public void Offer(){
-			int x;
-			x = Offered;
-			Offered = x + 1;}
+			Offered++;}
 		
 		public void Bind(){
-			int x;
-			x = Bound;
-			Bound = x + 1;}
+			Bound++;}
 		
 		public override void StartupClear(){
 			Offered = 0;
@@ -353,14 +349,10 @@ namespace rivals {
 				TouchTime = (TouchTime + ((-Math.Log(random.NextDouble())) / Lambda));}
 		
 		public void Offer(){
-			int x;
-			x = Offered;
-			Offered = x + 1;}
+			Offered++;}
 		
 		public void Bind(){
-			int x;
-			x = Bound;
-			Bound = x + 1;}
+			Bound++;}
 		
 		public override void StartupClear(){
 			Offered = 0;
@@ -595,14 +587,10 @@ namespace rivals {
 			return pass;}
 		
 		public void Offer(){
-			int x;
-			x = Offered;
-			Offered = x + 1;}
+			Offered++;}
 		
 		public void Bind(){
-			int x;
-			x = Bound;
-			Bound = x + 1;}
+			Bound++;}
 		
 		public override void StartupClear(){
 			Offered = 0;
@@ -779,14 +767,10 @@ namespace rivals {
 				TouchTime = (TouchTime + ((-Math.Log(random.NextDouble())) / Lambda));}
 		
 		public void Offer(){
-			int x;
-			x = Offered;
-			Offered = x + 1;}
+			Offered++;}
 		
 		public void Bind(){
-			int x;
-			x = Bound;
-			Bound = x + 1;}
+			Bound++;}
 		
 		public override void StartupClear(){
 			Offered = 0;
@@ -942,14 +926,10 @@ namespace rivals {
 				TouchTime = (TouchTime + ((-Math.Log(random.NextDouble())) / Lambda));}
 		
 		public void Offer(){
-			int x;
-			x = Offered;
-			Offered = x + 1;}
+			Offered++;}
 		
 		public void Bind(){
-			int x;
-			x = Bound;
-			Bound = x + 1;}
+			Bound++;}
 		
 		public override void StartupClear(){
 			Offered = 0;
@@ -1036,7 +1016,7 @@ namespace rivals {
 		private int sigLength;
 		private double rate;
 		
-		private double _Rate_1;
+		private double inverseRate;
 
 		public Holo(PepAgent pep, int circle){
 			Type = AgentTypes.TypeHolo;
@@ -1096,7 +1076,7 @@ namespace rivals {
 			Rate = Pep.Rate;
 			// Stored as a reciprocal so Touch only has to add it. Rate 0 gives infinity and the
 			// agent never fires again.
-			_Rate_1 = 1 / Rate;
+			inverseRate = 1 / Rate;
 			Rule = 0;
 			// Touch runs once on creation, so the first event comes 1/Rate after the PepAgent's
 			// touch time.
@@ -1108,7 +1088,7 @@ namespace rivals {
 		
 		public override void Touch(){
 			//triggered by a non-aborted translocation event
-			TouchTime = (TouchTime + _Rate_1); }
+			TouchTime = (TouchTime + inverseRate); }
 		
 		public void SetCount(Random random){
 			//set Countback from the aborting probability
@@ -1175,7 +1155,7 @@ namespace rivals {
 		private int tcenter;
 		//release control rate - reciprocated for speed (1/rate)
 		private double rate;
-		private double _Rate_1;
+		private double inverseRate;
 
 		public KorAgent(Agent parent, int circle){
 			Type = AgentTypes.TypeKor;
@@ -1219,7 +1199,7 @@ namespace rivals {
 						End = End + circle;
 					Tcenter = holo.Tcenter;}
 				Rate = holo.Rate;
-				_Rate_1 = 1 / Rate;}
+				inverseRate = 1 / Rate;}
 			else{
 				// Any parent that is not a Holo is cast to EnhancedKorAgent, and a different type
 				// throws InvalidCastException.
@@ -1229,7 +1209,7 @@ namespace rivals {
 				End = ekor.End;
 				Tcenter = ekor.Tcenter;
 				Rate = ekor.Rate;
-				_Rate_1 = 1 / Rate;}
+				inverseRate = 1 / Rate;}
 			Rule = 1;
 			// Inherits the parent's clock and does not Touch, so its first move takes place at the
 			// parent's current time.
@@ -1240,7 +1220,7 @@ namespace rivals {
 		public override void StartupClear(){}
 		
 		public override void Touch(){
-			TouchTime = (TouchTime + _Rate_1); }
+			TouchTime = (TouchTime + inverseRate); }
 		
 		public void Shift(int circle){
 			int temp;
