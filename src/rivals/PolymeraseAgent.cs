@@ -45,34 +45,32 @@ namespace rivals
 		
 		public override void Reset(Agent agent, int circle)
 		{
-			EnhancedRepoAgent daRpo;
-			NepAgent daNep;
-			daNep = null;
-			daRpo = null;
+			EnhancedRepoAgent erpo;
+			NepAgent nep;
 			Strand = agent.Strand;
 			Enabled = true;
 			Display = false;
 			Killed = false;
 			if (agent.Type == AgentTypes.TypeNEP)
 			{
-				daNep = (NepAgent)agent;
-				Name = string.Format("R{0}#{1}", daNep.Name, daNep.Bound);
-				Begin = daNep.Begin;
-				End = daNep.End;
-				Tcenter = daNep.Tcenter;
-				Rate = daNep.Rate;
+				nep = (NepAgent)agent;
+				Name = string.Format("R{0}#{1}", nep.Name, nep.Bound);
+				Begin = nep.Begin;
+				End = nep.End;
+				Tcenter = nep.Tcenter;
+				Rate = nep.Rate;
 				// Inverse rate is cached so Touch adds a fixed step; a rate of 0 makes this
 				// infinity and the agent never advances. Example: rate 4 gives a step of 0.25.
 				inverseRate = 1.0 / Rate;
 			}
 			else
 			{
-				daRpo = (EnhancedRepoAgent)agent;
-				Name = string.Format("R{0}#{1}", daRpo.Name, daRpo.Bound);
-				Begin = daRpo.Begin;
-				End = daRpo.End;
-				Tcenter = daRpo.Tcenter;
-				Rate = daRpo.Rate;
+				erpo = (EnhancedRepoAgent)agent;
+				Name = string.Format("R{0}#{1}", erpo.Name, erpo.Bound);
+				Begin = erpo.Begin;
+				End = erpo.End;
+				Tcenter = erpo.Tcenter;
+				Rate = erpo.Rate;
 				inverseRate = 1.0 / Rate;
 			}
 			Rule = 2;
